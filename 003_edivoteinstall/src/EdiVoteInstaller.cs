@@ -12,6 +12,7 @@ namespace edivoteinstall
     [RunInstaller(true)]
     public partial class EdiVoteInstaller : Installer
     {
+        private const string NoAccessControl = "Access-control lists are not supported on this platform: the {0} folder keeps its rights.";
         public EdiVoteInstaller()
         {
         }
@@ -21,36 +22,49 @@ namespace edivoteinstall
             base.Install(savedState);
             string message1="This program need administration rights for installation. After successfull registration, no Administration rights needed for using the product.";
 
-            System.IO.FileInfo fi = new FileInfo(Context.Parameters["assemblypath"]);
+            // Mono's installutil gives the installer no context: the assembly is then its own path.
+            System.IO.FileInfo fi = new FileInfo(Context != null ? Context.Parameters["assemblypath"] : GetType().Assembly.Location);
             var datafolder = fi.DirectoryName;
             try
             {
-                var directoryData = fi.DirectoryName + "\\data";
+                var directoryData = Path.Combine(fi.DirectoryName, "data");
                 var accessData = Directory.GetAccessControl(directoryData);
                 accessData.SetSecurityDescriptorSddlForm("D:PAI(A;OICI;FA;;;WD)");
                 Directory.SetAccessControl(directoryData, accessData);
             }
+            catch (PlatformNotSupportedException)
+            {
+                Console.WriteLine(NoAccessControl, "data");
+            }
             catch (System.Exception)
             {
                 throw new System.Exception(message1);
             }
             try
             {
-                var directoryReports = fi.DirectoryName + "\\Reports";
+                var directoryReports = Path.Combine(fi.DirectoryName, "Reports");
                 var accessReports = Directory.GetAccessControl(directoryReports);
                 accessReports.SetSecurityDescriptorSddlForm("D:PAI(A;OICI;FA;;;WD)");
                 Directory.SetAccessControl(directoryReports, accessReports);
             }
+            catch (PlatformNotSupportedException)
+            {
+                Console.WriteLine(NoAccessControl, "Reports");
+            }
             catch (System.Exception)
             {
                 throw new System.Exception(message1);
             }
             try
             {
-                var directorySessionData = fi.DirectoryName + "\\Sessiondata";
+                var directorySessionData = Path.Combine(fi.DirectoryName, "Sessiondata");
                 var accessSessionData = Directory.GetAccessControl(directorySessionData);
                 accessSessionData.SetSecurityDescriptorSddlForm("D:PAI(A;OICI;FA;;;WD)");
                 Directory.SetAccessControl(directorySessionData, accessSessionData);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                Console.WriteLine(NoAccessControl, "Sessiondata");
             }
             catch (System.Exception)
             {

@@ -66,7 +66,8 @@ namespace JaldaDex
         /// bronze, silver.
         /// </summary>
         DILEMMABRONZE,
-        DILEMMASILVER
+        DILEMMASILVER,
+        CALLABEL, CORRECTNUMBER, LOCKVOTINGSHAPES, RECEIVED, TOTALRISK
     }
 
     /// <summary>
@@ -85,7 +86,9 @@ namespace JaldaDex
         STARTVOTE,
         STOPVOTE,
         SHOWVOTE,
-        RESETVOTE
+        RESETVOTE,
+        DEFAULT,
+        PENDING
     }
 
     // Select team game logic option
@@ -105,7 +108,11 @@ namespace JaldaDex
     {
         YES = 1,
         NO,
-        NOTENABLE
+        NOTENABLE,
+        On,
+        BCOL_TRUE,
+        JOKER4,
+        MULTICHOICESCORING_NONE
     }
 
     public enum RendererVoteType
@@ -127,4 +134,289 @@ namespace JaldaDex
         xlVAlignTop
     }
 
+
+    /// <summary>
+    /// Properties a renderer keeps for a slide. The renderer maps each one to the tag that stores it.
+    /// </summary>
+    public enum RendererProperty
+    {
+        AUCTIONUPDATESTEP,
+        AddValueInCount,
+        AddValueInKWeights,
+        AddValueInPercentage,
+        Agenda,
+        AgendaDuration,
+        AnswerNumber,
+        AuctionStep,
+        BCOL,
+        BarValueType,
+        ChairmanReady,
+        ComparisonLegend1,
+        ComparisonLegend2,
+        ComparisonSlideName1,
+        ComparisonSlideName2,
+        CurrentQuestionNumber,
+        DISPLAYDECIMAL,
+        DISPLAY_MAX,
+        DISPLAY_MIN,
+        DefaultCriteria,
+        DefaultCriteriaValue,
+        DelegateMaxSelection,
+        DelegateMinSelection,
+        DelegateSorting,
+        DeleteEmpty,
+        DilemmaBronze,
+        DilemmaColor1,
+        DilemmaColor2,
+        DilemmaColor3,
+        DilemmaData,
+        DilemmaDemoCriteria,
+        DilemmaDemoProp,
+        DilemmaGold,
+        DilemmaName,
+        DilemmaSilver,
+        DisplayName,
+        DisplayResultsTopVote,
+        Duplicate,
+        EDIVOTESLIDETYPE,
+        EdiVoteBubbleSlideName1,
+        EdiVoteBubbleSlideName2,
+        EdiVoteBubbleSlideName3,
+        EdiVoteSlideType,
+        EdivotePause,
+        ElectionMessage1,
+        ElectionMessage2,
+        ElectionMessage3,
+        EliminationSlide,
+        EndElectionMessage1,
+        EndElectionMessage2,
+        EndElectionMessage3,
+        FOCUSID,
+        FreeNumAlphaCase,
+        FreeNumAlphaTrim,
+        FreeNumDemo,
+        FreeNumInput,
+        FreeNumPoint,
+        GOOD_ANSWER_COLOR,
+        HCBKeyPad,
+        HCBSlide,
+        HistoGapColor,
+        HistoOthersColor,
+        InverseToggle,
+        LEGENDNOGREEN,
+        LEGENDNORED,
+        LearnerNullResponse,
+        ListCriteria,
+        ListData,
+        ListItem,
+        MSGraphComparisonQuestionNumber,
+        MULTICHOICESCORING,
+        ManualBubble,
+        ManualComparison,
+        MinRating,
+        MultiChoiceCriteria,
+        MultiChoiceRightPoint,
+        MultiChoiceRightValue,
+        MultipleChoice,
+        Name,
+        NearbyPercentage,
+        NearbyPoint,
+        NearbyScope,
+        NoDisplayMSGraph,
+        NoVoteSlide,
+        NoVoteWeight,
+        NonVotingValid,
+        OldCodes,
+        PHONENUMBER,
+        PLAYJOKER_MAX,
+        PLAYJOKER_MIN,
+        PLAYJOKER_TYPE,
+        P_COLORRIGHT,
+        P_COLORWRONG,
+        P_SCORING_SEAT_GOLD,
+        PairedCriteria,
+        PairedData,
+        PairedItem1,
+        PairedItem2,
+        PercentageDecimalNumber,
+        PreferenceSlideVoteOption,
+        PreferenceSoundOpenVote,
+        PreferenceSoundStartVote,
+        PreferenceSoundStopVote,
+        PrioHighRange,
+        PrioLowRange,
+        PrioOutOfRange,
+        PrioSpeedDecreaseWeight,
+        PrioSpeedWeightFactor,
+        PrioWeights,
+        ProRosterData,
+        ProxyVote,
+        QAMSAFTERLEGEND,
+        QAMSBEFORELEGEND,
+        QuestionNumber,
+        RESELTDISPLAYED,
+        RESUMEVISIBLE,
+        RIGHTANSWERCOLORPROP,
+        RankingOver100,
+        Rating,
+        RatingDistribute,
+        RatingDistributeValue,
+        RefreshTime,
+        RegionData,
+        ReorderingElements,
+        RightAnswerColor,
+        RiskCriteria,
+        RiskData,
+        RiskItem,
+        SMSCorrectAnswer,
+        ScoreSlideName,
+        ScoreSliderData,
+        ScoreTotalDemo,
+        SeatGoldenAnswer,
+        SeatRight,
+        SeatTableData,
+        SeatWrong,
+        ShowChart,
+        SlideAutoDisplayResult,
+        SlideCategory,
+        SlideCounter,
+        SlideCounterMax,
+        SlideCurrentTime,
+        SlideGroupName,
+        SlideKeyEnd,
+        SlideKeyPadMap,
+        SlideKeyStart,
+        SlideListData,
+        SlideMaxRate,
+        SlideMaxTime,
+        SlideMinDigits,
+        SlidePresDigits,
+        SlideResultDisplay,
+        SlideResultKeyMap,
+        SlideRevisable,
+        SlideTimer,
+        SlideType,
+        SmsOnlyNumeric,
+        SmsRightAnswer,
+        SmsRightAnswerText,
+        SoftKeysVote,
+        SpeedScoring,
+        SpeedScoringDelay,
+        SpeedScoringTime,
+        StartItem,
+        StopVoteManual,
+        StopVoteOpenSlide,
+        TIMER_CURRENTTIME,
+        TeamGame,
+        TeamGameOption,
+        TeamGamePoint,
+        TextingAnonymous,
+        TextingCategories,
+        TextingModerated,
+        VoteDone,
+        VoteNotRequested,
+        VoteType,
+        VoterRights,
+        YNAApproved,
+        YNAName,
+        YNANotApproved,
+        YNARegulation,
+        YNARegulationOther,
+        YNARule,
+        YNAShowNo,
+        YNAShowYes,
+        YesNoAbsValidate
+    }
+
+    public enum RendererParameter
+    {
+        ColumnGraphFlag,
+        NoZeroFlag,
+        TransitionFlag
+    }
+
+    public enum RendererBarValueType
+    {
+        None,
+        Number,
+        InfoNumber,
+        Percent,
+        InfoPercent
+    }
+
+    public enum RendererBarPosition
+    {
+        Left,
+        Center,
+        Right,
+        Up,
+        OVER,
+        BottomFixed,
+        PowerPointRight
+    }
+
+    public enum EdiVoteSlideType
+    {
+        UNDEFINED = -1,
+        UNKNOWN,
+        STANDARD,
+        GAME,
+        DEMOGRAPHIC,
+        RANKING,
+        RATING,
+        ALPHANUMERIC,
+        TEAMGAME,
+        TEXTING,
+        YESNOABS,
+        COMPARISON,
+        DELEGATE,
+        BUBBLE
+    }
+
+    /// <summary>
+    /// Slide codes, compared as strings with the code the renderer reads from a slide.
+    /// </summary>
+    public static class RendererSlideType
+    {
+        public const string ScoreHitEdiVote = "ScoreHitEdiVote";
+        public const string TestPage = "TestPage";
+        public const string Slot = "Slot";
+        public const string MultiQ = "MultiQ";
+        public const string Joker2 = "Joker2";
+        public const string QABHAlpha = "QABHAlpha";
+        public const string QATexting = "QATexting";
+        public const string YesNoAbsPlus = "YesNoAbs+";
+    }
+
+    /// <summary>
+    /// Windows mouse messages (WM_*).
+    /// </summary>
+    public enum MouseMessages
+    {
+        WM_MOUSEMOVE = 0x0200,
+        WM_LBUTTONDOWN = 0x0201,
+        WM_LBUTTONUP = 0x0202,
+        WM_RBUTTONDOWN = 0x0204,
+        WM_RBUTTONUP = 0x0205,
+        WM_MOUSEWHEEL = 0x020A
+    }
+
+    /// <summary>
+    /// Flags of winmm's PlaySound (SND_*).
+    /// </summary>
+    [System.Flags]
+    public enum PlaySoundFlags
+    {
+        SND_SYNC = 0x0000,
+        SND_ASYNC = 0x0001,
+        SND_NODEFAULT = 0x0002,
+        SND_LOOP = 0x0008,
+        SND_NOSTOP = 0x0010,
+        SND_FILENAME = 0x00020000
+    }
+
+    public enum CellStyle
+    {
+        NONE
+    }
 }

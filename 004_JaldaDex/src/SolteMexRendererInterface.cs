@@ -50,7 +50,7 @@ namespace JaldaDex
         /// <summary>
         /// maxValue travels with the value, so a renderer can scale the shape against it.
         /// </summary>
-        bool setShape(RendererShapeName name, string value, int maxValue, int index);
+        bool setShape(RendererShapeName name, string value = null, int maxValue = 0, int index = 0);
         bool deleteShape(RendererShapeName name, int index);
         bool containsShape(RendererShapeName name, int index);
         // visible or hidden  shape

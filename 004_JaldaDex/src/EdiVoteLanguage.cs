@@ -4,7 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
-namespace WelvoNia
+namespace JaldaDex
 {
     public class EdiVoteLanguage
     {
