@@ -180,7 +180,7 @@ namespace BaseStationMgr
 
         /// <summary>
         /// Maps each station type to its display name, and gives "Unknown" for any type not listed.
-        /// Engage and G3 both show as "Reply+", and PrinoNor shows as "BYOPAD".
+        /// Engage and G3 both show as "Reply+", and InfoMantis shows as "BYOPAD".
         /// </summary>
         public static string GetTypeString(BaseStationTypes type)
         {
@@ -205,7 +205,7 @@ namespace BaseStationMgr
             {
                 typeStr = "ReplyInteract";
             }
-            else if (type == BaseStationTypes.Dorravo)
+            else if (type == BaseStationTypes.Meridia)
             {
                 typeStr = "Dorravo";
             }
@@ -213,7 +213,7 @@ namespace BaseStationMgr
             {
                 typeStr = "Reply+";
             }
-            else if(type == BaseStationTypes.PrinoNor)
+            else if(type == BaseStationTypes.InfoMantis)
             {
                 typeStr = "BYOPAD";
             }

@@ -19,5 +19,9 @@ namespace BaseStationMgr
         BlackBox,
         ReplyLeaf,
         WelvaDexAtivaBaseStation,
+        // Keypad kinds that Session knows but that have no station in this version.
+        INFOMANTIS_INFRARED,
+        INFOMANTIS_RADIO,
+        LUMICODE,
     }
 }

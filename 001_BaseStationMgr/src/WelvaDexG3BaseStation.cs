@@ -1,5 +1,4 @@
 using JaldaDex;
-using NLog;
 using ReplyPlusAPI;
 using System;
 using System.Collections.Generic;
@@ -304,8 +303,10 @@ namespace BaseStationMgr
             }
             if (voteThread != null)
             {
-                // Only the reference is dropped; the thread itself ends when it sees g3Started
-                // false.
+                // The thread ends when it sees g3Started false; it is waited for so that a quick
+                // restart does not leave two threads reading the votes.
+                g3Started = false;
+                voteThread.Join();
                 voteThread = null;
             }
             base.StopPolling();

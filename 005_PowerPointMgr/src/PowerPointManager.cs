@@ -121,6 +121,7 @@ namespace PowerPointMgr
 			// that same thread to act on.
 			if (tempThread == null) {
 				tempThread = new Thread (EndInternal14Click);
+				tempThread.IsBackground = true;
 				tempThread.Start ();
 			}
 			// The flag is raised after GotoClick returns, so the clearing delay starts only once
@@ -133,7 +134,7 @@ namespace PowerPointMgr
 		/// <summary>
 		/// Polls every 100 ms. When asked, it waits another 200 ms and then clears internal14Click,
 		/// so events raised by GotoClick within roughly 200 to 300 ms are ignored. The loop never
-		/// exits on its own.
+		/// exits on its own; as a background thread it does not keep the process alive.
 		/// </summary>
 		public void EndInternal14Click()
 		{
@@ -1001,48 +1002,30 @@ namespace PowerPointMgr
         Microsoft.Office.Interop.PowerPoint.EApplication_WindowSelectionChangeEventHandler _WindowSelectionChangeEventHandler;
         
         /// <summary>
-        /// Each handler is removed through ComAwareEventInfo with the same delegate instance that
-        /// was stored in these fields. A different delegate instance would not detach the one
+        /// Each handler is removed with the same delegate instance that was stored in these
+        /// fields. A different delegate instance would not detach the one
         /// PowerPoint holds.
         /// </summary>
         private void stopPPTEventListen()
         {
-            System.Runtime.InteropServices.ComAwareEventInfo info12 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "ColorSchemeChanged");
-            info12.RemoveEventHandler(ppApp, _ColorSchemeChangedEventHandler);
-            ComAwareEventInfo info11 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "PresentationBeforeSave");
-            info11.RemoveEventHandler(ppApp, _PresentationBeforeSaveEventHandler);
-            ComAwareEventInfo info9 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "PresentationClose");
-            info9.RemoveEventHandler(ppApp, _PresentationCloseEventHandler);
-            ComAwareEventInfo info10 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "PresentationNewSlide");
-            info10.RemoveEventHandler(ppApp, _PresentationNewSlideEventHandler);
-            ComAwareEventInfo info1 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "PresentationOpen");
-            info1.RemoveEventHandler(ppApp, _PresentationOpenEventHandler);
-            ComAwareEventInfo info2 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "PresentationPrint");
-            info2.RemoveEventHandler(ppApp, _PresentationPrintEventHandler);
-            ComAwareEventInfo info3 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "PresentationSave");
-            info3.RemoveEventHandler(ppApp, _PresentationSaveEventHandler);
-            ComAwareEventInfo info4 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "SlideSelectionChanged");
-            info4.RemoveEventHandler(ppApp, _SlideSelectionChangedEventHandler);
-            ComAwareEventInfo info5 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "SlideShowBegin");
-            info5.RemoveEventHandler(ppApp, _SlideShowBeginEventHandler);
-            ComAwareEventInfo info6 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "SlideShowEnd");
-            info6.RemoveEventHandler(ppApp, _SlideShowEndEventHandler);
-            ComAwareEventInfo info7 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "SlideShowNextBuild");
-            info7.RemoveEventHandler(ppApp, _SlideShowNextBuildEventHandler);
-            ComAwareEventInfo info8 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "SlideShowNextClick");
-            info8.RemoveEventHandler(ppApp, _SlideShowNextClickEventHandler);
-            ComAwareEventInfo info13 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "SlideShowNextSlide");
-            info13.RemoveEventHandler(ppApp, _SlideShowNextSlideEventHandler);
-            ComAwareEventInfo info14 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "WindowActivate");
-            info14.RemoveEventHandler(ppApp, _WindowActivateEventHandler);
-            ComAwareEventInfo info15 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "WindowBeforeDoubleClick");
-            info15.RemoveEventHandler(ppApp, _WindowBeforeDoubleClickEventHandler);
-            ComAwareEventInfo info16 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "WindowBeforeRightClick");
-            info16.RemoveEventHandler(ppApp, _WindowBeforeRightClickEventHandler);
-            ComAwareEventInfo info17 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "WindowDeactivate");
-            info17.RemoveEventHandler(ppApp, _WindowDeactivateEventHandler);
-            ComAwareEventInfo info18 = new ComAwareEventInfo(typeof(Microsoft.Office.Interop.PowerPoint.EApplication_Event), "WindowSelectionChange");
-            info18.RemoveEventHandler(ppApp, _WindowSelectionChangeEventHandler);
+            ppApp.ColorSchemeChanged -= _ColorSchemeChangedEventHandler;
+            ppApp.PresentationBeforeSave -= _PresentationBeforeSaveEventHandler;
+            ppApp.PresentationClose -= _PresentationCloseEventHandler;
+            ppApp.PresentationNewSlide -= _PresentationNewSlideEventHandler;
+            ppApp.PresentationOpen -= _PresentationOpenEventHandler;
+            ppApp.PresentationPrint -= _PresentationPrintEventHandler;
+            ppApp.PresentationSave -= _PresentationSaveEventHandler;
+            ppApp.SlideSelectionChanged -= _SlideSelectionChangedEventHandler;
+            ppApp.SlideShowBegin -= _SlideShowBeginEventHandler;
+            ppApp.SlideShowEnd -= _SlideShowEndEventHandler;
+            ppApp.SlideShowNextBuild -= _SlideShowNextBuildEventHandler;
+            ppApp.SlideShowNextClick -= _SlideShowNextClickEventHandler;
+            ppApp.SlideShowNextSlide -= _SlideShowNextSlideEventHandler;
+            ppApp.WindowActivate -= _WindowActivateEventHandler;
+            ppApp.WindowBeforeDoubleClick -= _WindowBeforeDoubleClickEventHandler;
+            ppApp.WindowBeforeRightClick -= _WindowBeforeRightClickEventHandler;
+            ppApp.WindowDeactivate -= _WindowDeactivateEventHandler;
+            ppApp.WindowSelectionChange -= _WindowSelectionChangeEventHandler;
         }
 
         private int currentIndex = 0;

@@ -338,6 +338,16 @@ namespace PowerPointMgr
                 }
             }
         }
+        public void setText(String[] textList)
+        {
+            setText(textList, -1, false);
+        }
+
+        public void setText(String text, int size)
+        {
+            setText(text, size, false);
+        }
+
         /// <summary>
         /// Sets the whole text at once. If the text contains "##", it is also saved as the
         /// "OldText" template for UpdateSpecialText.
@@ -1442,6 +1452,46 @@ namespace PowerPointMgr
             catch (Exception e)
             {
                 Trace.WriteLine("SetPercentageValue error " + e.Message);
+            }
+            CultureInfoOut();
+        }
+
+        /// <summary>
+        /// Sets the number format of the data labels of points 1..pointCount in series
+        /// 1..seriesCount: a percentage with the given decimals, or "General" for the raw value.
+        /// The two last flags come from the renderer's calls; nothing here uses them.
+        /// </summary>
+        public void ApplyDataLabel(Boolean percent, int pointCount, int seriesCount, int decimals, Boolean flag1, Boolean flag2)
+        {
+            CultureInfoIn();
+            String format = "General";
+            if (percent)
+            {
+                format = (decimals > 0 ? "0." + new String('0', decimals) : "0") + "%";
+            }
+            try
+            {
+                for (int s = 1; s <= seriesCount; s++)
+                {
+                    for (int p = 1; p <= pointCount; p++)
+                    {
+                        if (PowerPointManager.NEW_GRAPH)
+                        {
+                            PowerPoint.Series series = shape.Chart.SeriesCollection(s);
+                            series.DataLabels(p).NumberFormat = format;
+                        }
+                        else
+                        {
+                            Graph.Chart _chart = (Graph.Chart)shape.OLEFormat.Object;
+                            Graph.Series series = _chart.SeriesCollection(s);
+                            series.DataLabels(p).NumberFormat = format;
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine("ApplyDataLabel error " + e.Message);
             }
             CultureInfoOut();
         }
