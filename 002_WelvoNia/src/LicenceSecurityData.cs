@@ -94,7 +94,9 @@ namespace WelvoNia
                 {
                     trial = false;
                 }
+                trialData = items[7];
                 keypadNumber = Convert.ToInt32(items[8]);
+                return true;
             }
             return false;
         }

@@ -229,7 +229,7 @@ namespace WelvoNia
             {
                 JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.ENABLEFLAGRIGHT, "1");
                 JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.ENABLEFLAGWRONG, "3");
-                JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.YESNOABS, JaldaDex.RendererValue.YESNOABS.ToString());
+                JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.YESNOABS, JaldaDex.RendererValue.YES.ToString());
             }
 
                 return resultCreateSlide;
@@ -256,11 +256,11 @@ namespace WelvoNia
             // Yes/No/Abstain bars show raw vote values. Every other type shows percentages.
             if (code.StartsWith("YesNoAbs+"))
             {
-                JaldaDex.Config.getRenderer().setBarPreferences(JaldaDex.RendererBarValueType.BARTYPEVALUE, JaldaDex.RendererBarPosition.BARPREFERENCEVOTECOUNTER, false, true);
+                JaldaDex.Config.getRenderer().setBarPreferences(JaldaDex.RendererBarValueType.Number, JaldaDex.RendererBarPosition.BARPREFERENCEVOTECOUNTER, false, true);
             }
             else
             {
-                JaldaDex.Config.getRenderer().setBarPreferences(JaldaDex.RendererBarValueType.BARTYPEPERCENTAGE, JaldaDex.RendererBarPosition.BARPREFERENCEVOTECOUNTER, false, true);
+                JaldaDex.Config.getRenderer().setBarPreferences(JaldaDex.RendererBarValueType.Percent, JaldaDex.RendererBarPosition.BARPREFERENCEVOTECOUNTER, false, true);
             }
 
             // Scoreboards only need the answer count, and they get neither preference objects nor
@@ -312,18 +312,18 @@ namespace WelvoNia
                     {
                         if (textingModerated)
                         {
-                            JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.TEXTINGMODE, RendererValue.TEXTINGMODE_QUEUE.ToString());
+                            JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.TextingModerated, RendererValue.YES.ToString());
                         }
                         else
                         {
-                            JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.TEXTINGMODE, RendererValue.TEXTINGMODE_FLOW.ToString());
+                            JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.TextingModerated, RendererValue.NO.ToString());
                         }
                     }
                 }
             }
             // The current title is read before renaming, so it can be restored if setting the new
             // name throws.
-            string slideTitle = JaldaDex.Config.getRenderer().getProperty(JaldaDex.RendererProperty.SLIDENAME);
+            string slideTitle = JaldaDex.Config.getRenderer().getProperty(JaldaDex.RendererProperty.Name);
             // A null or empty name becomes the renderer's title followed by the standard type
             // label in parentheses.
             if (String.IsNullOrEmpty(slideName))
@@ -332,11 +332,11 @@ namespace WelvoNia
             }
             try
             {
-                JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.SLIDENAME, slideName);
+                JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.Name, slideName);
             }
             catch (System.Exception exc) 
             {
-                JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.SLIDENAME, slideTitle);
+                JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.Name, slideTitle);
             }
 
             return resultCreateSlide;
@@ -418,7 +418,7 @@ namespace WelvoNia
             }
         }
 
-        JaldaDex.Config.getRenderer().setBarPreferences(JaldaDex.RendererBarValueType.BARTYPEPERCENTAGE, JaldaDex.RendererBarPosition.BARPREFERENCEVOTECOUNTER, false, true);
+        JaldaDex.Config.getRenderer().setBarPreferences(JaldaDex.RendererBarValueType.Percent, JaldaDex.RendererBarPosition.BARPREFERENCEVOTECOUNTER, false, true);
 
         {
             int resultConvertSlide = JaldaDex.Config.getRenderer().ConvertSlide(code, (String)pQuestion, ans, isNumeric, true);
@@ -475,16 +475,16 @@ namespace WelvoNia
             }
             if (preferences.CorrectNumber)
             {
-                JaldaDex.Config.getRenderer().addShape(RendererShapeName.VOTECORRECTNB, null, null);
+                JaldaDex.Config.getRenderer().addShape(RendererShapeName.CORRECTNUMBER, null, null);
             }
             if (preferences.CorrectPercentage)
             {
-                JaldaDex.Config.getRenderer().addShape(RendererShapeName.VOTECORRECTPERC, null, null);
+                JaldaDex.Config.getRenderer().addShape(RendererShapeName.CORRECTPERCENT, null, null);
             }
 
             if (preferences.StdDev)
             {
-                JaldaDex.Config.getRenderer().addShape(RendererShapeName.STDDEV, null, null);
+                JaldaDex.Config.getRenderer().addShape(RendererShapeName.STANDARDDEVIATION, null, null);
             }
             if (preferences.Variance)
             {
@@ -497,7 +497,7 @@ namespace WelvoNia
 
             if (preferences.VoteReceived)
             {
-                JaldaDex.Config.getRenderer().addShape(RendererShapeName.VOTERECEIVED, null, null);
+                JaldaDex.Config.getRenderer().addShape(RendererShapeName.RECEIVEDVOTES, null, null);
             }
             if (preferences.RightAnswer)
             {
@@ -505,11 +505,11 @@ namespace WelvoNia
             }
             if (preferences.NonVoteNumber)
             {
-                JaldaDex.Config.getRenderer().addShape(RendererShapeName.NONVOTENB, null, null);
+                JaldaDex.Config.getRenderer().addShape(RendererShapeName.NONVOTENUMBER, null, null);
             }
             if (preferences.NonVotePercentage)
             {
-                JaldaDex.Config.getRenderer().addShape(RendererShapeName.NONVOTEPERC, null, null);
+                JaldaDex.Config.getRenderer().addShape(RendererShapeName.NONVOTEPERCENT, null, null);
             }
 
             if (preferences.BlueVoteCounter)
@@ -534,15 +534,15 @@ namespace WelvoNia
             }
 
             // properties of the slide
-            JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.AUTORESULTDISPLAY, RendererValue.AUTORESULTDISPLAY.ToString());
+            JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.SlideAutoDisplayResult, RendererValue.YES.ToString());
             // The weight-factor preference decides whether the slide is scored with points.
             if (preferences.WeightFactor)
             {
-                JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.WITHPOINTS, RendererValue.WITHPOINTS.ToString());
+                JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.WITHPOINTS, RendererValue.YES.ToString());
             }
             else
             {
-                JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.WITHPOINTS, RendererValue.WITHOUTPOINTS.ToString());
+                JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.WITHPOINTS, RendererValue.NO.ToString());
             }
         }
         catch (Exception exc)
@@ -573,37 +573,37 @@ namespace WelvoNia
                 }
                 else if (code.Equals("QABHAlpha"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.Numeric;
+                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.ALPHANUMERIC;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeALPHANUMERIC);
                 }
                 else if (code.Equals("QATexting"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.Texting;
+                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.TEXTING;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeTexting);
                 }
                 else if (code.Equals("YesNoAbs+"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.YesNoAbs;
+                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.YESNOABS;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeYesNoAbs);
                 }
                 else if (code.Equals("QAMSComparisonGraph"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.Comparison;
+                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.COMPARISON;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeComparison);
                 }
                 else if (code.Equals("Bubble"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.Bubble;
+                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.BUBBLE;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeBubble);
                 }
                 else if (code.Equals("Delegate"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.Delegate;
+                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.DELEGATE;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeDelegate);
                 }
                 else
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.StandardQA;
+                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.STANDARD;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeStandard);
                 }
             }

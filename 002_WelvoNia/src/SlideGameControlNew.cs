@@ -31,7 +31,7 @@ namespace WelvoNia
         public void Initialize()
         {
             int iColor = -1;
-            String colStr = Renderer.getProperty(RendererProperty.rightColor);
+            String colStr = Renderer.getProperty(RendererProperty.RightAnswerColor);
             if (!String.IsNullOrEmpty(colStr))
             {
                 try
@@ -91,7 +91,7 @@ namespace WelvoNia
             {
                 // The no-vote value is stored negated and shown positive. Stored "-20" shows as
                 // 20, and OK negates it back when saving.
-                noVoteFrac = -Convert.ToInt32(Renderer.getProperty(RendererProperty.noVoteFraction));
+                noVoteFrac = -Convert.ToInt32(Renderer.getProperty(RendererProperty.NoVoteWeight));
             }
             catch (Exception)
             {
@@ -103,7 +103,7 @@ namespace WelvoNia
             int speedScoringDecrease = -1;
             try
             {
-                speedScoringDecrease = Convert.ToInt32(Renderer.getProperty(RendererProperty.speedScoringDecrease));
+                speedScoringDecrease = Convert.ToInt32(Renderer.getProperty(RendererProperty.SpeedScoring));
             }
             catch (Exception)
             {
@@ -118,7 +118,7 @@ namespace WelvoNia
                 int speedScoringEvery = 0;
                 try
                 {
-                    speedScoringEvery = Convert.ToInt32(Renderer.getProperty(RendererProperty.speedScoringEvery));
+                    speedScoringEvery = Convert.ToInt32(Renderer.getProperty(RendererProperty.SpeedScoringTime));
                 }
                 catch (Exception)
                 {
@@ -127,7 +127,7 @@ namespace WelvoNia
                 int speedScoringDelay = 0;
                 try
                 {
-                    speedScoringDelay = Convert.ToInt32(Renderer.getProperty(RendererProperty.speedScoringDelay));
+                    speedScoringDelay = Convert.ToInt32(Renderer.getProperty(RendererProperty.SpeedScoringDelay));
                 }
                 catch (Exception)
                 {
@@ -139,7 +139,7 @@ namespace WelvoNia
                 this.checkSpeedScoring.Checked = false;
                 this.groupSpeedScoring.Enabled = false;
             }
-            if (Renderer.getProperty(RendererProperty.multi_choice).Equals(Convert.ToString(RendererValue.MultiChoice)))
+            if (Renderer.getProperty(RendererProperty.MultipleChoice).Equals(Convert.ToString(RendererValue.YES)))
             {
                 this.checkMultiChoice.Checked = true;
             }
@@ -170,11 +170,11 @@ namespace WelvoNia
                 // This is the inverse of the packing in Initialize, and alpha is dropped. R=16,
                 // G=32, B=64 gives 16 + 8192 + 4194304 = 4202512.
                 int iColor = color.R + color.G * 256 + color.B * 256 * 256;
-                Renderer.setProperty(RendererProperty.rightColor, Convert.ToString(iColor));
+                Renderer.setProperty(RendererProperty.RightAnswerColor, Convert.ToString(iColor));
             }
             else if (checkRightColor.Enabled)
             {
-                Renderer.setProperty(RendererProperty.rightColor, Convert.ToString(-1));
+                Renderer.setProperty(RendererProperty.RightAnswerColor, Convert.ToString(-1));
             }
 
             // The answers are rebuilt from the grid. addAnswer returning false stops the save, but
@@ -261,23 +261,23 @@ namespace WelvoNia
                     return false;
                 }
                 // (int) truncates toward zero. 2.5 is stored as 2500, and 0.0015 becomes 1.
-                Renderer.setProperty(RendererProperty.speedScoringDecrease, Convert.ToString((int)(decreasePerHundred * 1000)));
-                Renderer.setProperty(RendererProperty.speedScoringEvery, Convert.ToString(this.numericSpeedScoringEvery.Value));
-                Renderer.setProperty(RendererProperty.speedScoringDelay, Convert.ToString(this.numericSpeedScoringDelay.Value));
+                Renderer.setProperty(RendererProperty.SpeedScoring, Convert.ToString((int)(decreasePerHundred * 1000)));
+                Renderer.setProperty(RendererProperty.SpeedScoringTime, Convert.ToString(this.numericSpeedScoringEvery.Value));
+                Renderer.setProperty(RendererProperty.SpeedScoringDelay, Convert.ToString(this.numericSpeedScoringDelay.Value));
                 // The no-vote penalty is saved only together with speed scoring. When speed
                 // scoring is off, it is cleared.
-                Renderer.setProperty(RendererProperty.noVoteFraction, Convert.ToString(-this.numericNoVote.Value));
+                Renderer.setProperty(RendererProperty.NoVoteWeight, Convert.ToString(-this.numericNoVote.Value));
             }
             else
             {
-                Renderer.setProperty(RendererProperty.speedScoringDecrease, "");
-                Renderer.setProperty(RendererProperty.speedScoringEvery, "");
-                Renderer.setProperty(RendererProperty.speedScoringDelay, "");
-                Renderer.setProperty(RendererProperty.noVoteFraction, "");
+                Renderer.setProperty(RendererProperty.SpeedScoring, "");
+                Renderer.setProperty(RendererProperty.SpeedScoringTime, "");
+                Renderer.setProperty(RendererProperty.SpeedScoringDelay, "");
+                Renderer.setProperty(RendererProperty.NoVoteWeight, "");
             }
             if (checkMultiChoice.Checked)
             {
-                Renderer.setProperty(RendererProperty.multi_choice, Convert.ToString(RendererValue.MultiChoice));
+                Renderer.setProperty(RendererProperty.MultipleChoice, Convert.ToString(RendererValue.YES));
                 // In multiple-choice mode, maxNumeric is the number of answers marked correct, for
                 // example "3" when three are correct. Otherwise it is always "1".
                 Renderer.setProperty(RendererProperty.maxNumeric, Convert.ToString(rightAnswers));
@@ -286,7 +286,7 @@ namespace WelvoNia
             }
             else
             {
-                Renderer.setProperty(RendererProperty.multi_choice, Convert.ToString(RendererValue.NoMultiChoice));
+                Renderer.setProperty(RendererProperty.MultipleChoice, Convert.ToString(RendererValue.NO));
                 Renderer.setProperty(RendererProperty.maxNumeric, "1");
                 Renderer.setProperty(RendererProperty.rightAnswer, "1");
                 Renderer.setProperty(RendererProperty.numAnswer, Convert.ToString(answers.Length));
@@ -312,12 +312,12 @@ namespace WelvoNia
             // The answer texts are kept, while every correct flag, every weight and the question
             // weight are reset to zero.
             Renderer.updateSlide(question, 0, answers, rights, weights, false);
-            Renderer.setProperty(RendererProperty.rightColor, Convert.ToString(-1));
-            Renderer.setProperty(RendererProperty.speedScoringDecrease, "");
-            Renderer.setProperty(RendererProperty.speedScoringEvery, "");
-            Renderer.setProperty(RendererProperty.speedScoringDelay, "");
-            Renderer.setProperty(RendererProperty.noVoteFraction, "");
-            Renderer.setProperty(RendererProperty.multi_choice, Convert.ToString(RendererValue.NoMultiChoice));
+            Renderer.setProperty(RendererProperty.RightAnswerColor, Convert.ToString(-1));
+            Renderer.setProperty(RendererProperty.SpeedScoring, "");
+            Renderer.setProperty(RendererProperty.SpeedScoringTime, "");
+            Renderer.setProperty(RendererProperty.SpeedScoringDelay, "");
+            Renderer.setProperty(RendererProperty.NoVoteWeight, "");
+            Renderer.setProperty(RendererProperty.MultipleChoice, Convert.ToString(RendererValue.NO));
             return true;
         }
 

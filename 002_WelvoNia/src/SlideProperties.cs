@@ -82,19 +82,19 @@ namespace WelvoNia
             }
             else if (type == EdiVoteSlideType.GAME)
             {
-                comboSlideType.SelectedIndex = 1;
+                selectSlideType(1);
             }
-            else if (type == EdiVoteSlideType.DEMO)
+            else if (type == EdiVoteSlideType.DEMOGRAPHIC)
             {
-                comboSlideType.SelectedIndex = 2;
+                selectSlideType(2);
             }
-            else if (type == EdiVoteSlideType.QCM)
+            else if (type == EdiVoteSlideType.RANKING)
             {
-                comboSlideType.SelectedIndex = 3;
+                selectSlideType(3);
             }
             else if (type == EdiVoteSlideType.RATING)
             {
-                comboSlideType.SelectedIndex = 4;
+                selectSlideType(4);
             }
             else if (type == EdiVoteSlideType.ALPHANUMERIC)
             {
@@ -104,10 +104,10 @@ namespace WelvoNia
                 comboSlideType.Items.Add(EdiVoteRes.SlideTypeALPHANUMERIC);
                 comboSlideType.SelectedIndex = 0;
             }
-            else if (type == EdiVoteSlideType.TEAM_GAME)
+            else if (type == EdiVoteSlideType.TEAMGAME)
             {
                 Trace.WriteLine("comboSlideType.SelectedIndex = 5");
-                comboSlideType.SelectedIndex = 5;
+                selectSlideType(5);
 
             }
             else if (type == EdiVoteSlideType.TEXTING)
@@ -118,7 +118,7 @@ namespace WelvoNia
                 slideTextingCtl1.Visible = true;
                 slideTextingCtl1.Initialize();
             }
-            else if (type == EdiVoteSlideType.YESNOABSTENTION)
+            else if (type == EdiVoteSlideType.YESNOABS)
             {
                 comboSlideType.Visible = false;
                 comboSlideType.Enabled = false;
@@ -149,7 +149,7 @@ namespace WelvoNia
             int decimalNum = 0;
             try
             {
-                decimalNum = Convert.ToInt32(Config.getRenderer().getProperty(RendererProperty.NB_DECIMAL));
+                decimalNum = Convert.ToInt32(Config.getRenderer().getProperty(RendererProperty.PercentageDecimalNumber));
             }
             catch (Exception) { };
             // The stored value must lie in 0..3, the range of numericDecimal; the Value setter
@@ -158,7 +158,7 @@ namespace WelvoNia
 
             // son
             initSoundList();
-            string sound = Config.getRenderer().getProperty(RendererProperty.SOUND_FILE);
+            string sound = Config.getRenderer().getProperty(RendererProperty.PreferenceSlideVoteOption);
             if (!String.IsNullOrEmpty(sound))
             {
                 checkVote.Checked = true;
@@ -168,7 +168,7 @@ namespace WelvoNia
             int refreshTime = 0;
             try
             {
-                refreshTime = Convert.ToInt32(Config.getRenderer().getProperty(RendererProperty.REFRESH_TIME));
+                refreshTime = Convert.ToInt32(Config.getRenderer().getProperty(RendererProperty.RefreshTime));
             }
             catch (Exception) { }
             // numericRefreshTime accepts 1..60, so 0, which is what an unset or unparsable value
@@ -183,11 +183,11 @@ namespace WelvoNia
                 checkRefreshTime.Checked = false;
             }
             //pollname
-            string pollName = Config.getRenderer().getProperty(RendererProperty.SLIDE_NAME);
+            string pollName = Config.getRenderer().getProperty(RendererProperty.Name);
             textSlideName.Text = pollName;
             // revisable
-            if (Config.getRenderer().getProperty(RendererProperty.SLIDE_REVISABLE).Equals(
-                    RendererValue.TRUE.ToString()))
+            if (Config.getRenderer().getProperty(RendererProperty.SlideRevisable).Equals(
+                    RendererValue.YES.ToString()))
             {
                 checkRevisable.Checked = true;
             }
@@ -196,7 +196,7 @@ namespace WelvoNia
                 checkRevisable.Checked = false;
             }
             if (Config.getRenderer().getProperty(RendererProperty.SLIDE_STATUS).Equals(
-               RendererValue.TRUE.ToString()))
+               RendererValue.YES.ToString()))
             {
                 checkNonAuto.Checked = true;
             }
@@ -205,7 +205,7 @@ namespace WelvoNia
                 checkNonAuto.Checked = false;
             }
             // percentage
-            if (Config.getRenderer().getProperty(RendererProperty.PERCENTAGE).Equals(RendererValue.TRUE.ToString()))
+            if (Config.getRenderer().getProperty(RendererProperty.BarValueType).Equals(RendererValue.YES.ToString()))
             {
                 checkPercentage.Checked = true;
             }
@@ -234,7 +234,7 @@ namespace WelvoNia
                 }
             }
             // A stored name that is not in the list leaves the DropDownList unselected.
-            string oneDemo = Config.getRenderer().getProperty(RendererProperty.DEMO);
+            string oneDemo = Config.getRenderer().getProperty(RendererProperty.DefaultCriteria);
             if (!String.IsNullOrEmpty(oneDemo))
             {
                 comboDemo.SelectedItem = oneDemo;
@@ -246,7 +246,7 @@ namespace WelvoNia
             {
                 comboNonVote.Items.Add(one);
             }
-            pollName = Config.getRenderer().getProperty(RendererProperty.POLL_SYNCHRO);
+            pollName = Config.getRenderer().getProperty(RendererProperty.NoVoteSlide);
             if (!String.IsNullOrEmpty(pollName))
             {
                 checkNonVote.Checked = true;
@@ -259,10 +259,22 @@ namespace WelvoNia
             string uid = Config.getRenderer().getSlideCode();
 
             // Voting rights
-            string votingRights = Config.getRenderer().getProperty(RendererProperty.VOTING_RIGHT_CATEGORIES);
+            string votingRights = Config.getRenderer().getProperty(RendererProperty.VoterRights);
             textVotingRights.Text = votingRights;
             System.Diagnostics.Trace.WriteLine("Slide propretioes Load End");
 
+        }
+
+        /// <summary>
+        /// The Pro-only types have no item when the product is not Pro: such a slide then opens
+        /// with no type selected, and Apply leaves it as it is.
+        /// </summary>
+        private void selectSlideType(int index)
+        {
+            if (index < comboSlideType.Items.Count)
+            {
+                comboSlideType.SelectedIndex = index;
+            }
         }
 
         private void comboSlideType_SelectedIndexChanged(object sender, EventArgs e)
@@ -338,20 +350,20 @@ namespace WelvoNia
                 return;
             }
 
-            if (oldType == EdiVoteSlideType.YESNOABSTENTION)
+            if (oldType == EdiVoteSlideType.YESNOABS)
             {
                 slideYesNoAbsCtl1.OK();
                 DialogResult = DialogResult.OK;
                 if (comboDemo.SelectedItem != null)
                 {
-                    Config.getRenderer().setProperty(RendererProperty.DEMO, (String)comboDemo.SelectedItem);
+                    Config.getRenderer().setProperty(RendererProperty.DefaultCriteria, (String)comboDemo.SelectedItem);
                     Parameters p = Parameters.LoadParameters();
-                    Config.getRenderer().addShape(RendererShapeName.DEMO, null, p.DemoInfo);
+                    Config.getRenderer().addShape(RendererShapeName.CRITERIALABEL, null, p.DemoInfo);
 
                 }
                 else
                 {
-                    Config.getRenderer().deleteShape(RendererShapeName.DEMO, -1);
+                    Config.getRenderer().deleteShape(RendererShapeName.CRITERIALABEL, -1);
                 }
                 return;
             }
@@ -414,28 +426,28 @@ namespace WelvoNia
             }
             else if (type.Equals(EdiVoteRes.SlideTypeDemo))
             {
-                if (oldType != EdiVoteSlideType.DEMO)
+                if (oldType != EdiVoteSlideType.DEMOGRAPHIC)
                 {
                     RemoveOldData();
                 }
                 rc = slideDemoCtl1.OK();
                 if (rc)
                 {
-                    Config.getRenderer().EdiVoteSlideType = EdiVoteSlideType.DEMO;
+                    Config.getRenderer().EdiVoteSlideType = EdiVoteSlideType.DEMOGRAPHIC;
                     Config.getRenderer().addLabel(EdiVoteRes.SlideTypeDemo);
                 }
             }
             else if (type.Equals(EdiVoteRes.SlideTypeRanking))
             {
                 // The Ranking entry is stored as the QCM slide type.
-                if (oldType != EdiVoteSlideType.QCM)
+                if (oldType != EdiVoteSlideType.RANKING)
                 {
                     RemoveOldData();
                 }
                 rc = slideRankingCtl1.OK();
                 if (rc)
                 {
-                    Config.getRenderer().EdiVoteSlideType = EdiVoteSlideType.QCM;
+                    Config.getRenderer().EdiVoteSlideType = EdiVoteSlideType.RANKING;
                     Config.getRenderer().addLabel(EdiVoteRes.SlideTypeRanking);
                 }
             }
@@ -460,14 +472,14 @@ namespace WelvoNia
             }
             else if (type.Equals(EdiVoteRes.SlideTypeTeamGame))
             {
-                if (oldType != EdiVoteSlideType.TEAM_GAME)
+                if (oldType != EdiVoteSlideType.TEAMGAME)
                 {
                     RemoveOldData();
                 }
                 rc = slideTeamGame1.OK();
                 if (rc)
                 {
-                    Config.getRenderer().EdiVoteSlideType = EdiVoteSlideType.TEAM_GAME;
+                    Config.getRenderer().EdiVoteSlideType = EdiVoteSlideType.TEAMGAME;
                     Config.getRenderer().addLabel(EdiVoteRes.SlideTypeTeamGame);
                 }
             }
@@ -484,7 +496,7 @@ namespace WelvoNia
                 }
                 catch (Exception) { };
                 Trace.WriteLine("decimalNum " + decimalNum);
-                Config.getRenderer().setProperty(RendererProperty.NB_DECIMAL, Convert.ToString(decimalNum));
+                Config.getRenderer().setProperty(RendererProperty.PercentageDecimalNumber, Convert.ToString(decimalNum));
                 // son
                 String sound = "";
                 if (checkVote.Checked)
@@ -492,12 +504,12 @@ namespace WelvoNia
                     // This is null when the box is checked but no sound is selected.
                     sound = (string)comboSoundVote.SelectedItem;
                 }
-                Config.getRenderer().setProperty(RendererProperty.SOUND_FILE, sound);
+                Config.getRenderer().setProperty(RendererProperty.PreferenceSlideVoteOption, sound);
                 // refreshTime
                 if (checkRefreshTime.Checked)
                 {
                     int refreshTime = (int)numericRefreshTime.Value;
-                    Config.getRenderer().setProperty(RendererProperty.REFRESH_TIME,
+                    Config.getRenderer().setProperty(RendererProperty.RefreshTime,
                         refreshTime.ToString());
                     Config.getRenderer().setProperty(RendererProperty.SLIDE_MODE,
                         Convert.ToString(RendererValue.RUNNING));
@@ -506,7 +518,7 @@ namespace WelvoNia
                 {
                     // Writing null clears the interval. Convert.ToInt32(null) returns 0, so Load
                     // shows refresh unchecked next time.
-                    Config.getRenderer().setProperty(RendererProperty.REFRESH_TIME, null);
+                    Config.getRenderer().setProperty(RendererProperty.RefreshTime, null);
                     String slideCode = Config.getRenderer().getSlideCode();
                     // Without a refresh interval the mode is STARTED, except for slide codes
                     // starting with "MTM", which stay RUNNING.
@@ -524,7 +536,7 @@ namespace WelvoNia
 
                 //slide name
                 String slideName = textSlideName.Text;
-                String oldSlideName = Config.getRenderer().getProperty(RendererProperty.SLIDE_NAME);
+                String oldSlideName = Config.getRenderer().getProperty(RendererProperty.Name);
                 if (String.IsNullOrEmpty(slideName))
                 {
                     slideName = oldSlideName + " (" + type + ")";
@@ -545,57 +557,57 @@ namespace WelvoNia
                 // previous name is written back instead.
                 try
                 {
-                    Config.getRenderer().setProperty(RendererProperty.SLIDE_NAME, slideName);
+                    Config.getRenderer().setProperty(RendererProperty.Name, slideName);
                 }
                 catch (Exception)
                 {
                     MessageBox.Show("Name '" + slideName + "' already exist. Use default One");
-                    Config.getRenderer().setProperty(RendererProperty.SLIDE_NAME, oldSlideName);
+                    Config.getRenderer().setProperty(RendererProperty.Name, oldSlideName);
                 }
                 //revisable
                 if (checkRevisable.Checked)
                 {
-                    Config.getRenderer().setProperty(RendererProperty.SLIDE_REVISABLE,
-                        RendererValue.TRUE.ToString());
+                    Config.getRenderer().setProperty(RendererProperty.SlideRevisable,
+                        RendererValue.YES.ToString());
                 }
                 else
                 {
-                    Config.getRenderer().setProperty(RendererProperty.SLIDE_REVISABLE,
-                        RendererValue.FALSE.ToString());
+                    Config.getRenderer().setProperty(RendererProperty.SlideRevisable,
+                        RendererValue.NO.ToString());
                 }
                 // non auto
                 if (checkNonAuto.Checked)
                 {
                     Config.getRenderer().setProperty(RendererProperty.SLIDE_STATUS,
-                        RendererValue.TRUE.ToString());
+                        RendererValue.YES.ToString());
                 }
                 else
                 {
                     Config.getRenderer().setProperty(RendererProperty.SLIDE_STATUS,
-                        RendererValue.FALSE.ToString());
+                        RendererValue.NO.ToString());
                 }
                 // percentage 
                 if (checkPercentage.Checked)
                 {
-                    Config.getRenderer().setProperty(RendererProperty.PERCENTAGE,
-                        Convert.ToString(RendererValue.TRUE));
+                    Config.getRenderer().setProperty(RendererProperty.BarValueType,
+                        Convert.ToString(RendererValue.YES));
                 }
                 else
                 {
-                    Config.getRenderer().setProperty(RendererProperty.PERCENTAGE,
-                        Convert.ToString(RendererValue.FALSE));
+                    Config.getRenderer().setProperty(RendererProperty.BarValueType,
+                        Convert.ToString(RendererValue.NO));
 
                 }
                 // demographie 
                 if (comboDemo.SelectedItem != null)
                 {
-                    Config.getRenderer().setProperty(RendererProperty.DEMO, (String)comboDemo.SelectedItem);
+                    Config.getRenderer().setProperty(RendererProperty.DefaultCriteria, (String)comboDemo.SelectedItem);
                     Parameters p = Parameters.LoadParameters();
-                    Config.getRenderer().addShape(RendererShapeName.DEMO, null, p.DemoInfo);
+                    Config.getRenderer().addShape(RendererShapeName.CRITERIALABEL, null, p.DemoInfo);
                 }
                 else
                 {
-                    Config.getRenderer().deleteShape(RendererShapeName.DEMO, -1);
+                    Config.getRenderer().deleteShape(RendererShapeName.CRITERIALABEL, -1);
 
                 }
                 // NonVote 
@@ -605,17 +617,17 @@ namespace WelvoNia
                     // as it was. Unchecking stores an empty string.
                     if (comboNonVote.SelectedItem != null)
                     {
-                        Config.getRenderer().setProperty(RendererProperty.POLL_SYNCHRO,
+                        Config.getRenderer().setProperty(RendererProperty.NoVoteSlide,
                             (String)comboNonVote.SelectedItem);
                     }
                 }
                 else
                 {
-                    Config.getRenderer().setProperty(RendererProperty.POLL_SYNCHRO, "");
+                    Config.getRenderer().setProperty(RendererProperty.NoVoteSlide, "");
                 }
                 // Voting rights Category
                 string votingRights = textVotingRights.Text;
-                Config.getRenderer().setProperty(RendererProperty.VOTING_RIGHT_CATEGORIES, votingRights);
+                Config.getRenderer().setProperty(RendererProperty.VoterRights, votingRights);
                
             }
             // DialogResult is set, which closes the modal form, only when the panel's OK returned
@@ -642,11 +654,11 @@ namespace WelvoNia
             {
                 slideGameControlNew1.Remove();
             }
-            else if (oldType == EdiVoteSlideType.DEMO)
+            else if (oldType == EdiVoteSlideType.DEMOGRAPHIC)
             {
                 slideDemoCtl1.Remove();
             }
-            else if (oldType == EdiVoteSlideType.QCM)
+            else if (oldType == EdiVoteSlideType.RANKING)
             {
                 slideRankingCtl1.Remove();
             }
@@ -654,7 +666,7 @@ namespace WelvoNia
             {
                 slideRatingCtl1.Remove();
             }
-            else if (oldType == EdiVoteSlideType.TEAM_GAME)
+            else if (oldType == EdiVoteSlideType.TEAMGAME)
             {
                 slideTeamGame1.Remove();
             }

@@ -1,5 +1,4 @@
 using JaldaDex;
-using Mgr.BaseStationMgrDLL;
 using System;
 using System.Windows.Forms;
 
@@ -42,7 +41,7 @@ namespace WelvoNia
                 comboItem.SelectedItem = digitsNumber;
             }
             
-            if (Config.getRenderer().getProperty(RendererProperty.STRING_OVER_100).Equals(RendererValue.STRING_OVER_100_VALID.ToString())) checkOver100.Checked = true;
+            if (Config.getRenderer().getProperty(RendererProperty.RankingOver100).Equals(RendererValue.YES.ToString())) checkOver100.Checked = true;
             else checkOver100.Checked = false;
 
             checkDistribute.Visible = false;
@@ -111,8 +110,8 @@ namespace WelvoNia
             string[] t = Config.getRenderer().getAnswers();
             Config.getRenderer().setProperty(RendererProperty.EXPECTED_DYNAFIELDS, System.Convert.ToString(t.Length)); //407 setting # of EXPECTED_DYNAFIELDS =# of answers
 
-            Config.getRenderer().setProperty(RendererProperty.ANSWER_NUMBER, System.Convert.ToString(templateId));
-            Config.getRenderer().setProperty(RendererProperty.DIGITS_NUMBER, System.Convert.ToString(nDigits));
+            Config.getRenderer().setProperty(RendererProperty.AnswerNumber, System.Convert.ToString(templateId));
+            Config.getRenderer().setProperty(RendererProperty.SlidePresDigits, System.Convert.ToString(nDigits));
 
 
             // PRIO_STRINGS holds one weight for each ranked place, at least two digits each,
@@ -141,27 +140,27 @@ namespace WelvoNia
                     }
                 }
             }
-            Config.getRenderer().setProperty(RendererProperty.PRIO_STRINGS, ss);
+            Config.getRenderer().setProperty(RendererProperty.PrioWeights, ss);
             Config.getRenderer().setProperty(RendererProperty.PIPC_TYPELENGTH, "true");
 
             if (checkOver100.Checked)
             {
-                Config.getRenderer().setProperty(RendererProperty.STRING_OVER_100, RendererValue.STRING_OVER_100_VALID.ToString());
+                Config.getRenderer().setProperty(RendererProperty.RankingOver100, RendererValue.YES.ToString());
             }
             else
             {
-                Config.getRenderer().setProperty(RendererProperty.STRING_OVER_100, RendererValue.STRING_OVER_100_NOT_VALID.ToString());
+                Config.getRenderer().setProperty(RendererProperty.RankingOver100, RendererValue.NO.ToString());
             }
 
             // DISTRIBUTE_100 is only "true" for exactly 3 places. Initialize hides
             // checkDistribute, so its state comes from the designer resources.
             if (templateId == 3 && checkDistribute.Checked)
             {
-                Config.getRenderer().setProperty(RendererProperty.DISTRIBUTE_100, "true");
+                Config.getRenderer().setProperty(RendererProperty.ReorderingElements, "true");
             }
             else
             {
-                Config.getRenderer().setProperty(RendererProperty.DISTRIBUTE_100, "false");
+                Config.getRenderer().setProperty(RendererProperty.ReorderingElements, "false");
             }
 
                 return true;
@@ -180,7 +179,7 @@ namespace WelvoNia
             }
             // The weights are reloaded from the slide and not from the controls, so edits that
             // were not saved are lost when the count changes.
-            string sprios = Config.getRenderer().getProperty(RendererProperty.PRIO_STRINGS);
+            string sprios = Config.getRenderer().getProperty(RendererProperty.PrioWeights);
 
             string[] prios = new string[0];
             try
@@ -245,9 +244,9 @@ namespace WelvoNia
                 Config.getRenderer().ChangeSlideCode("QABV");
             }
 
-            Config.getRenderer().setProperty(RendererProperty.DIGITS_NUMBER, "1");
-            Config.getRenderer().setProperty(RendererProperty.ANSWER_NUMBER, "1");
-            Config.getRenderer().setProperty(RendererProperty.PRIO_STRINGS, "");
+            Config.getRenderer().setProperty(RendererProperty.SlidePresDigits, "1");
+            Config.getRenderer().setProperty(RendererProperty.AnswerNumber, "1");
+            Config.getRenderer().setProperty(RendererProperty.PrioWeights, "");
             Config.getRenderer().setProperty(RendererProperty.PIPC_TYPELENGTH, "");
             return true;
         }

@@ -33,7 +33,7 @@ namespace WelvoNia
             try
             {
 
-                scaleMin = Convert.ToInt32( Config.getRenderer().getProperty(RendererProperty.PropRateScaleMin));
+                scaleMin = Convert.ToInt32( Config.getRenderer().getProperty(RendererProperty.MinRating));
             }
             catch (Exception e)
             { 
@@ -51,7 +51,7 @@ namespace WelvoNia
             try
             {
 
-                scaleMax = Convert.ToInt32(Config.getRenderer().getProperty(RendererProperty.PropRateScaleMax));
+                scaleMax = Convert.ToInt32(Config.getRenderer().getProperty(RendererProperty.SlideMaxRate));
             }
             catch (Exception e)
             { 
@@ -69,13 +69,13 @@ namespace WelvoNia
             {
             }
 
-            Trace.WriteLine("RATINGDISTRIBUTE "+Config.getRenderer().getProperty(RendererProperty.PropRateDistribute));
-            if (Config.getRenderer().getProperty(RendererProperty.PropRateDistribute).Equals("true"))
+            Trace.WriteLine("RATINGDISTRIBUTE "+Config.getRenderer().getProperty(RendererProperty.RatingDistribute));
+            if (Config.getRenderer().getProperty(RendererProperty.RatingDistribute).Equals("true"))
             {
                 int size = 1;
             try
             {
-                size = Convert.ToInt32(Config.getRenderer().getProperty(RendererProperty.PropRateSizeScale));
+                size = Convert.ToInt32(Config.getRenderer().getProperty(RendererProperty.RatingDistributeValue));
             }
             catch (Exception e)
             { 
@@ -163,18 +163,18 @@ namespace WelvoNia
            catch (Exception ex)
            { 
            }
-           Config.getRenderer().setProperty(RendererProperty.PropRateScaleMin, Convert.ToString(scaleMin));
-           Config.getRenderer().setProperty(RendererProperty.PropRateScaleMax, Convert.ToString(scaleMax));
+           Config.getRenderer().setProperty(RendererProperty.MinRating, Convert.ToString(scaleMin));
+           Config.getRenderer().setProperty(RendererProperty.SlideMaxRate, Convert.ToString(scaleMax));
 
            // Answer and question quantity both take the answer count; Remove resets them to "1".
            string[] answers = Config.getRenderer().getAnswers();
            Config.getRenderer().setProperty(RendererProperty.PropAnswerQuantity, Convert.ToString(answers.Length));
            Config.getRenderer().setProperty(RendererProperty.PropQuestionQuantity, Convert.ToString(answers.Length));
-           Config.getRenderer().setProperty(RendererProperty.PropRateEnable, "true");
+           Config.getRenderer().setProperty(RendererProperty.Rating, "true");
 
            if(checkDistribue.Checked)
            {
-               Config.getRenderer().setProperty(RendererProperty.PropRateDistribute,"true");
+               Config.getRenderer().setProperty(RendererProperty.RatingDistribute,"true");
                int size=1;
             try
             {
@@ -183,16 +183,16 @@ namespace WelvoNia
             catch (Exception ex)
             { 
             }
-            Config.getRenderer().setProperty(RendererProperty.PropRateSizeScale, size.ToString());                      
+            Config.getRenderer().setProperty(RendererProperty.RatingDistributeValue, size.ToString());                      
            // Distribute mode replaces the chosen range: with 4 answers the scale becomes 1..4, and
            // SizeScale holds the spinner value.
-           Config.getRenderer().setProperty(RendererProperty.PropRateScaleMin, Convert.ToString(1));
-           Config.getRenderer().setProperty(RendererProperty.PropRateScaleMax, Convert.ToString(answers.Length));
+           Config.getRenderer().setProperty(RendererProperty.MinRating, Convert.ToString(1));
+           Config.getRenderer().setProperty(RendererProperty.SlideMaxRate, Convert.ToString(answers.Length));
            }
            else
            {
-               Config.getRenderer().setProperty(RendererProperty.PropRateDistribute,"");
-               Config.getRenderer().setProperty(RendererProperty.PropRateSizeScale, "");
+               Config.getRenderer().setProperty(RendererProperty.RatingDistribute,"");
+               Config.getRenderer().setProperty(RendererProperty.RatingDistributeValue, "");
            }
 
            return true;
@@ -226,13 +226,13 @@ namespace WelvoNia
                Config.getRenderer().ChangeSlideCode("QABV");
            }
 
-           Config.getRenderer().setProperty(RendererProperty.PropRateScaleMin, "");
-           Config.getRenderer().setProperty(RendererProperty.PropRateScaleMax, "");
+           Config.getRenderer().setProperty(RendererProperty.MinRating, "");
+           Config.getRenderer().setProperty(RendererProperty.SlideMaxRate, "");
            Config.getRenderer().setProperty(RendererProperty.PropAnswerQuantity, "1");
            Config.getRenderer().setProperty(RendererProperty.PropQuestionQuantity, "1");
-           Config.getRenderer().setProperty(RendererProperty.PropRateEnable, "");
-           Config.getRenderer().setProperty(RendererProperty.PropRateDistribute, "");
-           Config.getRenderer().setProperty(RendererProperty.PropRateSizeScale, "");
+           Config.getRenderer().setProperty(RendererProperty.Rating, "");
+           Config.getRenderer().setProperty(RendererProperty.RatingDistribute, "");
+           Config.getRenderer().setProperty(RendererProperty.RatingDistributeValue, "");
 
            return true;
        }

@@ -75,7 +75,7 @@ namespace WelvoNia
 
             // -1 means no highlight colour. An unparsable stored value also falls back to -1.
             int clr = -1;
-            string scolor = Config.getRenderer().getProperty(RendererProperty.RIGHT_COLOR);
+            string scolor = Config.getRenderer().getProperty(RendererProperty.RightAnswerColor);
             if (!string.IsNullOrEmpty(scolor))
             {
                 try
@@ -117,12 +117,12 @@ namespace WelvoNia
                     comboDemo.Items.Add(demoList[i]);
                 }
             }
-            string currentDemo= Config.getRenderer().getProperty(RendererProperty.TG_DEMO);
+            string currentDemo= Config.getRenderer().getProperty(RendererProperty.TeamGame);
             if (!string.IsNullOrEmpty(currentDemo))
             {
                 comboDemo.SelectedItem = currentDemo;
             }
-            string st_points= Config.getRenderer().getProperty(RendererProperty.TG_POINTS);
+            string st_points= Config.getRenderer().getProperty(RendererProperty.TeamGamePoint);
             if (!string.IsNullOrEmpty(st_points ))
             {
                 // Decimal.MaxValue marks "use answer quote" instead of a fixed point count.
@@ -144,15 +144,15 @@ namespace WelvoNia
 
             // An unrecognised option leaves the radio buttons as they are. The designer checks
             // option 1 by default.
-            if (Config.getRenderer().getProperty(RendererProperty.TEAMGAME_OPTION).Equals(RendererTeamGameOption.VALUECALC.ToString()))
+            if (Config.getRenderer().getProperty(RendererProperty.TeamGameOption).Equals(RendererTeamGameOption.OPTION1.ToString()))
             {
                 radioTeamGameOption1.Checked = true;
             }
-            else if (Config.getRenderer().getProperty(RendererProperty.TEAMGAME_OPTION).Equals(RendererTeamGameOption.SPEED.ToString()))
+            else if (Config.getRenderer().getProperty(RendererProperty.TeamGameOption).Equals(RendererTeamGameOption.OPTION2.ToString()))
             {
                 radioTeamGameOption2.Checked = true;
             }
-            else if (Config.getRenderer().getProperty(RendererProperty.TEAMGAME_OPTION).Equals(RendererTeamGameOption.NBVOTERS.ToString()))
+            else if (Config.getRenderer().getProperty(RendererProperty.TeamGameOption).Equals(RendererTeamGameOption.OPTION3.ToString()))
             {
                 radioTeamGameOption3.Checked = true;
             }
@@ -181,23 +181,23 @@ namespace WelvoNia
                     // This is the same packing Initialize decodes. Alpha is dropped, and
                     // Initialize restores it as 255.
                     int value = (int)c.R + (int)c.G * 256 + (int)c.B * 256 * 256;
-                    Config.getRenderer().setProperty(RendererProperty.RIGHT_COLOR, Convert.ToString(value));
+                    Config.getRenderer().setProperty(RendererProperty.RightAnswerColor, Convert.ToString(value));
                 }
                 else
                 {
                     // When the checkbox is disabled, the stored colour is left unchanged.
                     if (checkRightColor.Enabled)
                     {
-                        Config.getRenderer().setProperty(RendererProperty.RIGHT_COLOR, Convert.ToString(-1));
+                        Config.getRenderer().setProperty(RendererProperty.RightAnswerColor, Convert.ToString(-1));
                     }
                 }
                 if (comboDemo.SelectedItem != null)
                 {
-                    Config.getRenderer().setProperty(RendererProperty.TG_DEMO, (string)comboDemo.SelectedItem);
+                    Config.getRenderer().setProperty(RendererProperty.TeamGame, (string)comboDemo.SelectedItem);
                 }
                 else
                 {
-                    Config.getRenderer().setProperty(RendererProperty.TG_DEMO, "");
+                    Config.getRenderer().setProperty(RendererProperty.TeamGame, "");
                 }
 
                 Decimal points = numericPoints.Value;
@@ -207,19 +207,19 @@ namespace WelvoNia
                     // use.
                     points = Decimal.MaxValue;
                 }
-                Config.getRenderer().setProperty(RendererProperty.TG_POINTS, points.ToString());
+                Config.getRenderer().setProperty(RendererProperty.TeamGamePoint, points.ToString());
 
                 if (radioTeamGameOption1.Checked)
                 {
-                    Config.getRenderer().setProperty(RendererProperty.TEAMGAME_OPTION, RendererTeamGameOption.VALUECALC.ToString());
+                    Config.getRenderer().setProperty(RendererProperty.TeamGameOption, RendererTeamGameOption.OPTION1.ToString());
                 }
                 else if (radioTeamGameOption2.Checked)
                 {
-                    Config.getRenderer().setProperty(RendererProperty.TEAMGAME_OPTION, RendererTeamGameOption.SPEED.ToString());
+                    Config.getRenderer().setProperty(RendererProperty.TeamGameOption, RendererTeamGameOption.OPTION2.ToString());
                 }
                 else if (radioTeamGameOption3.Checked)
                 {
-                    Config.getRenderer().setProperty(RendererProperty.TEAMGAME_OPTION, RendererTeamGameOption.NBVOTERS.ToString());
+                    Config.getRenderer().setProperty(RendererProperty.TeamGameOption, RendererTeamGameOption.OPTION3.ToString());
                 }
 
                 return true;
@@ -238,7 +238,7 @@ namespace WelvoNia
         public bool Remove()
         {
             
-            Config.getRenderer().setProperty(RendererProperty.RIGHT_COLOR, Convert.ToString(-1));
+            Config.getRenderer().setProperty(RendererProperty.RightAnswerColor, Convert.ToString(-1));
             return true;
            
         }

@@ -1,5 +1,4 @@
 using JaldaDex;
-using ShowSessionMgr;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -41,17 +40,17 @@ namespace WelvoNia
             groupModerated.Enabled = false;
                  checkModerated.Checked = false;
                 checkAnonymous.Checked = false;
-            if (Config.getRenderer().getProperty(RendererProperty.TEXTING_MODERATED).Equals(RendererValue.YES.ToString()))
+            if (Config.getRenderer().getProperty(RendererProperty.TextingModerated).Equals(RendererValue.YES.ToString()))
             {
                 checkModerated.Checked = true;
                 // Anonymity is read only when moderation is on.
-                if (Config.getRenderer().getProperty(RendererProperty.TEXTING_ANONYMOUS).Equals(RendererValue.YES.ToString()))
+                if (Config.getRenderer().getProperty(RendererProperty.TextingAnonymous).Equals(RendererValue.YES.ToString()))
                 {
                     checkAnonymous.Checked = true;
                 }
 
             }
-            string catJson = Config.getRenderer().getProperty(RendererProperty.TEXTING_CATEGORIES);
+            string catJson = Config.getRenderer().getProperty(RendererProperty.TextingCategories);
             Trace.WriteLine("catJson " + catJson);
 
             // A blank property means no categories. Otherwise it must be a JSON string array, e.g.
@@ -74,20 +73,20 @@ namespace WelvoNia
           // without moderated YES.
           if (checkModerated.Checked)
           {
-              Config.getRenderer().setProperty(RendererProperty.TEXTING_MODERATED, RendererValue.YES.ToString());
+              Config.getRenderer().setProperty(RendererProperty.TextingModerated, RendererValue.YES.ToString());
               if (checkAnonymous.Checked)
               {
-                  Config.getRenderer().setProperty(RendererProperty.TEXTING_ANONYMOUS, RendererValue.YES.ToString());
+                  Config.getRenderer().setProperty(RendererProperty.TextingAnonymous, RendererValue.YES.ToString());
               }
               else
               {
-                  Config.getRenderer().setProperty(RendererProperty.TEXTING_ANONYMOUS, RendererValue.NO.ToString());
+                  Config.getRenderer().setProperty(RendererProperty.TextingAnonymous, RendererValue.NO.ToString());
               }
           }
           else
           {
-              Config.getRenderer().setProperty(RendererProperty.TEXTING_MODERATED, RendererValue.NO.ToString());
-              Config.getRenderer().setProperty(RendererProperty.TEXTING_ANONYMOUS, RendererValue.NO.ToString());
+              Config.getRenderer().setProperty(RendererProperty.TextingModerated, RendererValue.NO.ToString());
+              Config.getRenderer().setProperty(RendererProperty.TextingAnonymous, RendererValue.NO.ToString());
 
           }
           // Combo order is kept. An empty list serialises to "[]", which Initialize reads back as
@@ -99,8 +98,8 @@ namespace WelvoNia
           }
           string catJson = Newtonsoft.Json.JsonConvert.SerializeObject(tab);
           Trace.WriteLine("catJson " + catJson);
-          Config.getRenderer().setProperty(RendererProperty.TEXTING_CATEGORIES,catJson);
-          Trace.WriteLine("catJson after : " + Config.getRenderer().getProperty(RendererProperty.TEXTING_CATEGORIES));
+          Config.getRenderer().setProperty(RendererProperty.TextingCategories,catJson);
+          Trace.WriteLine("catJson after : " + Config.getRenderer().getProperty(RendererProperty.TextingCategories));
 
 
           return true;

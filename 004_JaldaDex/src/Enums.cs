@@ -67,7 +67,18 @@ namespace JaldaDex
         /// </summary>
         DILEMMABRONZE,
         DILEMMASILVER,
-        CALLABEL, CORRECTNUMBER, LOCKVOTINGSHAPES, RECEIVED, TOTALRISK
+        CALLABEL, CORRECTNUMBER, LOCKVOTINGSHAPES, RECEIVED, TOTALRISK,
+        CRIT,
+        J_CRIC,
+        RANKING,
+        RIGHTANSWERNUMS,
+        RESETVOTE,
+        CURRENTCIRCLE,
+        UNVOTERATIO,
+        SHAPE_CRITERIASELECTION,
+        VOTERNAME,
+        VOTERVALUE,
+        VOTERCOUNTER
     }
 
     /// <summary>
@@ -88,7 +99,8 @@ namespace JaldaDex
         SHOWVOTE,
         RESETVOTE,
         DEFAULT,
-        PENDING
+        PENDING,
+        VOTESTATUS_PAUSE
     }
 
     // Select team game logic option
@@ -112,7 +124,13 @@ namespace JaldaDex
         On,
         BCOL_TRUE,
         JOKER4,
-        MULTICHOICESCORING_NONE
+        MULTICHOICESCORING_NONE,
+        TRUE,
+        NO_VALIDATION,
+        RUNNING,
+        STARTED,
+        BEFOREVOTE,
+        AFTERVOTE
     }
 
     public enum RendererVoteType
@@ -325,7 +343,54 @@ namespace JaldaDex
         YNARule,
         YNAShowNo,
         YNAShowYes,
-        YesNoAbsValidate
+        YesNoAbsValidate,
+        COUNTER,
+        DRIVER,
+        YESNOABS,
+        STAT1,
+        STAT2,
+        STAT4,
+        PRIORITISATION,
+        SpeedScoringSize,
+        SOFT_PRIO_SCORING,
+        AUCTIONVOTING,
+        MULTI_CHOICE_GAME,
+        PRIVATE_VOTE_RESULT,
+        PROLONGED_VOTING,
+        SEND_VALIDATION,
+        SET_SMS_WORD,
+        MODERATOR_SENDER,
+        SET_CRITERIA_SPLIT,
+        SPEEDSCORE,
+        QUESTION_NUMBER_REVOTED,
+        FREENUMCOLLECTIONTYPE,
+        IS_NON_RATIO_ONLY_NUMBER,
+        INDIV_NOVOTE_HIDEN,
+        MULTI_RATING_PERCENT,
+        MAXIMUM_RATE_PATTERN,
+        QABHALPHA_REFERENCE,
+        QABHALPHA_INCLUDE,
+        QABHALPHA_NEARBY,
+        QABHALPHA_SINGLE,
+        ENABLING_VOTES_PADDING,
+        MODE_ACCESSIBILITE,
+        UseValueOfCorrectAnswers,
+        INCLUDELIKEALPHNUMERIC,
+        FREEVOTE,
+        ReferenceNumber,
+        ENABLEFLAGRIGHT,
+        ENABLEFLAGWRONG,
+        EXPECTED_DYNAFIELDS,
+        PIPC_TYPELENGTH,
+        PropAnswerQuantity,
+        PropQuestionQuantity,
+        PRETRAITVAR,
+        SLIDE_STATUS,
+        SLIDE_MODE,
+        WITHPOINTS,
+        maxNumeric,
+        numAnswer,
+        rightAnswer
     }
 
     public enum RendererParameter
@@ -352,7 +417,8 @@ namespace JaldaDex
         Up,
         OVER,
         BottomFixed,
-        PowerPointRight
+        PowerPointRight,
+        BARPREFERENCEVOTECOUNTER
     }
 
     public enum EdiVoteSlideType
@@ -370,7 +436,8 @@ namespace JaldaDex
         YESNOABS,
         COMPARISON,
         DELEGATE,
-        BUBBLE
+        BUBBLE,
+        MTM
     }
 
     /// <summary>

@@ -6,7 +6,7 @@ using PowerPointMgrInterface;
 
 namespace PowerPointRenderer
 {
-    public partial class PowerPointCtl : RendererInterface, SolteMexRendererInterface, EdiVoteRendererInterface, PPTKeyEventListen, PPTEventListen
+    public partial class PowerPointCtl
     {
         private bool createSlideMTMGraph(PowerPointSlide selectedSlide, string template)
         {

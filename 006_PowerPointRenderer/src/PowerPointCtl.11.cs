@@ -3,13 +3,11 @@ using JaldaDex;
 using PowerPointMgrInterface;
 using System.Diagnostics;
 using System.Collections;
-using PowerPointMgr;
 using System.Drawing;
 
 namespace PowerPointRenderer
 {
-	public partial class PowerPointCtl: RendererInterface, SolteMexRendererInterface, EdiVoteRendererInterface,
-		PPTKeyEventListen, PPTEventListen
+	public partial class PowerPointCtl
 	{
         /**
 		 * <p>add shape into templet slide, the shape component is orignal or child component set.</p>
@@ -75,7 +73,7 @@ namespace PowerPointRenderer
                     spVariance.Name = VARIANCETAG;
                 }
 
-                else if (name == RendererShapeName.STDDEVIATION)
+                else if (name == RendererShapeName.STANDARDDEVIATION)
                 {
                     PowerPointShape spStdDeviation = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)290, (float)450, (float)160, (float)30);
                     string str = PowerPointRes.StdDeviation + " ## ";
@@ -102,7 +100,7 @@ namespace PowerPointRenderer
                     spCorrectPercent.Name = CORRECTPERCENTTAG;
                 }
                
-                else if (name == RendererShapeName.NOVOTEPERCENT)
+                else if (name == RendererShapeName.NONVOTEPERCENT)
                 {
                     PowerPointShape spNoVotePercent = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)160, (float)450, (float)150, (float)30);
                     string str = PowerPointRes.NonVotes + " : ## %";
@@ -111,7 +109,7 @@ namespace PowerPointRenderer
                     spNoVotePercent.Name = NOVOTEPERCENTTAG;
                 }
 
-                else if (name == RendererShapeName.NOVOTENUMBER)
+                else if (name == RendererShapeName.NONVOTENUMBER)
                 {
                     PowerPointShape spNoVoteNum = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)420, (float)510, (float)150, (float)30);
                     string str = PowerPointRes.NonVotes + " : ## ";
@@ -160,7 +158,7 @@ namespace PowerPointRenderer
                     spCalLabel.Name = CALNUMTAG + calNum;
                 }
 
-                else if (name == RendererShapeName.CALCOLOR)
+                else if (name == RendererShapeName.CALCULATIONCOLOR)
                 {
                     PowerPointShape spCalColor = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)150, (float)100, (float)150, (float)30);
                     int calNum = (int)properties["CALNUM"];
@@ -191,7 +189,7 @@ namespace PowerPointRenderer
                     spCalColor.FillTransparency = 0.01f * calTransparency;
                 }
 
-                else if (name == RendererShapeName.FREEVERTICALBARGRAPH)
+                else if (name == RendererShapeName.VERTICALBAR)
                 {
                     //update const value for FreeVerticalBar
                     String tmpStr = selectedSlide.Tags[FREEVERTICALBARNUMBERTAG];
@@ -216,7 +214,7 @@ namespace PowerPointRenderer
 					selectedSlide.Tags.Add(FREEVERTICALBARNUMBERTAG, Convert.ToString(barNumCount));
                 }
 
-                else if (name == RendererShapeName.FREEHORIZONTALBARGRAPH)
+                else if (name == RendererShapeName.HORIZONTALBAR)
                 {
                     String tmpStr = selectedSlide.Tags[FREEHORIZONTALBARNUMBERTAG];
 					int barNumCount = 0;
@@ -237,7 +235,7 @@ namespace PowerPointRenderer
 					selectedSlide.Tags.Add(FREEHORIZONTALBARNUMBERTAG, Convert.ToString(barNumCount));
                 }
 
-                else if (name == RendererShapeName.CALCULATIONRESULTGRAPH)
+                else if (name == RendererShapeName.CALCULATIONBAR)
                 {	
                     String tmpStr = selectedSlide.Tags[FREECALCULATIONBARNUMBERTAG];
 					int barNumCount = 0;
@@ -268,11 +266,11 @@ namespace PowerPointRenderer
                     // built.
                     if (properties["PERCENTAGENUMBERPROP"] != null)
                     {
-                        barValue = RendererBarValueType.PERCENTAGE;
+                        barValue = RendererBarValueType.Percent;
                     }
                     else
                     {
-                        barValue = RendererBarValueType.NUMBER;
+                        barValue = RendererBarValueType.Number;
                     }
 
                     if (properties["BARVERPROP"] != null)
@@ -324,7 +322,7 @@ namespace PowerPointRenderer
                     spRightCheckBox.Tags.Add(SHOWVISIBLE, TAGTRUE);
                 }
                 
-                else if (name == RendererShapeName.CRITERIA)
+                else if (name == RendererShapeName.CRITERIALABEL)
                 {
                     PowerPointShape spCriteria = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)150, (float)100, (float)150, (float)30);
                     string str = PowerPointRes.CrossTabulation + " ## ";
@@ -341,7 +339,7 @@ namespace PowerPointRenderer
                     Trace.WriteLine("Add VOTESTATUS");
                 }
 
-                else if (name == RendererShapeName.TIMESTAMP)
+                else if (name == RendererShapeName.TIMESTAMPCOUNTER)
                 {
                     PowerPointShape spVoteStatus = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)150, (float)100, (float)150, (float)30);
                     string str = PowerPointRes.Timestamp + " ## ";
@@ -350,7 +348,7 @@ namespace PowerPointRenderer
                     spVoteStatus.Name = TIMESTAMPCOUNTERTAG;
                 }
 
-                else if (name == RendererShapeName.LISTEDPOWITEM)
+                else if (name == RendererShapeName.LISTPROCESSINGITEM)
                 {
                     PowerPointShape spTitle = null;
 
@@ -374,7 +372,7 @@ namespace PowerPointRenderer
                     spTitle.Name = LISTPROCESSINGITEMTAG;
                 }
 
-                else if (name == RendererShapeName.LISTEDPOWCRITERIA)
+                else if (name == RendererShapeName.LISTPROCESSINGCRITERIA)
                 {
 				
                     PowerPointShape spTitle = null;
@@ -425,19 +423,19 @@ namespace PowerPointRenderer
                     spSeatGold.Name = SEATGOLDTAG;
                 }
 
-                else if (name == RendererShapeName.CRIT1LABELSHAPE)
+                else if (name == RendererShapeName.CRIT1LABEL)
                 {
                     PowerPointShape spCritLabel1 = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)270, (float)370, (float)150, (float)50);
                     spCritLabel1.setText(value, 28, true);
                     spCritLabel1.Name = CRIT1LABELTAG;
                 }
-                else if (name == RendererShapeName.CRIT2LABELSHAPE)
+                else if (name == RendererShapeName.CRIT2LABEL)
                 {
 					PowerPointShape spCritLabel2 = selectedSlide.Shapes.AddTextboxTextOrientationVerticalFarEast((float)50, (float)180, (float)50, (float)150);
                     spCritLabel2.setText(value, 28, true);
                     spCritLabel2.Name = CRIT2LABELTAG;
                 }
-                else if (name == RendererShapeName.CRIT3LABELSHAPE)
+                else if (name == RendererShapeName.CRIT3LABEL)
                 {
                     PowerPointShape spCritLabel3 = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)260, (float)90, (float)150, (float)50);
                     spCritLabel3.setText(value, 28, true);
@@ -445,20 +443,20 @@ namespace PowerPointRenderer
                 }
 
                 //add Auction Message shape
-                else if (name == RendererShapeName.AUCTIONMESSAGE)
+                else if (name == RendererShapeName.PERMANENTBOX)
                 {
                     PowerPointShape spPremanentBox = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)350, (float)500, (float)250, (float)50);
                     spPremanentBox.setTextAlignCenter(); //set Text Center
                     spPremanentBox.setText(value, 28, true);
                     spPremanentBox.Name = PERMANENTBOXTAG;
                 }
-                else if (name == RendererShapeName.AUCTIONSTARTSHAPE)
+                else if (name == RendererShapeName.PERMANENTBOXSTART)
                 {
                     PowerPointShape spCritLabel1 = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)260, (float)500, (float)250, (float)50);
                     spCritLabel1.setText(value, 28, true);
                     spCritLabel1.Name = PERMANENTBOXSTARTTAG;
                 }
-                else if (name == RendererShapeName.AUCTIONSTOPSHAPE)
+                else if (name == RendererShapeName.PERMANENTBOXSTOP)
                 {
                     PowerPointShape spCritLabel2 = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)260, (float)520, (float)250, (float)50);
                     spCritLabel2.setText(value, 28, true);
@@ -511,7 +509,7 @@ namespace PowerPointRenderer
                     sp.UpdateSpecialText(value);
                 }
 
-                else if (name == RendererShapeName.STDDEVIATION)
+                else if (name == RendererShapeName.STANDARDDEVIATION)
                 {
                     sp = selectedSlide.Shapes[STDDEVIATIONTAG];
                     sp.UpdateSpecialText(value);
@@ -529,13 +527,13 @@ namespace PowerPointRenderer
                     sp.UpdateSpecialText(value);
                 }
 
-                else if (name == RendererShapeName.NOVOTEPERCENT)
+                else if (name == RendererShapeName.NONVOTEPERCENT)
                 {
                     sp = selectedSlide.Shapes[NOVOTEPERCENTTAG];
                     sp.UpdateSpecialText(value);
                 }
 
-                else if (name == RendererShapeName.NOVOTENUMBER)
+                else if (name == RendererShapeName.NONVOTENUMBER)
                 {
                     sp = selectedSlide.Shapes[NOVOTENUMBERTAG];
                     sp.UpdateSpecialText(value);
@@ -559,7 +557,7 @@ namespace PowerPointRenderer
                     sp.UpdateSpecialText(value);
                 }
 
-                else if (name == RendererShapeName.FREEVERTICALBARGRAPH)
+                else if (name == RendererShapeName.VERTICALBAR)
                 {
 					// An index of -1 means every free bar. With a null value, bars 1 through the
 					// stored count are reset. A non-null value together with -1 does nothing.
@@ -600,7 +598,7 @@ namespace PowerPointRenderer
 					}
                 }
 
-                else if (name == RendererShapeName.FREEHORIZONTALBARGRAPH)
+                else if (name == RendererShapeName.HORIZONTALBAR)
                 {
 					if (index == -1)
 					{
@@ -637,7 +635,7 @@ namespace PowerPointRenderer
 					}
                 }
 
-                else if (name == RendererShapeName.CALCULATIONRESULTGRAPH)
+                else if (name == RendererShapeName.CALCULATIONBAR)
                 {
 					if (index == -1)
 					{
@@ -683,7 +681,7 @@ namespace PowerPointRenderer
 					}
                 }
 
-				else if (name == RendererShapeName.CALCOLOR)
+				else if (name == RendererShapeName.CALCULATIONCOLOR)
                 {
 					if (index != -1)
 					{
@@ -785,13 +783,13 @@ namespace PowerPointRenderer
                     }
                 }
 
-                else if (name == RendererShapeName.CRITERIA)
+                else if (name == RendererShapeName.CRITERIALABEL)
                 {
                     sp = selectedSlide.Shapes[CRITERIALABELTAG];
                     sp.UpdateSpecialText(value);
                 }
 
-                else if (name == RendererShapeName.AUCTIONMESSAGE)
+                else if (name == RendererShapeName.PERMANENTBOX)
                 {
                     sp = selectedSlide.Shapes[PERMANENTBOXTAG];
                     sp.setText(value, -1, false);
@@ -845,31 +843,31 @@ namespace PowerPointRenderer
                     sp.setText(value, -1, false);
                 }
 
-                else if (name == RendererShapeName.AUCTIONBIDVALUE)
+                else if (name == RendererShapeName.AUCTIONVALUE)
                 {
                     sp = selectedSlide.Shapes[AUCTIONVALUENAME];
                     sp.setText(value, -1, false);
                 }
 
-                else if (name == RendererShapeName.AUCTIONHIGHESTBID)
+                else if (name == RendererShapeName.AUCTIONHCB)
                 {
                     sp = selectedSlide.Shapes[AUCTIONHCBNAME];
                     sp.setText(value, -1, false);
                 }
 
-                else if (name == RendererShapeName.AVERAGEIMPACT)
+                else if (name == RendererShapeName.RISKIMPACT)
                 {
                     sp = selectedSlide.Shapes[IMPACTAVERAGETAG];
                     sp.UpdateSpecialText(value);
                 }
 
-                else if (name == RendererShapeName.AVERAGEPROBABILITY)
+                else if (name == RendererShapeName.RISKPROBABILITY)
                 {
                     sp = selectedSlide.Shapes[PROBABILITYAVERAGETAG];
                     sp.UpdateSpecialText(value);
                 }
 
-                else if (name == RendererShapeName.AVERAGECONTROL)
+                else if (name == RendererShapeName.RISKCONTROL)
                 {
                     sp = selectedSlide.Shapes[CONTROLAVERAGETAG];
                     sp.UpdateSpecialText(value);
@@ -881,37 +879,37 @@ namespace PowerPointRenderer
                     sp.UpdateSpecialText(value);
                 }
 
-                else if (name == RendererShapeName.TIMESTAMP)
+                else if (name == RendererShapeName.TIMESTAMPCOUNTER)
                 {
                     sp = selectedSlide.Shapes[TIMESTAMPCOUNTERTAG];
                     sp.UpdateSpecialText(value);
                 }
 			
-				else if (name == RendererShapeName.YESNOABSYESPERCENTSHAPE)
+				else if (name == RendererShapeName.YESNOABSYESPERCENT)
                 {
                     sp = selectedSlide.Shapes[YESNOABSYESPERCENTTAG];
                     sp.setText(value, -1, false);
                 }
 				
-				else if (name == RendererShapeName.YESNOABSNOPERCENTSHAPE)
+				else if (name == RendererShapeName.YESNOABSNOPERCENT)
                 {
                     sp = selectedSlide.Shapes[YESNOABSNOPERCENTTAG];
                     sp.setText(value, -1, false);
                 }
 				
-				else if (name == RendererShapeName.YESNOABSRESOLUTIONSHAPE)
+				else if (name == RendererShapeName.YESNOABSRESOLUTION)
                 {
                     sp = selectedSlide.Shapes[YESNOABSRESOLUTIONTAG];
                     sp.setText(value, -1, false);
                 }
 				
-				else if (name == RendererShapeName.YESNOABSAPPROVEDSHAPE)
+				else if (name == RendererShapeName.YESNOABSAPPROVED)
                 {
                     sp = selectedSlide.Shapes[YESNOABSAPPROVEDTAG];
                     sp.setText(value, -1, false);
                 }
 				
-				else if (name == RendererShapeName.YESNOABSNOTAPPROVEDSHAPE)
+				else if (name == RendererShapeName.YESNOABSNOTAPPROVED)
                 {
                     sp = selectedSlide.Shapes[YESNOABSNOTAPPROVEDTAG];
                     sp.setText(value, -1, false);

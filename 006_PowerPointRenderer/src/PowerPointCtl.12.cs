@@ -6,15 +6,15 @@ using JaldaDex;
 
 namespace PowerPointRenderer
 {
-    public partial class PowerPointCtl : RendererInterface, SolteMexRendererInterface, EdiVoteRendererInterface, PPTKeyEventListen, PPTEventListen
+    public partial class PowerPointCtl
     {
         private PowerPointShape GetShape(PowerPointSlide selectedSlide, RendererShapeName name, int index)
         {
             try
             {
                 PowerPointShape foundShape = null;
-                // The enum is mapped to a fixed shape name. An unknown name, or CALNAME or
-                // CALCOLOR with index -1, yields null. A lookup that throws, for example on a
+                // The enum is mapped to a fixed shape name. An unknown name, or CALLABEL or
+                // CALCULATIONCOLOR with index -1, yields null. A lookup that throws, for example on a
                 // missing name, is traced and also yields null, so callers only test for null.
                 if (name == RendererShapeName.AVERAGE)
                 {
@@ -24,11 +24,11 @@ namespace PowerPointRenderer
                 {
                     foundShape = selectedSlide.Shapes[VARIANCETAG];
                 }
-                else if (name == RendererShapeName.STDDEVIATION)
+                else if (name == RendererShapeName.STANDARDDEVIATION)
                 {
                     foundShape = selectedSlide.Shapes[STDDEVIATIONTAG];
                 }
-                else if (name == RendererShapeName.CORRECTNUM)
+                else if (name == RendererShapeName.CORRECTNUMBER)
                 {
                     foundShape = selectedSlide.Shapes[CORRECTNUMTAG];
                 }
@@ -36,11 +36,11 @@ namespace PowerPointRenderer
                 {
                     foundShape = selectedSlide.Shapes[CORRECTPERCENTTAG];
                 }
-                else if (name == RendererShapeName.NOVOTEPERCENT)
+                else if (name == RendererShapeName.NONVOTEPERCENT)
                 {
                     foundShape = selectedSlide.Shapes[NOVOTEPERCENTTAG];
                 }
-                else if (name == RendererShapeName.NOVOTENUMBER)
+                else if (name == RendererShapeName.NONVOTENUMBER)
                 {
                     foundShape = selectedSlide.Shapes[NOVOTENUMBERTAG];
                 }
@@ -52,27 +52,27 @@ namespace PowerPointRenderer
                 {
                     foundShape = selectedSlide.Shapes[RIGHTANSWERTAG];
                 }
-                else if (name == RendererShapeName.RECEIVED)
+                else if (name == RendererShapeName.RECEIVEDVOTES)
                 {
                     foundShape = selectedSlide.Shapes[RECEIVEDVOTESTAG];
                 }
-                else if (name == RendererShapeName.CALNAME)
+                else if (name == RendererShapeName.CALLABEL)
                 {
                     // The calendar shapes are numbered, so the index is added to the tag name,
                     // e.g. CALNUMTAG + 2.
                     if (index != -1)
                         foundShape = selectedSlide.Shapes[CALNUMTAG + index];
                 }
-                else if (name == RendererShapeName.CALCOLOR)
+                else if (name == RendererShapeName.CALCULATIONCOLOR)
                 {
                     if (index != -1)
                         foundShape = selectedSlide.Shapes[CALCOLORTAG + index];
                 }
-                else if (name == RendererShapeName.RIGHTANSWERMARK)
+                else if (name == RendererShapeName.RIGHTANSWERCIRCLE)
                 {
                     foundShape = selectedSlide.Shapes[RIGHTANSWERCIRCLETAG];
                 }
-                else if (name == RendererShapeName.RIGHTANSWERCHECKMARK)
+                else if (name == RendererShapeName.RIGHTANSWERCHECKBOX)
                 {
                     foundShape = selectedSlide.Shapes[RIGHTANSWERCHECKBOXTAG];
                 }
@@ -80,7 +80,7 @@ namespace PowerPointRenderer
                 {
                     foundShape = selectedSlide.Shapes[CRITERIALABELTAG];
                 }
-                else if (name == RendererShapeName.PERMANENTCOUNTING)
+                else if (name == RendererShapeName.PERMANENTBOX)
                 {
                     foundShape = selectedSlide.Shapes[PERMANENTBOXTAG];
                 }
@@ -100,19 +100,19 @@ namespace PowerPointRenderer
                 {
                     foundShape = selectedSlide.Shapes[AUCTIONHCBNAME];
                 }
-                else if (name == RendererShapeName.IMPACTAVERAGE)
+                else if (name == RendererShapeName.RISKIMPACT)
                 {
                     foundShape = selectedSlide.Shapes[IMPACTAVERAGETAG];
                 }
-                else if (name == RendererShapeName.PROBABILITYAVERAGE)
+                else if (name == RendererShapeName.RISKPROBABILITY)
                 {
                     foundShape = selectedSlide.Shapes[PROBABILITYAVERAGETAG];
                 }
-                else if (name == RendererShapeName.CONTROLAVERAGE)
+                else if (name == RendererShapeName.RISKCONTROL)
                 {
                     foundShape = selectedSlide.Shapes[CONTROLAVERAGETAG];
                 }
-                else if (name == RendererShapeName.TOTAL)
+                else if (name == RendererShapeName.TOTALRISK)
                 {
                     foundShape = selectedSlide.Shapes[TOTALTAG];
                 }
@@ -120,45 +120,45 @@ namespace PowerPointRenderer
                 {
                     foundShape = selectedSlide.Shapes[TIMESTAMPCOUNTERTAG];
                 }
-                else if (name == RendererShapeName.VOTEWATCHSYMBOL)
+                else if (name == RendererShapeName.NONRESPTABLE)
                 {
                     foundShape = selectedSlide.Shapes[notRespondName];
                 }
-                else if (name == RendererShapeName.TIMERSYMBOL)
+                else if (name == RendererShapeName.TIMER)
                 {
                     foundShape = selectedSlide.Shapes[timerName];
                 }
-                else if (name == RendererShapeName.COUNTERSYMBOL)
+                else if (name == RendererShapeName.COUNTER)
                 {
                     foundShape = selectedSlide.Shapes[counterName];
                 }
-                else if (name == RendererShapeName.HARDWARECOUNTERSYMBOL)
+                else if (name == RendererShapeName.HARDWARECOUNTER)
                 {
                     foundShape = selectedSlide.Shapes[hardwareCounterName];
                 }
-                else if (name == RendererShapeName.BYOPADCOUNTERSYMBOL)
+                else if (name == RendererShapeName.BYOPADCOUNTER)
                 {
                     foundShape = selectedSlide.Shapes[byopadCounterName];
                 }
-                else if (name == RendererShapeName.CHART)
+                else if (name == RendererShapeName.MSGRAPH)
                 {
                     // The chart is found by the fixed name "MSGraph". SetShapeVisible tests the
                     // same string to apply its chart handling.
                     foundShape = selectedSlide.Shapes["MSGraph"];
                 }
-                else if (name == RendererShapeName.YESNOERGABSTNTIONYESPERCENT)
+                else if (name == RendererShapeName.YESNOABSYESPERCENT)
                 {
                     foundShape = selectedSlide.Shapes[YESNOABSYESPERCENTTAG];
                 }
-                else if (name == RendererShapeName.YESNOABSTENTIONNOPERCENT)
+                else if (name == RendererShapeName.YESNOABSNOPERCENT)
                 {
                     foundShape = selectedSlide.Shapes[YESNOABSNOPERCENTTAG];
                 }
-                else if (name == RendererShapeName.YESNOABSTENTIONAPPROVED)
+                else if (name == RendererShapeName.YESNOABSAPPROVED)
                 {
                     foundShape = selectedSlide.Shapes[YESNOABSAPPROVEDTAG];
                 }
-                else if (name == RendererShapeName.YESNOABSTENTIONNOTAPPROVED)
+                else if (name == RendererShapeName.YESNOABSNOTAPPROVED)
                 {
                     foundShape = selectedSlide.Shapes[YESNOABSNOTAPPROVEDTAG];
                 }
@@ -215,7 +215,7 @@ namespace PowerPointRenderer
             {
                 return s.Visible;
             }
-            if (name == RendererShapeName.CHART)
+            if (name == RendererShapeName.MSGRAPH)
             {
                 Trace.WriteLine("IsShapeVisible  3 " + selectedSlide);
                 // Without a chart shape, the visibility of the first bar that answers decides. An
@@ -291,7 +291,7 @@ namespace PowerPointRenderer
             }
             // With no "MSGraph" shape, the chart is taken to be the per-answer bars, 1-based, and
             // each is set on its own. Errors are traced per bar, and the result is still true.
-            if (name == RendererShapeName.CHART)
+            if (name == RendererShapeName.MSGRAPH)
             {
                 int answerNum = getAnswerNumber();
                 System.Diagnostics.Trace.WriteLine("SetShapeVisible  3 " + answerNum);
@@ -317,13 +317,13 @@ namespace PowerPointRenderer
             // have.
             SetShapeVisible(RendererShapeName.AVERAGE, -1, visible);
             SetShapeVisible(RendererShapeName.VARIANCE, -1, visible);
-            SetShapeVisible(RendererShapeName.STDDEVIATION, -1, visible);
+            SetShapeVisible(RendererShapeName.STANDARDDEVIATION, -1, visible);
             SetShapeVisible(RendererShapeName.CORRECTPERCENT, -1, visible);
-            SetShapeVisible(RendererShapeName.CORRECTNUM, -1, visible);
-            SetShapeVisible(RendererShapeName.NOVOTEPERCENT, -1, visible);
-            SetShapeVisible(RendererShapeName.NOVOTENUMBER, -1, visible);
+            SetShapeVisible(RendererShapeName.CORRECTNUMBER, -1, visible);
+            SetShapeVisible(RendererShapeName.NONVOTEPERCENT, -1, visible);
+            SetShapeVisible(RendererShapeName.NONVOTENUMBER, -1, visible);
             SetShapeVisible(RendererShapeName.RIGHTANSWER, -1, visible);
-            SetShapeVisible(RendererShapeName.RECEIVED, -1, visible);
+            SetShapeVisible(RendererShapeName.RECEIVEDVOTES, -1, visible);
         }
 
         private bool createRiskSlide(string code, string quest, int digits, string[] answers, bool[] rights, int[] weights, String template)
@@ -649,10 +649,9 @@ namespace PowerPointRenderer
                 }
                 try
                 {
-                    // Looks up "value"+n, while createRiskListSlide names these shapes "Value"+n.
                     // Each lookup sits in its own try, so a failed lookup is only traced and the
                     // loop goes on.
-                    TheShape = selectedSlide.Shapes["value" + (i + 1)];
+                    TheShape = selectedSlide.Shapes["Value" + (i + 1)];
                     // A score of exactly 1 is shown as "-", the same text resetRiskListSlide
                     // writes, so it reads as "no value". Any other score is printed as is.
                     if (scores[i] != 1)
@@ -674,10 +673,10 @@ namespace PowerPointRenderer
 
         private void resetRiskAverages()
         {
-            setShape(RendererShapeName.IMPACTAVERAGE, "0", -1, -1);
-            setShape(RendererShapeName.PROBABILITYAVERAGE, "0", -1, -1);
-            setShape(RendererShapeName.CONTROLAVERAGE, "0", -1, -1);
-            setShape(RendererShapeName.TOTAL, "0", -1, -1);
+            setShape(RendererShapeName.RISKIMPACT, "0", -1, -1);
+            setShape(RendererShapeName.RISKPROBABILITY, "0", -1, -1);
+            setShape(RendererShapeName.RISKCONTROL, "0", -1, -1);
+            setShape(RendererShapeName.TOTALRISK, "0", -1, -1);
         }
         private void resetRiskListSlide(PowerPointSlide selectedSlide)
         {
@@ -687,7 +686,7 @@ namespace PowerPointRenderer
                 PowerPointShape TheShape = null;
                 try
                 {
-                    TheShape = selectedSlide.Shapes["value" + (i + 1)];
+                    TheShape = selectedSlide.Shapes["Value" + (i + 1)];
                     TheShape.setText("-", -1, true);
                 }
                 catch (Exception e)

@@ -6,8 +6,7 @@ using System.Windows.Forms;
 
 namespace PowerPointRenderer
 {
-    public partial class PowerPointCtl : RendererInterface, SolteMexRendererInterface,
-        EdiVoteRendererInterface, PPTKeyEventListen, PPTEventListen
+    public partial class PowerPointCtl
     {
         /// <summary>
         /// This sends the multi-series scores to the chart update that matches the slide's type

@@ -4,13 +4,11 @@ using System.Windows.Forms;
 
 using JaldaDex;
 using PowerPointMgrInterface;
-using PowerPointMgr;
 using System.Drawing;
 
 
 namespace PowerPointRenderer {
-    public partial class PowerPointCtl : RendererInterface,
-                     SolteMexRendererInterface, EdiVoteRendererInterface, PPTKeyEventListen, PPTEventListen {
+    public partial class PowerPointCtl {
 
         # region 積み上げ棒グラフによる投票結果の更新
         /// <summary>
@@ -397,9 +395,8 @@ namespace PowerPointRenderer {
                 for (int i = 0; i < scoreNum; i++) {
                     PowerPointShape shape = null;
                     try {
-                        // The creator names these shapes "sumSC", but this lookup uses "SumSC".
-                        // The failure is caught and traced per team.
-                        shape = selectedSlide.Shapes["SumSC" + (i + 1)];
+                        // A failure is caught and traced per team.
+                        shape = selectedSlide.Shapes["sumSC" + (i + 1)];
                         shape.setText(Convert.ToString(scores[i]), -1, true);
                     } catch (Exception uee) {
                         Trace.WriteLine(">> PPTCS17" + uee.Message);
@@ -421,7 +418,7 @@ namespace PowerPointRenderer {
                 try {
                     shape = selectedSlide.Shapes["Team" + (i + 1)];
                     shape.setText("Team" + (i + 1), -1, true);
-                    shape = selectedSlide.Shapes["SumSC" + (i + 1)];
+                    shape = selectedSlide.Shapes["sumSC" + (i + 1)];
                     shape.setText("SumSC" + (i + 1), -1, true);
                 } catch (Exception uee) {
                     Trace.WriteLine(">> PPTCS18" + uee.Message);
@@ -517,7 +514,7 @@ namespace PowerPointRenderer {
             int wrong = Convert.ToInt32(getProperty(RendererProperty.P_COLORWRONG));
             // These bar preferences must be set before addBar so that both bars are created with
             // them.
-            setBarPreferences(RendererBarValueType.Num, RendererBarPosition.BottomFixed, false, false);
+            setBarPreferences(RendererBarValueType.Number, RendererBarPosition.BottomFixed, false, false);
             addBar("RightBar", null, 540, 250, 40, 200);
             shape = getShapeBar(selectedSlide, "RightBar", 1);
             if (shape != null) { shape.SetBackgroundColor(right); }

@@ -8,7 +8,7 @@ namespace PowerPointRenderer
 	/// <summary>
 	/// 질문지 화면 렌더러 플러그인
 	/// </summary>
-	public partial class PowerPointCtl : RendererInterface, SolteMexRendererInterface, PelraTiaRendererInterface, PPTKeyEventListen, PPTEventListen
+	public partial class PowerPointCtl
 	{
 		/// <summary>
 		/// 파워포인트용 좌석배치도 슬라이드 - 5지선다 색상모드 정답화면 추가
@@ -82,16 +82,16 @@ namespace PowerPointRenderer
 			{ };
 
 			// The four medal images are stacked at x = 720, 50 pt apart and 60 pt tall.
-			PowerPointShape ppshape = selectedSlide.Shapes.AddPicture(root + @"\medalgold.png", 720, 0, 60, 60);
+			PowerPointShape ppshape = selectedSlide.Shapes.AddPicture(System.IO.Path.Combine(root, "medalgold.png"), 720, 0, 60, 60);
 			ppshape.Name = "GoldMedal";
 
-			ppshape = selectedSlide.Shapes.AddPicture(root + @"\medalsilver.png", 720, 50, 60, 60);
+			ppshape = selectedSlide.Shapes.AddPicture(System.IO.Path.Combine(root, "medalsilver.png"), 720, 50, 60, 60);
 			ppshape.Name = "SilverMedal";
 
-			ppshape = selectedSlide.Shapes.AddPicture(root + @"\medalbronze.png", 720, 100, 60, 60);
+			ppshape = selectedSlide.Shapes.AddPicture(System.IO.Path.Combine(root, "medalbronze.png"), 720, 100, 60, 60);
 			ppshape.Name = "BronzeMedal";
 
-			ppshape = selectedSlide.Shapes.AddPicture(root + @"\medalfour.png", 720, 150, 60, 60);
+			ppshape = selectedSlide.Shapes.AddPicture(System.IO.Path.Combine(root, "medalfour.png"), 720, 150, 60, 60);
 			ppshape.Name = "FourMedal";
 			return true;
 		}

@@ -3,12 +3,11 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Diagnostics;
 using PowerPointMgrInterface;
-using PowerPointMgr;
 using JaldaDex;
 
 namespace PowerPointRenderer
 {
-    public partial class PowerPointCtl : RendererInterface, SolteMexRendererInterface, EdiVoteRendererInterface, PPTKeyEventListen, PPTEventListen
+    public partial class PowerPointCtl
     {
 
         /// <summary>

@@ -11,7 +11,7 @@ using PowerPointMgrInterface;
 
 namespace PowerPointRenderer
 {
-    public partial class PowerPointCtl : RendererInterface, SolteMexRendererInterface, EdiVoteRendererInterface, PPTKeyEventListen, PPTEventListen
+    public partial class PowerPointCtl
     {
         /// <summary>
         /// Answer texts for the slide being shown, or the current slide when no show slide exists.
@@ -1091,22 +1091,22 @@ namespace PowerPointRenderer
 
         public RendererShowSlide getShowSlideStatus()
         {
-            // -1 maps to NO, 0 to OPEN, 1 to ACTIVE and any other value to BAD.
+            // -1 maps to NONE, 0 to NONACTIVATE, 1 to ACTIVATE and any other value to NOTDEFINED.
             if (pptMgr.SlideShowActive() == -1)
             {
-                return RendererShowSlide.NO;
+                return RendererShowSlide.NONE;
             }
             else if (pptMgr.SlideShowActive() == 0)
             {
-                return RendererShowSlide.OPEN;
+                return RendererShowSlide.NONACTIVATE;
             }
             else if (pptMgr.SlideShowActive() == 1)
             {
-                return RendererShowSlide.ACTIVE;
+                return RendererShowSlide.ACTIVATE;
             }
             else
             {
-                return RendererShowSlide.BAD;
+                return RendererShowSlide.NOTDEFINED;
             }
         }
 

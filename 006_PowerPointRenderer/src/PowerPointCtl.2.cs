@@ -10,7 +10,7 @@ namespace PowerPointRenderer
 	/// <summary>
 	/// This Plugin encapsulates all calls to the Microsoft PowerPoint.
 	/// </summary>
-	public partial class PowerPointCtl : RendererInterface, SolteMexRendererInterface, EdiVoteRendererInterface, PPTKeyEventListen, PPTEventListen
+	public partial class PowerPointCtl
 	{
 		/// <summary>
 		/// Fits the current slide's shapes to a new question and answer list, then writes the text
@@ -568,7 +568,7 @@ namespace PowerPointRenderer
 				           || currentDisplayedSlide.Tags[SLIDETYPETAG].Equals("ScoreHitEdiVote")
 				           || currentDisplayedSlide.Tags[SLIDETYPETAG].Equals("ScoreHit")) {
 					resetScores(currentDisplayedSlide);
-				} else if (currentDisplayedSlide.Tags[SLIDETYPETAG].Equals("Chairman")) {
+				} else if (currentDisplayedSlide.Tags[SLIDETYPETAG].StartsWith("Chairman")) {
 					ResetChairmansSlide();
 				} else if (currentDisplayedSlide.Tags[SLIDETYPETAG].Equals("ScoreGroupAnalyse")) {
 					resetSlideScoreAnalyse(currentDisplayedSlide);

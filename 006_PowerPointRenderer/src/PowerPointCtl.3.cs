@@ -6,7 +6,7 @@ using JaldaDex;
 
 namespace PowerPointRenderer
 {
-   public partial class PowerPointCtl : RendererInterface {       
+   public partial class PowerPointCtl {       
       /// <summary>
       /// Builds a fixed two-answer layout. quest and answers are not used; the labels are fixed
       /// text.
@@ -322,7 +322,7 @@ namespace PowerPointRenderer
          System.Collections.Hashtable[] result = null;
          if (selectedSlide != null)
          {
-            if (name == RendererShapeName.MVERTICALBARSF)
+            if (name == RendererShapeName.VERTICALBAR)
             {
 
                // A missing or non-numeric count tag leaves numBar at 0, which gives an empty
@@ -350,7 +350,7 @@ namespace PowerPointRenderer
                   }
                }
             }
-            else if (name == RendererShapeName.MHORIZONTALBARSF)
+            else if (name == RendererShapeName.HORIZONTALBAR)
             {
 
                string numTag = selectedSlide.Tags[FREEHORIZONTALBARNUMBERTAG];

@@ -5,13 +5,11 @@ using System.Diagnostics;
 
 
 using PowerPointMgrInterface;
-using PowerPointMgr;
 using JaldaDex;
 
 
 namespace PowerPointRenderer {
-  public partial class PowerPointCtl : RendererInterface, SolteMexRendererInterface, EdiVoteRendererInterface,
-  PPTKeyEventListen , PPTEventListen {
+  public partial class PowerPointCtl {
 
     ///
     /// -------------------------Auction Counter -------------------------------
@@ -20,9 +18,8 @@ namespace PowerPointRenderer {
 
       PowerPointShape foundShape = null;
       try {
-        // Lookup is by counterName, but the shape is saved under auctionCounterName. A missing
-        // shape throws, which is caught here.
-        foundShape = selectedSlide.Shapes[counterName];
+        // A missing shape throws, which is caught here.
+        foundShape = selectedSlide.Shapes[auctionCounterName];
       } catch (Exception ex) {
         Trace.WriteLine(">> " + ex.Message);
       }

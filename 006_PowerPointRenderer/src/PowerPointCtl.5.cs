@@ -8,11 +8,7 @@ using System.Windows.Forms;
 
 namespace PowerPointRenderer
 {
-	public partial class PowerPointCtl : RendererInterface
-		, SolteMexRendererInterface
-		, EdiVoteRendererInterface
-		, PPTKeyEventListen
-		, PPTEventListen	
+	public partial class PowerPointCtl
 	{
 
 		/// <summary>
@@ -1215,13 +1211,13 @@ namespace PowerPointRenderer
 						
 					case "NumHard":
 						{
-							deleteShape(RendererShapeName.COUNTERHARDWARE, -1);
+							deleteShape(RendererShapeName.HARDWARECOUNTER, -1);
 							res = addSpecialNumericCounter(selectedSlide, hardwareCounterName,500, BLUECOLOR);
 	   					    break;
 						}
 					case "NumByopad":
 						{
-							deleteShape(RendererShapeName.COUNTERBYOPAD, -1);
+							deleteShape(RendererShapeName.BYOPADCOUNTER, -1);
 							res = addSpecialNumericCounter(selectedSlide, byopadCounterName,530, REDCOLOR);
 							break;
 						}

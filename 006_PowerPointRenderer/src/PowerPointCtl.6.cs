@@ -10,7 +10,7 @@ using PowerPointRenderer.Properties;
 
 namespace PowerPointRenderer
 {
-    public partial class PowerPointCtl : PPTKeyEventListen, PPTEventListen, RendererInterface, SolteMexRendererInterface, EdiVoteRendererInterface
+    public partial class PowerPointCtl
 	{
         /// <summary>
         /// Returns false when a shape of that name already exists, so each counter is added once;
@@ -93,7 +93,7 @@ namespace PowerPointRenderer
             String countryName = "";
             String flag = "";
             PowerPointShape shape = null;
-            String basedir = Config.PersonalDirectory + "\\Images\\Flags\\";
+            String basedir = System.IO.Path.Combine(Config.PersonalDirectory, "Images", "Flags");
             try
             {
                 numRegions = Convert.ToInt32(parameters[0]);
@@ -145,7 +145,7 @@ namespace PowerPointRenderer
                         {
                             try
                             {
-                                shape = selectedSlide.Shapes.AddPicture(basedir + flag, 40, row, 20, 12);
+                                shape = selectedSlide.Shapes.AddPicture(System.IO.Path.Combine(basedir, flag), 40, row, 20, 12);
                                 shape.Name = "Flag-" + countryName;
                             }
                             catch (System.Exception)
@@ -166,7 +166,7 @@ namespace PowerPointRenderer
                 // relies on to walk the labels.
                 selectedSlide.Tags.Add("COUNTRYNUM", Convert.ToString(pos));
 
-                setBarPreferences(RendererBarValueType.PERCENTAGE, RendererBarPosition.OVER, false, false);
+                setBarPreferences(RendererBarValueType.Percent, RendererBarPosition.OVER, false, false);
                 addBar(COUNTRYYESBARTAG, null, 520, 50, 40, 200);
                 // addBar creates the bar on the slide; its shape is then fetched to apply the
                 // fixed yes, no and don't-know colours.

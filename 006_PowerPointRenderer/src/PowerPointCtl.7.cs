@@ -8,7 +8,7 @@ using PowerPointMgrInterface;
 using PowerPointRenderer.Properties;
 namespace PowerPointRenderer
 {
-    public partial class PowerPointCtl : RendererInterface, SolteMexRendererInterface, EdiVoteRendererInterface, PPTKeyEventListen     , PPTEventListen
+    public partial class PowerPointCtl
     {
         /// <summary>
         /// Builds the two-answer demographic slide. The DEMO-n tags map each keypad key (1, 2) to
@@ -740,6 +740,39 @@ namespace PowerPointRenderer
             specialForceUpdate = b;
         }
 
+        /// <summary>
+        /// Yes/No/Abstention slide whose distribution is drawn as a chart: question, answers, the
+        /// YesNoAbs info boxes and an "MSGraph" chart.
+        /// </summary>
+        private bool createSlideYesNoGraph(String code, String quest, String[] answers, String template)
+        {
+            PowerPointSlide newSlide = insertSlide(template);
+            if (newSlide == null)
+            {
+                return false;
+            }
+
+            addQuestion(newSlide, quest);
+            createAnswerShapes(newSlide, answers, false);
+            addSlideYesNoAbsInfo(newSlide);
+            return addMSGraph(newSlide, code, answers);
+        }
+
+        /// <summary>
+        /// Demographic slide with the question and one numbered line per choice.
+        /// </summary>
+        private bool createSlideDemoSliding(String quest, String[] answers, String template)
+        {
+            PowerPointSlide newSlide = insertSlide(template);
+            if (newSlide == null)
+            {
+                return false;
+            }
+
+            addQuestion(newSlide, quest);
+            return createAnswerShapes(newSlide, answers, false);
+        }
+
         private bool createSlideMSGraph(String code, String quest, String[] answers, String template)
         {
             PowerPointSlide newSlide = insertSlide(template);
@@ -829,7 +862,7 @@ namespace PowerPointRenderer
 
             // Both the original and the current bar-value tags start with the same value.
             // specialUpdateMSGraph and the label code read the current one.
-            if (barValue == RendererBarValueType.renderbarPercent)
+            if (barValue == RendererBarValueType.Percent)
             {
                 selectedSlide.Tags.Add(BARVALUETYPETAG, "Percent");
                 selectedSlide.Tags.Add(CURRENTBARVALUETYPETAG,"Percent");
@@ -859,7 +892,7 @@ namespace PowerPointRenderer
                     {
                         data.Cells[1, answers.Length - i + 1] = i + 1;
                     }
-                    if (barValue == RendererBarValueType.renderbarPercent)
+                    if (barValue == RendererBarValueType.Percent)
                     {
                         float temp = (100 / answers.Length / 100f);
                         Trace.WriteLine("temp " + temp);
@@ -886,7 +919,7 @@ namespace PowerPointRenderer
                         data.Cells[1, i + 2] = i + 1;
                     }
 
-                    if (barValue == RendererBarValueType.renderbarPercent)
+                    if (barValue == RendererBarValueType.Percent)
                     {
                         float temp = (100 / answers.Length / 100f);
                         data.Cells[2, i + 2] = Math.Round(temp, 2);

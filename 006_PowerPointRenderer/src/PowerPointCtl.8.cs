@@ -6,7 +6,7 @@ using JaldaDex;
 
 namespace PowerPointRenderer
 {
-	public partial class PowerPointCtl : RendererInterface, SolteMexRendererInterface, EdiVoteRendererInterface, PPTKeyEventListen, PPTEventListen
+	public partial class PowerPointCtl
 	{
         private bool updateSlideMSGraph(PowerPointSlide selectedSlide, int answerNum, double voteNumber, int numberOfVoter, int voteMaxValue, object[] criteria, int criteriaNumber)
 		{
@@ -568,7 +568,7 @@ namespace PowerPointRenderer
             
 			questionShape.SetDefaultChart();
 			
-			if (this.barValue == RendererBarValueType.BARVALUE_PERCENT)
+			if (this.barValue == RendererBarValueType.Percent)
 			{
 				// Both tags start equal. BARVALUETYPETAG is the configured default, and
 				// CURRENTBARVALUETYPETAG is the one the update methods read and that reset
@@ -594,7 +594,7 @@ namespace PowerPointRenderer
 			{
                 slide.Tags.Add("Answer"+(i+1),System.Convert.ToString (i+1));
 				dataSheet.Cells[1, i+2] = i+1;
-				if (this.barValue == RendererBarValueType.BARVALUE_PERCENT)
+				if (this.barValue == RendererBarValueType.Percent)
 				{
 					dataSheet.Cells[2,i+2] = (i+1)*10;
 				}

@@ -5,11 +5,10 @@ using PowerPointMgrInterface;
 using System.Runtime.InteropServices;
 
 using System.Windows.Forms;
-using PowerPointMgr;
 
 namespace PowerPointRenderer
 {
-    public partial class PowerPointCtl : RendererInterface, SolteMexRendererInterface, EdiVoteRendererInterface, PPTKeyEventListen, PPTEventListen
+    public partial class PowerPointCtl
     {
 
         
@@ -894,7 +893,7 @@ namespace PowerPointRenderer
                 hotkeys.RegisterHotKey(Keys.F2, HotKey.HotKeyModifiers.Control, "NonResponderTableHotKey");
             } catch (Exception ex)
             {
-                System.Diagnostics.Trace.WriteLine("startPPTKeyEventListen Error " + ex.Message + " : Keys.F5");
+                System.Diagnostics.Trace.WriteLine("startPPTKeyEventListen Error " + ex.Message + " : Keys.F2");
 
             }
            

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace PowerPointRenderer
 {
-    public partial class PowerPointCtl : RendererInterface, JaldaDex.SolteMexRendererInterface, JaldaDex.EdiVoteRendererInterface, JaldaDex.PPTKeyEventListen, JaldaDex.PPTEventListen
+    public partial class PowerPointCtl : JaldaDex.SolteMexRendererInterface, JaldaDex.EdiVoteRendererInterface, JaldaDex.PPTKeyEventListen, JaldaDex.PPTEventListen
     {
         [DllImport("user32.dll", SetLastError = true)]
         public static extern IntPtr FindWindow(string className, string windowTitle);
@@ -29,7 +29,7 @@ namespace PowerPointRenderer
         private string AnimDisplayName = "SolteMexAnim";
         private string auctionCounterName = "AuctionCounter";
         private RendererBarPosition barPosition = RendererBarPosition.PowerPointRight;
-        private RendererBarValueType barValue = RendererBarValueType.Percentage;
+        private RendererBarValueType barValue = RendererBarValueType.Percent;
         private bool barName = true;
         private string counterName = "Counter";
         private string hardwareCounterName = "HCounter";
@@ -53,6 +53,253 @@ namespace PowerPointRenderer
         private int notRespondSize = 10;
         private string INTERNALNOTRESPONDTYPETAG = "INTERNALNOTRESPONDTYPE";
         private string INTERNALNOTRESPONDMAXTAG = "INTERNALNOTRESPONDMAX";
+        private const string ANSWERNUMBERTAG = "ANSWERNUMBER";
+        private const string ANSWERTAG = "ANSWER";
+        private const string AUCTIONHCBNAME = "AuctionHCB";
+        private const string AUCTIONRESULTNAME = "AuctionResult";
+        private const string AUCTIONVALUENAME = "AuctionValue";
+        private const string AVERAGELABEL = "Average";
+        private const string AVERAGETAG = "AVERAGE";
+        private const string BARTYPETAG = "BARTYPE";
+        private const string BARVALUETYPETAG = "BARVALUETYPE";
+        private const string CALCOLORTAG = "CALCOLOR";
+        private const string CALNUMTAG = "CALNUM";
+        private const string CONTROLAVERAGETAG = "CONTROLAVERAGE";
+        private const string CONTROLLABEL = "Control";
+        private const string CONTROLTAG = "CONTROL";
+        private const string CORRECTNUMTAG = "CORRECTNUM";
+        private const string CORRECTPERCENTTAG = "CORRECTPERCENT";
+        private const string COUNTERTYPETAG = "COUNTERTYPE";
+        private const string COUNTRYDONTKNOWBARTAG = "COUNTRYDONTKNOWBAR";
+        private const string COUNTRYDONTKNOWNUMTAG = "COUNTRYDONTKNOWNUM";
+        private const string COUNTRYNOBARTAG = "COUNTRYNOBAR";
+        private const string COUNTRYNONUMTAG = "COUNTRYNONUM";
+        private const string COUNTRYYESBARTAG = "COUNTRYYESBAR";
+        private const string COUNTRYYESNUMTAG = "COUNTRYYESNUM";
+        private const string CRIT1LABELTAG = "CRIT1LABEL";
+        private const string CRIT2LABELTAG = "CRIT2LABEL";
+        private const string CRIT3LABELTAG = "CRIT3LABEL";
+        private const string CRITERIALABELTAG = "CRITERIALABEL";
+        private const string CURRENTBARVALUETYPETAG = "CURRENTBARVALUETYPE";
+        private const string CURRENTQUESTIONNUMBER = "CURRENTQUESTIONNUMBER";
+        private const string DYNAMICELEMENTSLIST = "DYNAMICELEMENTSLIST";
+        private const string FREECALCULATIONBARNUMBERTAG = "FREECALCULATIONBARNUMBER";
+        private const string FREECALCULATIONBARTAG = "FREECALCULATIONBAR";
+        private const string FREEHORIZONTALBARNUMBERTAG = "FREEHORIZONTALBARNUMBER";
+        private const string FREEHORIZONTALBARTAG = "FREEHORIZONTALBAR";
+        private const string FREEVERTICALBARNUMBERTAG = "FREEVERTICALBARNUMBER";
+        private const string FREEVERTICALBARTAG = "FREEVERTICALBAR";
+        private const string HISTODEFAULTVALUETAG = "HISTODEFAULTVALUE";
+        private const string IMPACTAVERAGETAG = "IMPACTAVERAGE";
+        private const string IMPACTLABEL = "Impact";
+        private const string IMPACTTAG = "IMPACT";
+        private const string INTERNALCOUNTERMAXTAG = "INTERNALCOUNTERMAX";
+        private const string INTERNALCOUNTERSTARTWIDTHTAG = "INTERNALCOUNTERSTARTWIDTH";
+        private const string INTERNALCOUNTERTYPETAG = "INTERNALCOUNTERTYPE";
+        private const string INTERNALTIMERDYNTAG = "INTERNALTIMERDYN";
+        private const string INTERNALTIMERDYNVALUETAG = "INTERNALTIMERDYNVALUE";
+        private const string INTERNALTIMERMAXTAG = "INTERNALTIMERMAX";
+        private const string INTERNALTIMERTYPETAG = "INTERNALTIMERTYPE";
+        private const string LABELTAG = "LABEL";
+        private const string LISTPROCESSINGCRITERIATAG = "LISTPROCESSINGCRITERIA";
+        private const string LISTPROCESSINGITEMTAG = "LISTPROCESSINGITEM";
+        private const string MULTIRISKTAG = "MULTIRISK";
+        private const string NOTRESPONDTYPETAG = "NOTRESPONDTYPE";
+        private const string NOVOTENUMBERTAG = "NOVOTENUMBER";
+        private const string NOVOTEPERCENTTAG = "NOVOTEPERCENT";
+        private const string PAIREDWEIGHTINGCRITERIATAG = "PAIREDWEIGHTINGCRITERIA";
+        private const string PERMANENTBOXSTARTTAG = "PERMANENTBOXSTART";
+        private const string PERMANENTBOXSTOPTAG = "PERMANENTBOXSTOP";
+        private const string PERMANENTBOXTAG = "PERMANENTBOX";
+        private const string PROBABILITYAVERAGETAG = "PROBABILITYAVERAGE";
+        private const string PROBABILITYLABEL = "Probability";
+        private const string PROBABILITYTAG = "PROBABILITY";
+        private const string PROPADDVALUECOUNT = "PROPADDVALUECOUNT";
+        private const string PROPADDVALUEKWEIGHTS = "PROPADDVALUEKWEIGHTS";
+        private const string PROPADDVALUEPERCENTAGE = "PROPADDVALUEPERCENTAGE";
+        private const string PROPAUCTIONSTEP = "PROPAUCTIONSTEP";
+        private const string PROPAUTODISPLAYRESULT = "PROPAUTODISPLAYRESULT";
+        private const string PROPBARPERCENTAGE = "PROPBARPERCENTAGE";
+        private const string PROPCATEGORY = "PROPCATEGORY";
+        private const string PROPCOMPARISONLEGEND1 = "PROPCOMPARISONLEGEND1";
+        private const string PROPCOMPARISONLEGEND2 = "PROPCOMPARISONLEGEND2";
+        private const string PROPCOMPARISONQUESTIONNUMBER = "PROPCOMPARISONQUESTIONNUMBER";
+        private const string PROPCOMPARISONSLIDENAME1 = "PROPCOMPARISONSLIDENAME1";
+        private const string PROPCOMPARISONSLIDENAME2 = "PROPCOMPARISONSLIDENAME2";
+        private const string PROPCURRENTTIME = "PROPCURRENTTIME";
+        private const string PROPDEFAULTCRITERIA = "PROPDEFAULTCRITERIA";
+        private const string PROPDEFAULTCRITERIAVALUE = "PROPDEFAULTCRITERIAVALUE";
+        private const string PROPDELEGATELISTSORTING = "PROPDELEGATELISTSORTING";
+        private const string PROPDELEGATEMAXSELECTION = "PROPDELEGATEMAXSELECTION";
+        private const string PROPDELEGATEMINSELECTION = "PROPDELEGATEMINSELECTION";
+        private const string PROPDELETEEMPTY = "PROPDELETEEMPTY";
+        private const string PROPDILEMMABRONZE = "PROPDILEMMABRONZE";
+        private const string PROPDILEMMACOLOR1 = "PROPDILEMMACOLOR1";
+        private const string PROPDILEMMACOLOR2 = "PROPDILEMMACOLOR2";
+        private const string PROPDILEMMACOLOR3 = "PROPDILEMMACOLOR3";
+        private const string PROPDILEMMADATA = "PROPDILEMMADATA";
+        private const string PROPDILEMMADEMOCRITERIA = "PROPDILEMMADEMOCRITERIA";
+        private const string PROPDILEMMADEMOPROP = "PROPDILEMMADEMOPROP";
+        private const string PROPDILEMMAGOLD = "PROPDILEMMAGOLD";
+        private const string PROPDILEMMANAME = "PROPDILEMMANAME";
+        private const string PROPDILEMMASILVER = "PROPDILEMMASILVER";
+        private const string PROPDISPLAYNAME = "PROPDISPLAYNAME";
+        private const string PROPDISPLAYRESULTSTOPVOTE = "PROPDISPLAYRESULTSTOPVOTE";
+        private const string PROPDISTRIBUTE3 = "PROPDISTRIBUTE3";
+        private const string PROPDUPLICATEPRIO = "PROPDUPLICATEPRIO";
+        private const string PROPEDIVOTEBUBBLESLIDENAME1 = "PROPEDIVOTEBUBBLESLIDENAME1";
+        private const string PROPEDIVOTEBUBBLESLIDENAME2 = "PROPEDIVOTEBUBBLESLIDENAME2";
+        private const string PROPEDIVOTEBUBBLESLIDENAME3 = "PROPEDIVOTEBUBBLESLIDENAME3";
+        private const string PROPEDIVOTESLIDETYPE = "PROPEDIVOTESLIDETYPE";
+        private const string PROPELIMINATIONSLIDE = "PROPELIMINATIONSLIDE";
+        private const string PROPENDKEYPAD = "PROPENDKEYPAD";
+        private const string PROPFREENUMALPHA = "PROPFREENUMALPHA";
+        private const string PROPFREENUMALPHACASE = "PROPFREENUMALPHACASE";
+        private const string PROPFREENUMDEMO = "PROPFREENUMDEMO";
+        private const string PROPFREENUMINPUT = "PROPFREENUMINPUT";
+        private const string PROPFREENUMPOINT = "PROPFREENUMPOINT";
+        private const string PROPGROUPNAME = "PROPGROUPNAME";
+        private const string PROPHCBKEYPAD = "PROPHCBKEYPAD";
+        private const string PROPHCBSLIDE = "PROPHCBSLIDE";
+        private const string PROPHIGHRANGE = "PROPHIGHRANGE";
+        private const string PROPHISTOGAP = "PROPHISTOGAP";
+        private const string PROPHISTOOTHERS = "PROPHISTOOTHERS";
+        private const string PROPINVERSETOGGLE = "PROPINVERSETOGGLE";
+        private const string PROPKEYPADMAP = "PROPKEYPADMAP";
+        private const string PROPLISTCRITERIA = "PROPLISTCRITERIA";
+        private const string PROPLISTDATA = "PROPLISTDATA";
+        private const string PROPLISTITEM = "PROPLISTITEM";
+        private const string PROPLOWRANGE = "PROPLOWRANGE";
+        private const string PROPMANUALBUBBLE = "PROPMANUALBUBBLE";
+        private const string PROPMANUALCOMPARISON = "PROPMANUALCOMPARISON";
+        private const string PROPMAXRATE = "PROPMAXRATE";
+        private const string PROPMINDIGIT = "PROPMINDIGIT";
+        private const string PROPMINRATE = "PROPMINRATE";
+        private const string PROPMSGSTART1 = "PROPMSGSTART1";
+        private const string PROPMSGSTART2 = "PROPMSGSTART2";
+        private const string PROPMSGSTART3 = "PROPMSGSTART3";
+        private const string PROPMSGSTOP1 = "PROPMSGSTOP1";
+        private const string PROPMSGSTOP2 = "PROPMSGSTOP2";
+        private const string PROPMSGSTOP3 = "PROPMSGSTOP3";
+        private const string PROPMULTICHOICESCORING = "PROPMULTICHOICESCORING";
+        private const string PROPMULTICHOICESCORINGRIGHTPOINT = "PROPMULTICHOICESCORINGRIGHTPOINT";
+        private const string PROPMULTICHOICESCORINGRIGHTVALUE = "PROPMULTICHOICESCORINGRIGHTVALUE";
+        private const string PROPNEARBYPERCENTAGE = "PROPNEARBYPERCENTAGE";
+        private const string PROPNEARBYPOINT = "PROPNEARBYPOINT";
+        private const string PROPNEARBYSCOPE = "PROPNEARBYSCOPE";
+        private const string PROPNODISPLAYMSGRAPH = "PROPNODISPLAYMSGRAPH";
+        private const string PROPNONVOTINGVALID = "PROPNONVOTINGVALID";
+        private const string PROPNOVOTESLIDE = "PROPNOVOTESLIDE";
+        private const string PROPNOVOTEWEIGHT = "PROPNOVOTEWEIGHT";
+        private const string PROPOLDCODE = "PROPOLDCODE";
+        private const string PROPOUTOFRANGE = "PROPOUTOFRANGE";
+        private const string PROPPAIREDCRITERIA = "PROPPAIREDCRITERIA";
+        private const string PROPPAIREDDATA = "PROPPAIREDDATA";
+        private const string PROPPAIREDITEM1 = "PROPPAIREDITEM1";
+        private const string PROPPAIREDITEM2 = "PROPPAIREDITEM2";
+        private const string PROPPERCENTAGEDECIMALNUM = "PROPPERCENTAGEDECIMALNUM";
+        private const string PROPPREFSOUNDOPENSLIDE = "PROPPREFSOUNDOPENSLIDE";
+        private const string PROPPREFSOUNDSTARTVOTE = "PROPPREFSOUNDSTARTVOTE";
+        private const string PROPPREFSOUNDSTOPVOTE = "PROPPREFSOUNDSTOPVOTE";
+        private const string PROPPREFSOUNDVOTE = "PROPPREFSOUNDVOTE";
+        private const string PROPPRIO = "PROPPRIO";
+        private const string PROPPRIOWEIGHTS = "PROPPRIOWEIGHTS";
+        private const string PROPPROXYVOTE = "PROPPROXYVOTE";
+        private const string PROPQUESTIONNUMBER = "PROPQUESTIONNUMBER";
+        private const string PROPRATING = "PROPRATING";
+        private const string PROPRATINGDISTRIBUTE = "PROPRATINGDISTRIBUTE";
+        private const string PROPRATINGDISTRIBUTEVALUE = "PROPRATINGDISTRIBUTEVALUE";
+        private const string PROPREFRESHTIMER = "PROPREFRESHTIMER";
+        private const string PROPREGIONCOUNTRYDATA = "PROPREGIONCOUNTRYDATA";
+        private const string PROPRESULTKEYMAP = "PROPRESULTKEYMAP";
+        private const string PROPREVISABLE = "PROPREVISABLE";
+        private const string PROPRIGHTCOLOR = "PROPRIGHTCOLOR";
+        private const string PROPRISKCRITERIA = "PROPRISKCRITERIA";
+        private const string PROPRISKDATA = "PROPRISKDATA";
+        private const string PROPRISKITEM = "PROPRISKITEM";
+        private const string PROPROSTERDATA = "PROPROSTERDATA";
+        private const string PROPSCORESLIDENAME = "PROPSCORESLIDENAME";
+        private const string PROPSCORESLIDERDATA = "PROPSCORESLIDERDATA";
+        private const string PROPSCORETOTALDEMO = "PROPSCORETOTALDEMO";
+        private const string PROPSEATGOLDANSWER = "PROPSEATGOLDANSWER";
+        private const string PROPSEATRIGHT = "PROPSEATRIGHT";
+        private const string PROPSEATTABLEBARNUM = "PROPSEATTABLEBARNUM";
+        private const string PROPSEATTABLECOLORNUM = "PROPSEATTABLECOLORNUM";
+        private const string PROPSEATTABLEDATA = "PROPSEATTABLEDATA";
+        private const string PROPSEATTABLESEATDISPLAY = "PROPSEATTABLESEATDISPLAY";
+        private const string PROPSEATTABLESEATNUM = "PROPSEATTABLESEATNUM";
+        private const string PROPSEATTABLETABLEDISPLAY = "PROPSEATTABLETABLEDISPLAY";
+        private const string PROPSEATTABLETABLENUM = "PROPSEATTABLETABLENUM";
+        private const string PROPSEATWRONG = "PROPSEATWRONG";
+        private const string PROPSLIDERBARNUM = "PROPSLIDERBARNUM";
+        private const string PROPSLIDERRANGENUM = "PROPSLIDERRANGENUM";
+        private const string PROPSMSONLYNUMERIC = "PROPSMSONLYNUMERIC";
+        private const string PROPSMSRIGHTANSWER = "PROPSMSRIGHTANSWER";
+        private const string PROPSMSRIGHTANSWERTEXT = "PROPSMSRIGHTANSWERTEXT";
+        private const string PROPSOFTKEYSVOTE = "PROPSOFTKEYSVOTE";
+        private const string PROPSPEEDDECREASESCORING = "PROPSPEEDDECREASESCORING";
+        private const string PROPSPEEDSCORING = "PROPSPEEDSCORING";
+        private const string PROPSPEEDSCORINGDELAY = "PROPSPEEDSCORINGDELAY";
+        private const string PROPSPEEDSCORINGTIME = "PROPSPEEDSCORINGTIME";
+        private const string PROPSTARTITEM = "PROPSTARTITEM";
+        private const string PROPSTARTKEYPAD = "PROPSTARTKEYPAD";
+        private const string PROPSTARTTAG = "PROPSTART";
+        private const string PROPSTARTVOTEOPENSLIDE = "PROPSTARTVOTEOPENSLIDE";
+        private const string PROPSTOPVOTEMANUALLY = "PROPSTOPVOTEMANUALLY";
+        private const string PROPTEAMGAME = "PROPTEAMGAME";
+        private const string PROPTEAMGAMEOPTION = "PROPTEAMGAMEOPTION";
+        private const string PROPTEAMGAMEPOINT = "PROPTEAMGAMEPOINT";
+        private const string PROPTEXTINGANONYMOUS = "PROPTEXTINGANONYMOUS";
+        private const string PROPTEXTINGCATEGORIES = "PROPTEXTINGCATEGORIES";
+        private const string PROPTEXTINGMODERATED = "PROPTEXTINGMODERATED";
+        private const string PROPVOTEDONE = "PROPVOTEDONE";
+        private const string PROPVOTERRIGHTS = "PROPVOTERRIGHTS";
+        private const string PROPVOTETYPE = "PROPVOTETYPE";
+        private const string PROPWEIGHTFACTOR = "PROPWEIGHTFACTOR";
+        private const string PROPYESNOABSVALIDATE = "PROPYESNOABSVALIDATE";
+        private const string PROPYNAAPPROVED = "PROPYNAAPPROVED";
+        private const string PROPYNANAME = "PROPYNANAME";
+        private const string PROPYNANOTAPPROVED = "PROPYNANOTAPPROVED";
+        private const string PROPYNAREGOTHER = "PROPYNAREGOTHER";
+        private const string PROPYNAREGULATION = "PROPYNAREGULATION";
+        private const string PROPYNARULE = "PROPYNARULE";
+        private const string PROPYNASHOWNO = "PROPYNASHOWNO";
+        private const string PROPYNASHOWYES = "PROPYNASHOWYES";
+        private const string QUESTIONSCORETAG = "QUESTIONSCORE";
+        private const string QUESTIONTAG = "QUESTION";
+        private const string QUESTIONWEIGHTTAG = "QUESTIONWEIGHT";
+        private const string RANKINGOVER100 = "RANKINGOVER100";
+        private const string RECEIVEDVOTESTAG = "RECEIVEDVOTES";
+        private const string RIGHTANSWERCHECKBOXTAG = "RIGHTANSWERCHECKBOX";
+        private const string RIGHTANSWERCIRCLETAG = "RIGHTANSWERCIRCLE";
+        private const string RIGHTANSWERTAG = "RIGHTANSWER";
+        private const string RIGHTTAG = "RIGHT";
+        private const string SCORETAG = "SCORE";
+        private const string SEATANSWERTAG = "SEATANSWER";
+        private const string SEATGOLDNUMTAG = "SEATGOLDNUM";
+        private const string SEATGOLDTAG = "SEATGOLD";
+        private const string SEATQUESTIONTAG = "SEATQUESTION";
+        private const string SEATRIGHTNUMTAG = "SEATRIGHTNUM";
+        private const string SEATWRONGNUMTAG = "SEATWRONGNUM";
+        private const string SHOWVISIBLE = "SHOWVISIBLE";
+        private const string SLIDEDIGITSTAG = "SLIDEDIGITS";
+        private const string SLIDEKEEPBULLET = "SLIDEKEEPBULLET";
+        private const string SLIDETYPETAG = "SLIDETYPE";
+        private const string SLIDEVERSION = "SLIDEVERSION";
+        private const string STDDEVIATIONTAG = "STDDEVIATION";
+        private const string TAGTRUE = "True";
+        private const string TIMERTYPETAG = "TIMERTYPE";
+        private const string TIMESTAMPCOUNTERTAG = "TIMESTAMPCOUNTER";
+        private const string TOTALTAG = "TOTAL";
+        private const string VARIANCETAG = "VARIANCE";
+        private const string VOTESTATUSTAG = "VOTESTATUS";
+        private const string VOTINGSHAPEVISIBLETAG = "VOTINGSHAPEVISIBLE";
+        private const string WEIGHTTAG = "WEIGHT";
+        private const string YESNOABSAPPROVEDTAG = "YESNOABSAPPROVED";
+        private const string YESNOABSNOPERCENTTAG = "YESNOABSNOPERCENT";
+        private const string YESNOABSNOTAPPROVEDTAG = "YESNOABSNOTAPPROVED";
+        private const string YESNOABSRESOLUTIONTAG = "YESNOABSRESOLUTION";
+        private const string YESNOABSYESPERCENTTAG = "YESNOABSYESPERCENT";
         private int riskHighlight = 0xFE999A;
         private int[] COLORLIST = { 0xFF0000, 0x00FF00, 0x0000FF, 0xFFFF00, 0xFF00FF, 0x00FFFF, 0xFF7D00, 0x7D7D7D, 0xFFFFFF, 0x000000 };
         private string[] CHOICELIST = { "Choice 1", "Choice 2", "Choice 3", "Choice 4", "Choice 5", "Choice 6", "Choice 7", "Choice 8", "Choice 9", "Choice 10" };
@@ -543,7 +790,7 @@ namespace PowerPointRenderer
         }
 
         /// <summary>
-        /// The reset looks for slides tagged "Chairman" and restores the colours saved in the
+        /// The reset looks for slides tagged "Chairman..." and restores the colours saved in the
         /// ResetColor tags. It also clears bars 1 to 4 and sets each info box to "-".
         /// </summary>
         private void ResetChairmansSlide()
@@ -553,7 +800,7 @@ namespace PowerPointRenderer
             for (int i = 1; i < pptMgr.GetNumberOfSlide() + 1; i++)
             {
                 PowerPointSlide slide = pptMgr.GetSlide(i);
-                if (slide.Tags[SLIDETYPETAG].Equals("Chairman"))
+                if (slide.Tags[SLIDETYPETAG].StartsWith("Chairman"))
                 {
                     chairmansSlide = slide;
                     break;
@@ -866,7 +1113,7 @@ namespace PowerPointRenderer
                 PowerPointSlide slide = pptMgr.GetSlide(i);
                 if(getPropertyFromSlide(slide,RendererProperty.ShowChart).Equals(RendererValue.On.ToString()))
                 {
-                    SetShapeVisible(slide, RendererShapeName.Chart, -1, true);
+                    SetShapeVisible(slide, RendererShapeName.MSGRAPH, -1, true);
                 }
             }
         }

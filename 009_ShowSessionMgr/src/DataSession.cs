@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 
-using EdiVote;
 using JaldaDex;
 using ExcelMgr;
 
@@ -302,7 +301,7 @@ namespace ShowSessionMgr
         public bool export(String filename, SessionWriter writer)
         {
             try {
-                if ( writer is BaseStationMgr.ExcelWriteSession )
+                if ( writer is ShowSessionMgr.ExcelWriteSession )
                     writer.OpenWriter(filename);
 
                 exportMetaData(writer);
@@ -317,7 +316,7 @@ namespace ShowSessionMgr
                         System.Diagnostics.Trace.WriteLine("export error : bad vote list");
                     }
                 }
-                if ( writer is BaseStationMgr.ExcelWriteSession ) {
+                if ( writer is ShowSessionMgr.ExcelWriteSession ) {
                     writer.SaveWriter(null);
                     writer.CloseWriter();
                 } else {
@@ -382,7 +381,7 @@ namespace ShowSessionMgr
 
                 writer.WriteMetaData(writer.GetInternalSessionName(),writer.GetVotersNumber(),writer.GetPropertiesNumber(), 1, (int) scoreGroupsMaxPoint, true);
 
-                if ( writer is BaseStationMgr.ExcelWriteSession ) {
+                if ( writer is ShowSessionMgr.ExcelWriteSession ) {
                     writer.SaveWriter(null);
                     writer.CloseWriter();
                 } else {

@@ -9,7 +9,7 @@ using System.Runtime.Remoting.Channels.Http;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Xml.Serialization;
 using System.Runtime.Serialization.Formatters;
-using Global;
+using JaldaDex;
 
 namespace ShowSessionMgr
 {
@@ -77,7 +77,7 @@ namespace ShowSessionMgr
 		{
 			try
 			{
-				TextWriter writer = new StreamWriter(dir + "\\" + filename);
+				TextWriter writer = new StreamWriter(Path.Combine(dir, filename));
 				XmlSerializer ser = new XmlSerializer(typeof(HotBackupData));
 				ser.Serialize(writer, data);
 				writer.Close();
@@ -95,7 +95,7 @@ namespace ShowSessionMgr
 			FileStream fs = null;
 			try
 			{
-				fs = new FileStream(dir + "\\" + filename, FileMode.Open);
+				fs = new FileStream(Path.Combine(dir, filename), FileMode.Open);
 				XmlSerializer ser = new XmlSerializer(typeof(HotBackupData));
 				data = (HotBackupData)ser.Deserialize(fs);
 				fs.Close();
@@ -243,7 +243,7 @@ namespace ShowSessionMgr
 		{
 			if (data == null)
 			{
-				data = HotBackupData.LoadXml(Global.Config.DataDirectory);
+				data = HotBackupData.LoadXml(JaldaDex.Config.DataDirectory);
 			}
 			if (data != null)
 			{
@@ -283,17 +283,27 @@ namespace ShowSessionMgr
 			// les proprietes du channel tcp
 			IDictionary props = new Hashtable();
 			props["port"] = Convert.ToInt32(port);
+			// un serveur deja demarre rend son channel et son port, pour que le nouveau prenne sa place
+			IChannel started = ChannelServices.GetChannel("tcp");
+			if (started != null)
+			{
+				ChannelServices.UnregisterChannel(started);
+			}
 			// creation du channel
 			tcpCha = new TcpChannel(props, dstSink, srcSink);
 			
 			// on enregistre le channel
 			ChannelServices.RegisterChannel(tcpCha);
 
-			// on enregistre le singleton de l'administrateur
-			RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemoteBackup), "RemoteBackup", WellKnownObjectMode.Singleton);
+			// les singletons ne s'enregistrent qu'une fois par processus : un second demarrage ne change que le channel
+			if (Array.Find(RemotingConfiguration.GetRegisteredWellKnownServiceTypes(), entry => entry.ObjectUri == "RemoteBackup") == null)
+			{
+				// on enregistre le singleton de l'administrateur
+				RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemoteBackup), "RemoteBackup", WellKnownObjectMode.Singleton);
 
-			// on enregistre le singleton pour le serveur remote de connection
-			RemotingConfiguration.RegisterWellKnownServiceType(typeof(HotBackup), "RemoteBackupServer", WellKnownObjectMode.Singleton);
+				// on enregistre le singleton pour le serveur remote de connection
+				RemotingConfiguration.RegisterWellKnownServiceType(typeof(HotBackup), "RemoteBackupServer", WellKnownObjectMode.Singleton);
+			}
 			RemotingConfiguration.CustomErrorsMode = CustomErrorsModes.Off;
 						
 			// on convertit les addresse Ip du type string vers une reference complete

@@ -27,7 +27,7 @@ namespace ShowSessionMgr
                 // nothing is written and the dialog stays open after the message.
                 hbd.Port = Convert.ToInt32(textPort.Text);
                 hbd.Server = checkServer.Checked;
-                HotBackupData.SaveXml(Global.Config.DataDirectory, hbd);
+                HotBackupData.SaveXml(JaldaDex.Config.DataDirectory, hbd);
             }
             catch (Exception ex)
             {
@@ -52,7 +52,7 @@ namespace ShowSessionMgr
         //
         private void HotBackupDlg_Load(object sender, EventArgs e)
         {
-            HotBackupData hbd = HotBackupData.LoadXml( Global.Config.DataDirectory );
+            HotBackupData hbd = HotBackupData.LoadXml( JaldaDex.Config.DataDirectory );
             // Null means no saved settings, so the fields keep their designer defaults.
             if (hbd != null)
             {

@@ -20,9 +20,8 @@ namespace ShowSessionMgr
             try
             {
 
-                // The caller's list is kept, not copied; AddVote removes names from that same
-                // list.
-                nonResponders = voters;
+                // A copy: AddVote removes names from it, and the caller's list stays whole.
+                nonResponders = new List<string>(voters);
                 // The total is fixed at start; 3 left of 12 shows "3/12".
                 numberOfVoters = voters.Count;
                 refresh();

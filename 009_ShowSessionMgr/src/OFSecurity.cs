@@ -11,7 +11,7 @@ namespace ShowSessionMgr
 	/// </summary>
 	/// <see>SecurityFrame</see>
 
-	internal class OFSecurity : Global.SecurityInterface
+	internal class OFSecurity : JaldaDex.SecurityInterface
 	{
 		private Hashtable permissions = new Hashtable();
 		private Hashtable information = new Hashtable();
@@ -33,15 +33,15 @@ namespace ShowSessionMgr
 			// FULL is tested first, so a string containing several level names gets the first
 			// match. PROFESSIONAL and ADVANCED unlock the same single code. A null string throws
 			// at IndexOf.
-			if (data.IndexOf(Global.SecurityLevelString.FULL) != -1) {
+			if (data.IndexOf(JaldaDex.SecurityLevelString.FULL) != -1) {
 				permissions.Add("buttonSecret", null);
 				permissions.Add("buttonRestricted", null);
 				permissions.Add("buttonBackup", null);
 				permissions.Add("controlMessage", null);
 				permissions.Add("preferenceControl1", null);
-			} else if (data.IndexOf(Global.SecurityLevelString.PROFESSIONAL) != -1) {
+			} else if (data.IndexOf(JaldaDex.SecurityLevelString.PROFESSIONAL) != -1) {
 				permissions.Add("buttonRestricted", null);
-			} else if (data.IndexOf(Global.SecurityLevelString.ADVANCED) != -1) {
+			} else if (data.IndexOf(JaldaDex.SecurityLevelString.ADVANCED) != -1) {
 				permissions.Add("buttonRestricted", null);
 			}
 			// Every user gets buttonNormal, whatever the level. Because Hashtable.Add throws on a
@@ -141,17 +141,17 @@ namespace ShowSessionMgr
 				// The colour here comes from the code name, not from the information table. Any
 				// code not listed gets MODULECOLOR.
 				if(code.Equals("buttonSecret"))
-					button.ForeColor = Global.SecurityColor.FULLCOLOR;
+					button.ForeColor = JaldaDex.SecurityColor.FULLCOLOR;
 				else if(code.Equals("buttonRestricted"))
-					button.ForeColor = Global.SecurityColor.ADVANCEDCOLOR;
+					button.ForeColor = JaldaDex.SecurityColor.ADVANCEDCOLOR;
 				else if(code.Equals("buttonBackup"))
-					button.ForeColor = Global.SecurityColor.FULLCOLOR;
+					button.ForeColor = JaldaDex.SecurityColor.FULLCOLOR;
 				else
-					button.ForeColor = Global.SecurityColor.MODULECOLOR;
+					button.ForeColor = JaldaDex.SecurityColor.MODULECOLOR;
 				
 				// An allowed button is left untouched, so a colour or cursor set by an earlier
 				// refusal stays on it.
-				button.Cursor = Global.SecurityCursor.NOTACCESSIBLE;
+				button.Cursor = JaldaDex.SecurityCursor.NOTACCESSIBLE;
 				return false;
 			}
 			return true;
@@ -177,22 +177,22 @@ namespace ShowSessionMgr
 			{
 				// MODULECOLOR is the fallback when the code has no entry or its flag matches none
 				// of the four levels.
-				button.ForeColor = Global.SecurityColor.MODULECOLOR;
+				button.ForeColor = JaldaDex.SecurityColor.MODULECOLOR;
 				if (information.ContainsKey(code)) {
 					// The values in information must be SecurityLevelFlag, or this cast throws
 					// InvalidCastException.
-					Global.SecurityLevelFlag i = (Global.SecurityLevelFlag)information[code];
-					if (i == Global.SecurityLevelFlag.INTERMEDIATE) {
-						button.ForeColor = Global.SecurityColor.INTERMEDIATECOLOR;
-					} else if (i == Global.SecurityLevelFlag.ADVANCED) {
-						button.ForeColor = Global.SecurityColor.ADVANCEDCOLOR;
-					} else if (i == Global.SecurityLevelFlag.PROFESSIONAL) {
-						button.ForeColor = Global.SecurityColor.PROFESSIONALCOLOR;
-					} else if (i == Global.SecurityLevelFlag.FULL) {
-						button.ForeColor = Global.SecurityColor.FULLCOLOR;
+					JaldaDex.SecurityLevelFlag i = (JaldaDex.SecurityLevelFlag)information[code];
+					if (i == JaldaDex.SecurityLevelFlag.INTERMEDIATE) {
+						button.ForeColor = JaldaDex.SecurityColor.INTERMEDIATECOLOR;
+					} else if (i == JaldaDex.SecurityLevelFlag.ADVANCED) {
+						button.ForeColor = JaldaDex.SecurityColor.ADVANCEDCOLOR;
+					} else if (i == JaldaDex.SecurityLevelFlag.PROFESSIONAL) {
+						button.ForeColor = JaldaDex.SecurityColor.PROFESSIONALCOLOR;
+					} else if (i == JaldaDex.SecurityLevelFlag.FULL) {
+						button.ForeColor = JaldaDex.SecurityColor.FULLCOLOR;
 					}
 				}
-				button.Cursor = Global.SecurityCursor.NOTACCESSIBLE;
+				button.Cursor = JaldaDex.SecurityCursor.NOTACCESSIBLE;
 				return false;
 			}
 			return true;

@@ -22,7 +22,7 @@ namespace ShowSessionMgr
             comboSoundStopVote.Items.Clear();
             comboSoundOpenSlide.Items.Clear();
 
-            DirectoryInfo di = new DirectoryInfo(Global.Config.PersonalSoundDirectory);
+            DirectoryInfo di = new DirectoryInfo(JaldaDex.Config.PersonalSoundDirectory);
             // This throws if the personal sound directory does not exist.
             FileInfo[] files = di.GetFiles();
             for (int i = 0; i < files.Length; i++)
@@ -52,7 +52,7 @@ namespace ShowSessionMgr
             this.checkVote.Checked = false;
             this.checkVoteNo.Checked = false;
             this.comboSoundVote.SelectedItem = null;
-            string prop = Global.Config.getRenderer().getProperty(Global.RendererProperty.PropVoteWavFile);
+            string prop = JaldaDex.Config.getRenderer().getProperty(JaldaDex.RendererProperty.PreferenceSlideVoteOption);
             if (prop.Equals("No"))
             {
                 this.checkVoteNo.Checked = true;
@@ -66,7 +66,7 @@ namespace ShowSessionMgr
             this.checkStartVote.Checked = false;
             this.checkStartVoteNo.Checked = false;
             this.comboSoundStartVote.SelectedItem = null;
-            prop = Global.Config.getRenderer().getProperty(Global.RendererProperty.PropStartVoteWavFile);
+            prop = JaldaDex.Config.getRenderer().getProperty(JaldaDex.RendererProperty.PreferenceSoundStartVote);
             if (prop.Equals("No"))
             {
                 this.checkStartVoteNo.Checked = true;
@@ -80,7 +80,7 @@ namespace ShowSessionMgr
             this.checkStopVote.Checked = false;
             this.checkStopVoteNo.Checked = false;
             this.comboSoundStopVote.SelectedItem = null;
-            prop = Global.Config.getRenderer().getProperty(Global.RendererProperty.PropStopVoteWavFile);
+            prop = JaldaDex.Config.getRenderer().getProperty(JaldaDex.RendererProperty.PreferenceSoundStopVote);
             if (prop.Equals("No"))
             {
                 this.checkStopVoteNo.Checked = true;
@@ -94,7 +94,7 @@ namespace ShowSessionMgr
             this.checkOpenSlide.Checked = false;
             this.checkOpenSlideNo.Checked = false;
             this.comboSoundOpenSlide.SelectedItem = null;
-            prop = Global.Config.getRenderer().getProperty(Global.RendererProperty.PropOpenSlideWavFile);
+            prop = JaldaDex.Config.getRenderer().getProperty(JaldaDex.RendererProperty.PreferenceSoundOpenVote);
             if (prop.Equals("No"))
             {
                 this.checkOpenSlideNo.Checked = true;
@@ -123,7 +123,7 @@ namespace ShowSessionMgr
             {
                 prop = (string) this.comboSoundVote.SelectedItem;
             }
-            Global.Config.getRenderer().setProperty(Global.RendererProperty.PropVoteWavFile, prop);
+            JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.PreferenceSlideVoteOption, prop);
             // Reset so the previous row's choice is not carried into this one.
             prop = "";
             if (this.checkStartVoteNo.Checked == true)
@@ -134,7 +134,7 @@ namespace ShowSessionMgr
             {
                 prop = (string)this.comboSoundStartVote.SelectedItem;
             }
-            Global.Config.getRenderer().setProperty(Global.RendererProperty.PropStartVoteWavFile, prop);
+            JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.PreferenceSoundStartVote, prop);
             prop = "";
             if (this.checkStopVoteNo.Checked == true)
             {
@@ -144,7 +144,7 @@ namespace ShowSessionMgr
             {
                 prop = (string)this.comboSoundStopVote.SelectedItem;
             }
-            Global.Config.getRenderer().setProperty(Global.RendererProperty.PropStopVoteWavFile, prop);
+            JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.PreferenceSoundStopVote, prop);
             prop = "";
             if (this.checkOpenSlideNo.Checked == true)
             {
@@ -154,7 +154,7 @@ namespace ShowSessionMgr
             {
                 prop = (string)this.comboSoundOpenSlide.SelectedItem;
             }
-            Global.Config.getRenderer().setProperty(Global.RendererProperty.PropOpenSlideWavFile, prop);
+            JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.PreferenceSoundOpenVote, prop);
 
         }
 

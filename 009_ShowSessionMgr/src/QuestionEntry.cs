@@ -1140,7 +1140,7 @@ namespace ShowSessionMgr{
 				string str = entry.GetProperty(criteriaName);
 				if( str != null )
 				{
-					if( ! str.Equals("") && criteriaValue.Equals(JaldaDex.Criteria.ALLDEFINED))
+					if( ! str.Equals("") && criteriaValue.Equals(ShowSessionMgr.Criteria.ALLDEFINED))
 					{
 						res.Add(key,entry);
 					}

@@ -1,5 +1,5 @@
 using System;
-using Global;
+using JaldaDex;
 using System.Windows.Forms;
 
 namespace ShowSessionMgr

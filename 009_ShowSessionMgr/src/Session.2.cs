@@ -7,8 +7,6 @@ using System.Diagnostics;
 using BaseStationMgr;
 using JaldaDex;
 using ExcelMgr;
-using XPTable.Models;
-using XPTable.Events;
 
 namespace ShowSessionMgr
 {
@@ -136,25 +134,25 @@ namespace ShowSessionMgr
                             lock (this.currentQuestion)
                             {
                                 ((SolteMexRendererInterface)Config.getRenderer()).setCounter(counter, this.infomantisCounter);
-                                ((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.Time, Convert.ToString(timeCounter + autoTimeCounter));
-                                ((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.Percent, Convert.ToString(this.currentQuestion.getValidVoteNumber()));
+                                ((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.TIMER, Convert.ToString(timeCounter + autoTimeCounter));
+                                ((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.RECEIVEDVOTES, Convert.ToString(this.currentQuestion.getValidVoteNumber()));
                             }
                         }
-                        ((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.Buzzer, RendererStatusVote.Closed.ToString());
+                        ((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.VOTESTATUS, RendererStatusVote.STOPVOTE.ToString());
                         // Check proxy vote
                         RendererVoteType voteType = 0;
                         try
                         {
                             // An unreadable type leaves voteType at 0, which is then treated as a
                             // non-practice vote.
-                            voteType = (RendererVoteType)Convert.ToInt32(((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.Type));
+                            voteType = (RendererVoteType)Convert.ToInt32(((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.VoteType));
                         }
                         catch (Exception ex)
                         {
 
                         }
 
-                        if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.ProxyVote).Equals(Convert.ToString(RendererValue.Yes)) && data != null)
+                        if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.ProxyVote).Equals(Convert.ToString(RendererValue.YES)) && data != null)
                         {
                             int questionNumber = this.currentQuestion.QuestionNumber;
 
@@ -201,7 +199,7 @@ namespace ShowSessionMgr
                             return true;
                         }
 
-                        if (voteType != RendererVoteType.Practice)
+                        if (voteType != RendererVoteType.NODATA)
                         {
                             string slideType = ((SolteMexRendererInterface)Config.getRenderer()).getSlideCode();
                             VoterEntry[] voters = data.GetSortedVoters(false);
@@ -253,7 +251,7 @@ namespace ShowSessionMgr
                                 // Secret mode is switched on only for this AddVote, and the
                                 // session mode is restored right after.
                                 SessionMode saveMode = data.Mode;
-                                if (voteType == RendererVoteType.Secret)
+                                if (voteType == RendererVoteType.SECRET)
                                 {
                                     data.Mode = SessionMode.SECRET;
                                 }
@@ -432,14 +430,14 @@ namespace ShowSessionMgr
 
                                     //number of points given when guess is correct
                                     int freePoints = 0;
-                                    string freePointsValue = ((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.FreePoints);
+                                    string freePointsValue = ((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.FreeNumPoint);
                                     if (!String.IsNullOrEmpty(freePointsValue))
                                     {
                                         freePoints = Convert.ToInt32(freePointsValue);
                                         currentQuestion.FreePoints = freePoints;
                                     }
 
-                                    if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.FREENUMALPHA).Equals(RendererValue.Yes.ToString()))
+                                    if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.FreeNumAlphaTrim).Equals(RendererValue.YES.ToString()))
                                     {
                                         //FREENUMALPHA = 1
 
@@ -465,7 +463,7 @@ namespace ShowSessionMgr
                                             {
                                                 //If includelikealphanum option is yes then do a case sensitive evaluation. 
                                                 //Else do the case insensitive evalution            
-                                                if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.INCLUDELIKEALPHNUMERIC).Equals(RendererValue.Yes.ToString()))
+                                                if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.INCLUDELIKEALPHNUMERIC).Equals(RendererValue.YES.ToString()))
                                                 {
                                                     if (vote.Equals(rightValue))
                                                     {
@@ -522,7 +520,7 @@ namespace ShowSessionMgr
                                         {
                                             //  let's get the scope value ( the float value x of "+/-x) from renderer and try
                                             // to convert it into a number
-                                            string scopeString = ((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.SCOPEVALUE);
+                                            string scopeString = ((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.NearbyScope);
                                             double scopeValue = -1;
                                             try
                                             {
@@ -536,7 +534,7 @@ namespace ShowSessionMgr
 
                                             // now optionpercent aka percentvaluecheckbox identifies whether the +/- is percentage or fixed number
                                             bool isPercentageValue = false;
-                                            if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.OPTIONPERCENT).Equals(RendererValue.Yes.ToString()))
+                                            if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.NearbyPercentage).Equals(RendererValue.YES.ToString()))
                                             {
                                                 isPercentageValue = true;
                                             }
@@ -545,7 +543,7 @@ namespace ShowSessionMgr
                                             // get the nearbypointvalue ( the x value of "nearby x pts")
                                             // or 0 if it cannot be read
                                             double nearbyPointValue = 0;
-                                            string nearbyString = ((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.NEARBYPOINTVALUE);
+                                            string nearbyString = ((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.NearbyPoint);
                                             try
                                             {
                                                 nearbyPointValue = Convert.ToDouble(nearbyString);
@@ -644,7 +642,7 @@ namespace ShowSessionMgr
                                         int graceTime = 0;
                                         try
                                         {
-                                            graceTime = Convert.ToInt32(((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.SpeedScoringGraceTime));
+                                            graceTime = Convert.ToInt32(((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.SpeedScoringDelay));
                                         }
                                         catch (Exception e)
                                         {
@@ -682,7 +680,7 @@ namespace ShowSessionMgr
 
                                     // Combinations
                                     Trace.WriteLine("!!!!!!!!!!!!! multiVal[j] " + ((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.UseValueOfCorrectAnswers));
-                                    if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.UseValueOfCorrectAnswers).Equals(Convert.ToString(RendererValue.Yes)))
+                                    if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.UseValueOfCorrectAnswers).Equals(Convert.ToString(RendererValue.YES)))
                                     {
                                         for (int i = 0; i < voters.Length; i++)
                                         {
@@ -753,7 +751,7 @@ namespace ShowSessionMgr
                                 foreach (IBaseStation bs in bsmgr.BaseStations)
                                 {
                                     Trace.WriteLine("Stop YesNoAbs+ bs.getBaseStationType()" + bs.getBaseStationType());
-                                    if (bs.getBaseStationType() == BaseStationMgr.BaseStationType.EDIVOTEREPLYENGAGE)
+                                    if (bs.getBaseStationType() == BaseStationMgr.BaseStationType.REPLYINTERACT)
                                     {
                                         (bs as ReplyInteractBaseStation).resetCommitMode();
                                         Trace.WriteLine("Reset Start YesNoAbs+ Reply Engage");
@@ -761,7 +759,7 @@ namespace ShowSessionMgr
                                 }
                             }
                         }
-                        if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.DISPLAYRESULTSTOPVOTE).Equals(Convert.ToString(RendererValue.Yes)))
+                        if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.DisplayResultsTopVote).Equals(Convert.ToString(RendererValue.YES)))
                         {
                             Trace.WriteLine("DISPLAYRESULTSTOPVOTE");
                             // refreshFlag is cleared before the result is shown after stopping.
@@ -775,7 +773,7 @@ namespace ShowSessionMgr
                         }
 
                         // An empty TEAMGAME property means the slide has no team game.
-                        if (!String.IsNullOrEmpty(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.TEAMGAME)))
+                        if (!String.IsNullOrEmpty(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.TeamGame)))
                         {
                             this.AddTeamGameScore();
                         }
@@ -806,7 +804,7 @@ namespace ShowSessionMgr
         private void AddTeamGameScore()
         {
             Trace.WriteLine("!!!!!! AddTeamGameScore");
-            String teamGameSlot = ((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.TEAMGAME);
+            String teamGameSlot = ((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.TeamGame);
             String[] teams = (String[])this.data.getPropertiesChoices()[teamGameSlot];
             if (teams == null)
             {
@@ -839,7 +837,7 @@ namespace ShowSessionMgr
             decimal maxPoint = new decimal(0);
             try
             {
-                maxPoint = Convert.ToDecimal((((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.TEAMGAMESCORE)));
+                maxPoint = Convert.ToDecimal((((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.TeamGamePoint)));
             }
             catch (Exception e)
             {
@@ -883,7 +881,7 @@ namespace ShowSessionMgr
                     //then score equals the percentage of right vote
                     res[i] = goodVotersPercent[i];
                 }
-                else if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.TEAMGAMEOPTION).Equals(Convert.ToString(RendererTeamGameOption.Option1)))
+                else if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.TeamGameOption).Equals(Convert.ToString(RendererTeamGameOption.OPTION1)))
                 {
                     //else if TEAMGAMEOPTION == 1 then
                     //If tower has the highest score then score  = TEAMGAMESCORE value
@@ -893,7 +891,7 @@ namespace ShowSessionMgr
                     }
 
                 }
-                else if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.TEAMGAMEOPTION).Equals(Convert.ToString(RendererTeamGameOption.Option2)))
+                else if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.TeamGameOption).Equals(Convert.ToString(RendererTeamGameOption.OPTION2)))
                 {
                     //else if TEAMGAMEOPTION == 2 then
                     // If the tower has the highest score
@@ -905,7 +903,7 @@ namespace ShowSessionMgr
                         res[i] = (double)maxPoint / winners;
                     }
                 }
-                else if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.TEAMGAMEOPTION).Equals(Convert.ToString(RendererTeamGameOption.Option3)))
+                else if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.TeamGameOption).Equals(Convert.ToString(RendererTeamGameOption.OPTION3)))
                 {
                     //else if TEAMGAMEOPTION == 3 then
                     //score is zero

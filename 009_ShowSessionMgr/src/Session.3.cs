@@ -7,7 +7,6 @@ using BaseStationMgr;
 using BaseStationMgr.InfomantisBaseStation;
 using JaldaDex;
 using ExcelMgr;
-using XPTable.Models;
 
 namespace ShowSessionMgr
 {
@@ -255,11 +254,11 @@ namespace ShowSessionMgr
                 currentQuestion.addRealTime(key, ev.TimeStamp);
                 // Welvadex G2 stamps move the manual time counter, and IQ stamps move the auto
                 // time counter. The auto counter is added to the displayed timer by InternalTimer.
-                if (ev.FleedWoodBaseStationType == BaseStationDataReceivedEvent.FWG2)
+                if (ev.DrataToBaseStationType == BaseStationDataReceivedEvent.FWG2)
                 {
                     timeCounter++;
                 }
-                else if (ev.FleedWoodBaseStationType == BaseStationDataReceivedEvent.FWIQ)
+                else if (ev.DrataToBaseStationType == BaseStationDataReceivedEvent.FWIQ)
                 {
                     autoTimeCounter++;
                 }
@@ -578,7 +577,7 @@ namespace ShowSessionMgr
                 }
 
                 bool modeAccessibility = Config.getRenderer().getProperty(RendererProperty.ENABLING_VOTES_PADDING).Equals(
-                                      Convert.ToString(RendererValue.ON));
+                                      Convert.ToString(RendererValue.On));
                 // Leading zeros are stripped, so "07" becomes "7", unless padding is enabled or
                 // the slide is multi-rating or multi-priority, where the zeros are part of the
                 // answer. A value that does not parse is kept as it is.
@@ -754,7 +753,7 @@ namespace ShowSessionMgr
                                 }
                                 oldCounter = counter;
 
-                                Config.getRenderer().setShape(RendererShapeName.SHAPE_COUNTVOTES,
+                                Config.getRenderer().setShape(RendererShapeName.RECEIVEDVOTES,
                                                               Convert.ToString(currentQuestion.getValidVoteNumber()), -1, -1);
                                 UpdateChairmansSlide(timeLength, counter);
                                 // The timer shape is redrawn only when elapsed time plus auto-time
@@ -762,7 +761,7 @@ namespace ShowSessionMgr
                                 if (oldAutoTime != timeLength + autoTimeCounter)
                                 {
                                     oldAutoTime = timeLength + autoTimeCounter;
-                                    Config.getRenderer().setShape(RendererShapeName.SHAPE_TIMER,
+                                    Config.getRenderer().setShape(RendererShapeName.TIMER,
                                                                   Convert.ToString(oldAutoTime), -1, -1);
                                 }
 
@@ -864,6 +863,7 @@ namespace ShowSessionMgr
             else
             {
                 if (progressBarThread != null) stopProgressBar();
+                progressBarThreadOn = true;
                 progressBarThread = new Thread(new ThreadStart(ProgressTimer));
                 progressBarThread.Start();
             }
@@ -884,11 +884,10 @@ namespace ShowSessionMgr
                 {
                     if (progressBarThread != null)
                     {
-                        // Interrupt wakes the thread out of Sleep, and Abort then ends it. The
-                        // form's Hide/Dispose after the loop only runs when the loop exits without
-                        // the abort ending the thread first.
-                        progressBarThread.Interrupt();
-                        progressBarThread.Abort();
+                        // The flag ends the loop and the thread hides and disposes its form
+                        // (aborting a thread inside Windows Forms crashes Mono).
+                        progressBarThreadOn = false;
+                        progressBarThread.Join();
                         progressBarThread = null;
                     }
                 }
@@ -910,8 +909,7 @@ namespace ShowSessionMgr
                 // thread and not to the UI thread.
                 ProgressForm progressForm = new ProgressForm(20);
                 progressForm.Show();
-                progressBarThreadOn = true;
-                while (Thread.CurrentThread.IsAlive)
+                while (progressBarThreadOn)
                 {
                     try
                     {

@@ -48,19 +48,19 @@ namespace ShowSessionMgr
                 Config.getRenderer().setShape(RendererShapeName.VARIANCE, value);
                 double stdValue = EdiMath.GetStdev(tmp);
                 value = stdValue.ToString("0.00");
-                Config.getRenderer().setShape(RendererShapeName.STDVALUE, value);
+                Config.getRenderer().setShape(RendererShapeName.STANDARDDEVIATION, value);
             }
 
             int rightVoteNumber = currentQuestion.getRightVoteNumber();
             value = Convert.ToString(rightVoteNumber);
-            Config.getRenderer().setShape(RendererShapeName.RIGHTVOTE, value);
+            Config.getRenderer().setShape(RendererShapeName.CORRECTNUMBER, value);
             // Integer percentage, truncated: 7 right of 9 valid votes shows 77. It stays 0 when
             // nobody gave a valid vote, which avoids dividing by zero.
             int rightVoteRatio = 0;
             if (currentQuestion.getValidVoteNumber(voters) != 0)
                 rightVoteRatio = rightVoteNumber * 100 / currentQuestion.getValidVoteNumber(voters);
             value = Convert.ToString(rightVoteRatio);
-            Config.getRenderer().setShape(RendererShapeName.RIGHTRATIO, value);
+            Config.getRenderer().setShape(RendererShapeName.CORRECTPERCENT, value);
             // Despite its name this holds the non-voter percentage, e.g. 3 non-voters of 40
             // registered shows 7. With no registered voters it shows 100.
             int validVoteRatio = 100;
@@ -68,17 +68,17 @@ namespace ShowSessionMgr
             if (data.GetVoters().Count != 0)
                 validVoteRatio = unValidVote * 100 / data.GetVoters().Count;
             value = Convert.ToString(validVoteRatio);
-            Config.getRenderer().setShape(RendererShapeName.NONRATIO, value);
+            Config.getRenderer().setShape(RendererShapeName.NONVOTEPERCENT, value);
             // When the renderer is set to show the non-vote ratio only, the non-voter count shape
             // is left untouched.
             if (!Config.getRenderer().getProperty(RendererProperty.IS_NON_RATIO_ONLY_NUMBER).Equals("true"))
             {
                 value = Convert.ToString(unValidVote);
-                Config.getRenderer().setShape(RendererShapeName.NONVOTE, value);
+                Config.getRenderer().setShape(RendererShapeName.NONVOTENUMBER, value);
             }
             int questionScore = currentQuestion.getScoreValue(criteria, voters);
             value = Convert.ToString(questionScore);
-            Config.getRenderer().setShape(RendererShapeName.SCORE, value);
+            Config.getRenderer().setShape(RendererShapeName.QUESTIONSCORE, value);
             if (currentQuestion.getQuestion() != null)
             {
                 value = currentQuestion.getQuestion().getRightAnswer();
@@ -92,7 +92,7 @@ namespace ShowSessionMgr
                 if (rightAnsNum != -1)
                 {
                     value = Convert.ToString(rightAnsNum);
-                    Config.getRenderer().setShape(RendererShapeName.RIGHTANSWERNUM, value);
+                    Config.getRenderer().setShape(RendererShapeName.CORRECTANSWER, value);
                 }
                 if (rightAnsNum != -1)
                 {
@@ -117,17 +117,17 @@ namespace ShowSessionMgr
                     return;
                 }
                 value = Criteria.GetFirstCriteria().ToString();
-                Config.getRenderer().setShape(RendererShapeName.CURRENTCRITERIA, value);
+                Config.getRenderer().setShape(RendererShapeName.CRITERIALABEL, value);
             }
             else
             {
-                Config.getRenderer().setShape(RendererShapeName.CURRENTCRITERIA, "ALL");
+                Config.getRenderer().setShape(RendererShapeName.CRITERIALABEL, "ALL");
             }
 
             // Each CRIC shape carries its own criteria and question number. Criteria is
             // overwritten with each shape's criteria, so after this loop the global criteria is
             // the last shape's, not the one used above. That is why CURRENTCRITERIA is set first.
-            Hashtable[] hashTables = Config.getRenderer().getShapeProperties(RendererShapeName.CRIC, -1);
+            Hashtable[] hashTables = Config.getRenderer().getShapeProperties(RendererShapeName.CRIT, -1);
             if (hashTables != null)
             {
                 for (int z = 0; z < hashTables.Length; z++)
@@ -159,14 +159,14 @@ namespace ShowSessionMgr
                             validCriVoteNumber = q.getValidByCriteriaVote((string)hashTables[z][ParamProperties.ANSWERNUMPROP], voteTable);
                         // The registered voter count is passed along with the value, and z + 1
                         // picks the 1-based shape index.
-                        Config.getRenderer().setShape(RendererShapeName.CRIC, Convert.ToString(validCriVoteNumber),
+                        Config.getRenderer().setShape(RendererShapeName.CRIT, Convert.ToString(validCriVoteNumber),
                             voteTable.Count, z + 1);
                     }
                     else
                     {
                         // An unknown question shows 0 against a total of 1, so the renderer never
                         // gets a zero total.
-                        Config.getRenderer().setShape(RendererShapeName.CRIC, Convert.ToString(0), 1, z + 1);
+                        Config.getRenderer().setShape(RendererShapeName.CRIT, Convert.ToString(0), 1, z + 1);
                     }
                 }
             }
@@ -217,15 +217,15 @@ namespace ShowSessionMgr
         void resetResultShape()
         {
             Config.getRenderer().setShape(RendererShapeName.AVERAGE);
-            Config.getRenderer().setShape(RendererShapeName.RIGHTVOTE);
-            Config.getRenderer().setShape(RendererShapeName.RIGHTRATIO);
-            Config.getRenderer().setShape(RendererShapeName.NONRATIO);
-            Config.getRenderer().setShape(RendererShapeName.NONVOTE);
+            Config.getRenderer().setShape(RendererShapeName.CORRECTNUMBER);
+            Config.getRenderer().setShape(RendererShapeName.CORRECTPERCENT);
+            Config.getRenderer().setShape(RendererShapeName.NONVOTEPERCENT);
+            Config.getRenderer().setShape(RendererShapeName.NONVOTENUMBER);
             Config.getRenderer().setShape(RendererShapeName.RIGHTANSWER);
             Config.getRenderer().setShape(RendererShapeName.RIGHTANSWERNUMS);
-            Config.getRenderer().setShape(RendererShapeName.SCORE);
-            Config.getRenderer().setShape(RendererShapeName.CURRENTCRITERIA);
-            Config.getRenderer().setShape(RendererShapeName.CRIC);
+            Config.getRenderer().setShape(RendererShapeName.QUESTIONSCORE);
+            Config.getRenderer().setShape(RendererShapeName.CRITERIALABEL);
+            Config.getRenderer().setShape(RendererShapeName.CRIT);
             Config.getRenderer().setShape(RendererShapeName.J_CRIC);
             Config.getRenderer().setShape(RendererShapeName.RESETVOTE, "RESETVOTE");
             Config.getRenderer().setShape(RendererShapeName.CURRENTCIRCLE, "---%");
@@ -233,12 +233,12 @@ namespace ShowSessionMgr
 
             // Each indexed CRIC and J_CRIC shape is cleared one by one with a -1 total, as well as
             // through the name-level reset above.
-            Hashtable[] hashTables1 = Config.getRenderer().getShapeProperties(RendererShapeName.CRIC, -1);
+            Hashtable[] hashTables1 = Config.getRenderer().getShapeProperties(RendererShapeName.CRIT, -1);
             if (hashTables1 != null)
             {
                 for (int z = 0; z < hashTables1.Length; z++)
                 {
-                    Config.getRenderer().setShape(RendererShapeName.CRIC, null, -1, z + 1);
+                    Config.getRenderer().setShape(RendererShapeName.CRIT, null, -1, z + 1);
                 }
             }
             hashTables1 = Config.getRenderer().getShapeProperties(RendererShapeName.J_CRIC, -1);

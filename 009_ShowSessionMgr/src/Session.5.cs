@@ -1,7 +1,4 @@
-using Common;
-using ControlObject;
 using Microsoft.Win32;
-using PptControlTemplate.ControlObject;
 using Newtonsoft.Json;
 using System;
 using System.Collections;
@@ -14,10 +11,6 @@ using System.Security.AccessControl;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using XPTable.Editors;
-using XPTable.Events;
-using XPTable.Models;
-using ChildTable = Common.Table;
 using JaldaDex;
 using BaseStationMgr;
 
@@ -171,7 +164,7 @@ namespace ShowSessionMgr
             }
             //display the slide with a criteria defined in the file
 
-            String generalVariable = JaldaDex.Config.getRenderer().getProperty(RendererProperty.SET_CRITERIA_NAME);
+            String generalVariable = JaldaDex.Config.getRenderer().getProperty(RendererProperty.DefaultCriteria);
             if (liveCriteria != null)
             {
                 generalVariable = liveCriteria;
@@ -182,7 +175,7 @@ namespace ShowSessionMgr
                 if (data.getPropertiesChoices().Contains(generalVariable))
                 {
                     string[] values = (string[])data.getPropertiesChoices()[generalVariable];
-                    String criteriaValue = JaldaDex.Config.getRenderer().getProperty(RendererProperty.SET_CRITERIA_VALUE);
+                    String criteriaValue = JaldaDex.Config.getRenderer().getProperty(RendererProperty.DefaultCriteriaValue);
                     if (!String.IsNullOrEmpty(criteriaValue))
                     {
                         try
@@ -248,7 +241,7 @@ namespace ShowSessionMgr
                     // The criteria title is shown only when the variable exists in the voter
                     // properties. Otherwise the slide keeps whatever title it already had.
                     String title = Criteria.GetFirstCriteria().ToString();
-                    JaldaDex.Config.getRenderer().setShape(JaldaDex.RendererShapeName.CRITERIA_NAME, title, -1, -1);
+                    JaldaDex.Config.getRenderer().setShape(JaldaDex.RendererShapeName.CRITERIALABEL, title, -1, -1);
 
                 }
             }
@@ -258,19 +251,19 @@ namespace ShowSessionMgr
                 int maxIndex = -1;
                 int max = 0;
                 System.Diagnostics.Trace.WriteLine("!!!!! num " + num);
-                if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.BARINFO_K_WEIGHT).Equals(RendererValue.VALUE_TRUE.ToString())))
+                if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.AddValueInKWeights).Equals(RendererValue.TRUE.ToString())))
                 {
                     currentQuestion.BarInfoKWeight = true;
                 } else {
                     currentQuestion.BarInfoKWeight = false;
                 }
-                if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.BARINFO_PERCENT).Equals(RendererValue.VALUE_TRUE.ToString())))
+                if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.AddValueInPercentage).Equals(RendererValue.TRUE.ToString())))
                 {
                     currentQuestion.BarInfoPercentage = true;
                 } else {
                     currentQuestion.BarInfoPercentage = false;
                 }
-                if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.BARINFO_COUNT).Equals(RendererValue.VALUE_TRUE.ToString())))
+                if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.AddValueInCount).Equals(RendererValue.TRUE.ToString())))
                 {
                     currentQuestion.BarInfoCount = true;
                 } else {
@@ -278,7 +271,7 @@ namespace ShowSessionMgr
                 }
 
                 // weight factor
-                if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.STAT1).Equals(RendererValue.VALUE_TRUE.ToString())))
+                if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.STAT1).Equals(RendererValue.TRUE.ToString())))
                 {
                     currentQuestion.WeightFactor = true;
                 } else {
@@ -286,14 +279,14 @@ namespace ShowSessionMgr
                 }
 
                 // non voting valid
-                if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.STAT2).Equals(RendererValue.VALUE_TRUE.ToString())))
+                if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.STAT2).Equals(RendererValue.TRUE.ToString())))
                 {
                     currentQuestion.NonVotingValid = true;
                 } else {
                     currentQuestion.NonVotingValid = false;
                 }
 
-                if((JaldaDex.Config.getRenderer().getProperty(RendererProperty.STAT4).Equals(RendererValue.VALUE_TRUE.ToString())))
+                if((JaldaDex.Config.getRenderer().getProperty(RendererProperty.STAT4).Equals(RendererValue.TRUE.ToString())))
                 {
                     // Proxy votes are merged at most once per question. Every voter who has not
                     // voted gets an empty vote, so they appear as voters who did not vote rather
@@ -394,7 +387,7 @@ namespace ShowSessionMgr
                     String smsWord = JaldaDex.Config.getRenderer().getProperty(RendererProperty.SET_SMS_WORD);
 
 
-                    int smsType = currentQuestion.SmsVoteType;
+                    bool smsType = currentQuestion.SmsVoteType;
 
                     Hashtable voters = data.GetVoters();
                     if (criteria && !Criteria.IsEmpty())
@@ -454,7 +447,7 @@ namespace ShowSessionMgr
                         System.Diagnostics.Trace.WriteLine("!!!!! PRIORITISATION");
 
                         bool NumericDSPercent = false;
-                        if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.MULTI_RATING_PERCENT).Equals(RendererValue.VALUE_TRUE.ToString())))
+                        if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.MULTI_RATING_PERCENT).Equals(RendererValue.TRUE.ToString())))
                         {
                             NumericDSPercent = true;
 
@@ -561,7 +554,7 @@ namespace ShowSessionMgr
                     {
                         System.Diagnostics.Trace.WriteLine("!!! QABHAlpha >> ");
 
-                        if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.QABHALPHA_SINGLE).Equals(RendererValue.VALUE_TRUE.ToString())))
+                        if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.QABHALPHA_SINGLE).Equals(RendererValue.TRUE.ToString())))
                         {
                             String refValue = JaldaDex.Config.getRenderer().getProperty(RendererProperty.QABHALPHA_REFERENCE);
                             Hashtable voters = data.GetVoters(criteria);
@@ -621,7 +614,7 @@ namespace ShowSessionMgr
                                     // catches that exception.
                                     decimal nearby = Convert.ToDecimal(nearbyRaw);
                                     bool include = false;
-                                    if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.QABHALPHA_INCLUDE).Equals(RendererValue.VALUE_TRUE.ToString())))
+                                    if ((JaldaDex.Config.getRenderer().getProperty(RendererProperty.QABHALPHA_INCLUDE).Equals(RendererValue.TRUE.ToString())))
                                     {
                                         include = true;
                                     }
@@ -901,7 +894,7 @@ namespace ShowSessionMgr
                         }
                         // Unless hiding is switched on, voters without an entry are shown as
                         // blanks so that every seat or ID still appears.
-                        if (!JaldaDex.Config.getRenderer().getProperty(RendererProperty.INDIV_NOVOTE_HIDEN).Equals(RendererValue.VALUE_TRUE.ToString()))
+                        if (!JaldaDex.Config.getRenderer().getProperty(RendererProperty.INDIV_NOVOTE_HIDEN).Equals(RendererValue.TRUE.ToString()))
                         {
                              
                             for (int i = 0; i < answers.Length; i++)

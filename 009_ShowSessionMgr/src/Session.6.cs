@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using BaseStationMgr;
 using JaldaDex;
 using ExcelMgr;
-using XPTable.Editors;
 using System.Collections.Generic;
 
 namespace ShowSessionMgr
@@ -35,7 +34,7 @@ namespace ShowSessionMgr
 				if (result == System.Windows.Forms.DialogResult.OK) startSession(true, null, null);
 				return false;
 			}
-			string strPreferences = Preferences.getPreferences();
+			Preferences strPreferences = Preferences.getPreferences();
 
 			// We must have a slide file associated with a type
 			//
@@ -133,7 +132,7 @@ namespace ShowSessionMgr
 				if (slide.Equals("QABHAlpha"))
 				{
 					Trace.WriteLine("FREENUMDEMO 1");
-					String tFreeNumDemographicName = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.FREENUMDEMO);
+					String tFreeNumDemographicName = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.FreeNumDemo);
 
 
 					if (!String.IsNullOrEmpty(tFreeNumDemographicName))
@@ -150,7 +149,7 @@ namespace ShowSessionMgr
 				infomantisCounter = 0;
 				receivedVotesCounter = 0;
 				((SolteMexRendererInterface)Config.getRenderer()).setCounter(counter,infomantisCounter);
-				((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.RECEIVEDVOTE,System.Convert.ToString(receivedVotesCounter),-1,-1);
+				((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.RECEIVEDVOTES,System.Convert.ToString(receivedVotesCounter),-1,-1);
 				UpdateChairmansSlide(0, counter);
 				
 				// Select appropriate vote type
@@ -205,8 +204,8 @@ namespace ShowSessionMgr
 				}
 				else if (slide.Equals("Delegate"))
 				{
-					String tMinDelegateVote = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MIN_NUMBER_DELEGATE_SELECTION);
-					String tMaxDelegateVote = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MAX_NUMBER_DELEGATE_SELECTION);
+					String tMinDelegateVote = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.DelegateMinSelection);
+					String tMaxDelegateVote = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.DelegateMaxSelection);
 					if (!String.IsNullOrEmpty(tMinDelegateVote))
 					{
 						Trace.WriteLine("DELEGATEMINSELECTION " + tMinDelegateVote);
@@ -233,7 +232,7 @@ namespace ShowSessionMgr
 				{
 					try
 					{
-						currentQuestion.MinDigit = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MINIMUM_RATE));
+						currentQuestion.MinDigit = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MinRating));
 					}
 					catch (Exception ignored)
 					{
@@ -258,7 +257,7 @@ namespace ShowSessionMgr
 					// reset code after the chain still runs.
 					if (textingVote == null)
 					{
-						bool moderated = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MODERATED_VOTE).Equals("" + RendererValue.YES);
+						bool moderated = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.TextingModerated).Equals("" + RendererValue.YES);
 						bool mod = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MODERATOR_SENDER).Equals("" + RendererValue.YES);
 						textingVote = new TextingVote(moderated, mod);
 						currentQuestion.setTextingVote(textingVote);
@@ -292,7 +291,7 @@ namespace ShowSessionMgr
 					if (slide.Equals("QABHAlpha"))
 					{
 						Trace.WriteLine("FREENUMDEMO 2");
-						String tFreeNumDemographicName = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.FREENUMDEMO);
+						String tFreeNumDemographicName = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.FreeNumDemo);
 						if (!String.IsNullOrEmpty(tFreeNumDemographicName))
 						{
 							currentQuestion.setDemographicName(tFreeNumDemographicName);
@@ -309,7 +308,7 @@ namespace ShowSessionMgr
 					
 					try
 					{
-						currentQuestion.MinDigit = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MINIMUM_RATE));
+						currentQuestion.MinDigit = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MinRating));
 					}
 					catch (Exception ignored)
 					{
@@ -341,7 +340,7 @@ namespace ShowSessionMgr
 						int min = 1;
 						try
 						{
-							min = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MINIMUM_RATE));
+							min = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MinRating));
 						}
 						catch (Exception ignored)
 						{
@@ -367,7 +366,7 @@ namespace ShowSessionMgr
 					currentQuestion.DigitNumber = digitNumber;
 					try
 					{
-						currentQuestion.MinDigit = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MINIMUM_RATE));
+						currentQuestion.MinDigit = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MinRating));
 					}
 					catch (Exception ignored)
 					{
@@ -420,7 +419,7 @@ namespace ShowSessionMgr
 						int min = -1;
 						try
 						{
-							min = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MINIMUM_RATE));
+							min = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MinRating));
 						}
 						catch (Exception ignored)
 						{
@@ -428,9 +427,9 @@ namespace ShowSessionMgr
 						// For rating slides the multi-digit minimum comes from MAXIMUM_RATE
 						// instead of MINIMUM_RATE. That value is parsed without a try, so a
 						// non-numeric value throws.
-						if (((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.RATING).Equals("true"))
+						if (((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.Rating).Equals("true"))
 						{
-							min = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MAXIMUM_RATE));
+							min = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.SlideMaxRate));
 						}
 						Trace.WriteLine("bsmgr.SelectMultipleDigitVoting(min, digitNumber); Start  : " + DateTime.Now.Ticks + "-" + DateTime.Now.Millisecond);
 						bsmgr.SelectMultipleDigitVoting(min, digitNumber);
@@ -444,7 +443,7 @@ namespace ShowSessionMgr
 							int minRate = -1;
 							try
 							{
-								minRate = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MAXIMUM_RATE));
+								minRate = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.SlideMaxRate));
 							}
 							catch (Exception ignored)
 							{
@@ -475,19 +474,19 @@ namespace ShowSessionMgr
 							setPattern("*");
 						}
 					}
-					String lowRange = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.LOWRANGE);
+					String lowRange = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.PrioLowRange);
 					// Range labels are applied only when the renderer provides them, so an absent
 					// property keeps the question's existing labels.
 					if (lowRange != null)
 					{
 						currentQuestion.getQuestion().setLowRange(lowRange);
 					}
-					String highRange = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.HIGHRANGE);
+					String highRange = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.PrioHighRange);
 					if (highRange != null)
 					{
 						currentQuestion.getQuestion().setHighRange(highRange);
 					}
-					currentQuestion.getQuestion().setCategory(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.CATEGORY));
+					currentQuestion.getQuestion().setCategory(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.SlideCategory));
 					
 					Trace.WriteLine("getProperty Start  : " + DateTime.Now.Ticks + "-" + DateTime.Now.Millisecond);
 					if (((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MULTI_CHOICE_GAME).Equals(Convert.ToString(RendererValue.YES)))
@@ -506,12 +505,12 @@ namespace ShowSessionMgr
 					momentToMoment = true;
 					try
 					{
-						currentQuestion.MinDigit = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MINIMUM_RATE));
+						currentQuestion.MinDigit = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MinRating));
 					}
 					catch (Exception ignored)
 					{
 					}
-					currentQuestion.Elimination = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.ELIMINATION).Equals("" + RendererValue.YES);
+					currentQuestion.Elimination = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.EliminationSlide).Equals("" + RendererValue.YES);
 					if (restartQuestion != null)
 					{
 						// A restart is refused on moment-to-moment slides, because its samples
@@ -538,19 +537,19 @@ namespace ShowSessionMgr
 					else
 					{
 						setPattern(digits);
-						bsmgr.SelectMomentToMomentVoting(10, MomentToMomentVotingResolution.HALFSECOND);
+						bsmgr.SelectMomentToMomentVoting(10, MomentToMomentVotingResolution.HalfOfASecond);
 					}
 				}
 				else
 				{
 					try
 					{
-						currentQuestion.MinDigit = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MINIMUM_RATE));
+						currentQuestion.MinDigit = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MinRating));
 					}
 					catch (Exception ignored)
 					{
 					}
-					currentQuestion.Elimination = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.ELIMINATION).Equals("" + RendererValue.YES);
+					currentQuestion.Elimination = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.EliminationSlide).Equals("" + RendererValue.YES);
 					int answerNumber = 0;
 					if (slide.Equals("TestPage"))
 					{
@@ -606,8 +605,8 @@ namespace ShowSessionMgr
 					}
 					if (slide.Equals("Delegate"))
 					{
-						String tMinDelegateVote = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MIN_NUMBER_DELEGATE_SELECTION);
-						String tMaxDelegateVote = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MAX_NUMBER_DELEGATE_SELECTION);
+						String tMinDelegateVote = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.DelegateMinSelection);
+						String tMaxDelegateVote = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.DelegateMaxSelection);
 						if (!String.IsNullOrEmpty(tMinDelegateVote))
 						{
 							currentQuestion.MinDelegateVote = int.Parse(tMinDelegateVote);
@@ -644,7 +643,7 @@ namespace ShowSessionMgr
 							int minRate = -1;
 							try
 							{
-								minRate = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MAXIMUM_RATE));
+								minRate = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.SlideMaxRate));
 							}
 							catch (Exception ignored)
 							{
@@ -682,7 +681,7 @@ namespace ShowSessionMgr
 					// The rating vote is enabled on MultiRating slides only when the RATING
 					// property is not "true". If it is "true", the previous base-station setting
 					// is left as is.
-					if (!((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.RATING).Equals("true"))
+					if (!((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.Rating).Equals("true"))
 					{
 						bsmgr.SetRatingVote(true);
 					}
@@ -713,7 +712,7 @@ namespace ShowSessionMgr
 			}
 			try
 			{
-				currentQuestion.QuestionNumber = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.QUESTION_NUMBER));
+				currentQuestion.QuestionNumber = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.QuestionNumber));
 			}
 			catch (Exception ignored)
 			{
@@ -738,14 +737,14 @@ namespace ShowSessionMgr
 			Trace.WriteLine("Start vote : " + currentQuestion.QuestionNumber);
 			data.ClearCurrentVote();
 			Trace.WriteLine("RendererShapeName.VOTESTATUS : " + DateTime.Now.Ticks + "-" + DateTime.Now.Millisecond);
-			((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.VOTESTATUS, RendererStatusVote.RUNNING.ToString(), -1, -1);
+			((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.VOTESTATUS, RendererStatusVote.STARTVOTE.ToString(), -1, -1);
 			Trace.WriteLine("checkSendMessage  : " + DateTime.Now.Ticks + "-" + DateTime.Now.Millisecond);
 			Trace.WriteLine("setVoteToolbarString  : " + DateTime.Now.Ticks + "-" + DateTime.Now.Millisecond);
 			Trace.WriteLine("getProperty Start  : " + DateTime.Now.Ticks + "-" + DateTime.Now.Millisecond);
 			// Unlike the other reads this parse is not guarded, so a non-numeric NORESPONSE value
 			// aborts the start after the question was built.
-			currentNotRespondMaxValue = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.NORESPONSE));
-			String rights = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.RIGHTS);
+			currentNotRespondMaxValue = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.LearnerNullResponse));
+			String rights = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.VoterRights);
 			if ((rights != null) && !rights.Equals("") && (currentQuestion != null) && (currentQuestion.getQuestion() != null))
 			{
 				if (ediVoteFlag)
@@ -756,7 +755,7 @@ namespace ShowSessionMgr
 				}
 				currentQuestion.getQuestion().SetVotingRights(rights, data.GetPropertiesList());
 			}
-			if (((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.REVOTE).Equals("" + RendererValue.YES))
+			if (((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.SlideRevisable).Equals("" + RendererValue.YES))
 			{
 				bsmgr.SetRevisable(true);
 				currentQuestion.Revisable = true;

@@ -46,7 +46,7 @@ namespace ShowSessionMgr {
                 currentQuestion.setDynamicPrio(true);
             }
 
-            String prioWeights = Config.getRenderer().getProperty(RendererProperty.PRIOWEIGHTS);
+            String prioWeights = Config.getRenderer().getProperty(RendererProperty.PrioWeights);
             Trace.WriteLine("RendererProperty.PRIOWEIGHTS " + prioWeights);
             int[] weightsForVoters = null;
             // Weights are a semicolon list, so "5;3;1" gives [5,3,1]. If the property is null or
@@ -76,7 +76,7 @@ namespace ShowSessionMgr {
             try {
                 // A missing or non-numeric minimum digit is ignored, so MinDigit keeps its
                 // default.
-                currentQuestion.MinDigit = Convert.ToInt32(Config.getRenderer().getProperty(RendererProperty.QUESTION_MIN_DIGIT));
+                currentQuestion.MinDigit = Convert.ToInt32(Config.getRenderer().getProperty(RendererProperty.SlideMinDigits));
             } catch (Exception) { }
             this.InitQuestionFromSlide(currentQuestion);
             Random rnd = new Random();

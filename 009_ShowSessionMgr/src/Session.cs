@@ -13,7 +13,7 @@ using BaseStationMgr;
 
 namespace ShowSessionMgr
 {
-	public partial class Session : PPTEventListen, BasicBaseStationListener
+	public partial class Session : PPTEventListen, BasicBaseStationListener, ServerBackupListener
 	{
 		private DataSession data;
 		private DataSourceInfo dataSource;	
@@ -567,7 +567,7 @@ namespace ShowSessionMgr
 					{
 						channelId = 0;
 					}
-						else if (baseStation.Type == BaseStationTypes.ATIVA)
+						else if (baseStation.Type == BaseStationTypes.WelvaDexAtivaBaseStation)
 					{
 						channelId = baseStation.Port;
 					}
@@ -950,7 +950,7 @@ namespace ShowSessionMgr
 			int noVoteWeight = 0;
 			try
 			{
-				noVoteWeight = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.NOVOTEWEIGHT));
+				noVoteWeight = Convert.ToInt32(((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.NoVoteWeight));
 			}
 			catch (Exception e)
 			{
@@ -1013,11 +1013,11 @@ namespace ShowSessionMgr
 
 			}
             questionEntry.setQuestion(question);
-            questionEntry.SlideName = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.SLIDENAME);
+            questionEntry.SlideName = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.Name);
             questionEntry.PptFileName = ((SolteMexRendererInterface)Config.getRenderer()).getPresentationName();
             // Elimination is written to the current question, not to the entry passed in.
-            currentQuestion.Elimination = (((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.ELIMINATION).Equals(RendererValue.TRUE.ToString()));
-            if (((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.REVISABLE).Equals(RendererValue.TRUE.ToString()))
+            currentQuestion.Elimination = (((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.EliminationSlide).Equals(RendererValue.TRUE.ToString()));
+            if (((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.SlideRevisable).Equals(RendererValue.TRUE.ToString()))
             {
                 questionEntry.Revisable = true;
             }
@@ -1051,7 +1051,7 @@ namespace ShowSessionMgr
 			if (pause)
 			{
 				this.bsmgr.RestartPolling();
-				((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.VOTESTATUS, RendererStatusVote.VOTESTATUS_VOTING.ToString(), -1, -1);
+				((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.VOTESTATUS, RendererStatusVote.STARTVOTE.ToString(), -1, -1);
 				// Shifting the start time forward by the paused span keeps elapsed voting time
 				// exclusive of the pause. Example: started 10:00:00, paused 10:00:30, resumed
 				// 10:01:30, so the start becomes 10:01:00 and 30 seconds are counted at resume.

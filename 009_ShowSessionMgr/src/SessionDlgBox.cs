@@ -14,9 +14,9 @@ namespace ShowSessionMgr
             InitializeComponent();
             // The permission data must be set here, before Load and before any click, because both
             // of them query this object.
-            this.secu.SetSecurityData(Global.SecurityData.GetData());
-            this.secu.SetLevelPermission(Global.SecurityData.GetLevelPermission());
-            this.secu.SetLevelInformation(Global.SecurityData.GetLevelInformation());
+            this.secu.SetSecurityData(JaldaDex.SecurityData.GetData());
+            this.secu.SetLevelPermission(JaldaDex.SecurityData.GetLevelPermission());
+            this.secu.SetLevelInformation(JaldaDex.SecurityData.GetLevelInformation());
         }
 
         /// <summary>

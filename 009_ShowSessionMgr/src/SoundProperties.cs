@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using Global;
-using System.Media;
-using PriveDorGeneric;
+using JaldaDex;
 
 namespace ShowSessionMgr
 {
@@ -15,7 +13,7 @@ namespace ShowSessionMgr
 		/// <summary>
 		/// Null when nothing is playing; play_Click uses it as an on/off toggle.
 		/// </summary>
-		NTVMediaSound media = null;
+		EdiMediaSound media = null;
 		
 		public SoundProperties()
 		{
@@ -126,7 +124,7 @@ namespace ShowSessionMgr
 				{
 					if(comboBoxSoundList.SelectedItem!=null)
 					{
-						media = new NTVMediaSound(Config.PersonalSoundDirectory+((string)comboBoxSoundList.SelectedItem));
+						media = new EdiMediaSound(Config.PersonalSoundDirectory+((string)comboBoxSoundList.SelectedItem));
 						media.LoadSync();
 						media.PlayOnceAsync();
 					}

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using BaseStationMgr;
 using System.Collections.Generic;
 using System.Diagnostics;
-using XPTable.Models;
 using Newtonsoft.Json;
 using JaldaDex;
 
@@ -60,7 +59,7 @@ namespace ShowSessionMgr {
 			buttonStartPolling.Enabled = !isPolling;
 			buttonStopPolling.Enabled = isPolling;
 			labelQuestion.Text = session.CurrentQuestion.getQuestion().getText();
-			string catStringJson = ((SolteMexRendererInterface)Config.getRenderer()).getProperty (RendererProperty.PLENARY_FILTERED_CATEGORIES);
+			string catStringJson = ((SolteMexRendererInterface)Config.getRenderer()).getProperty (RendererProperty.TextingCategories);
 			Trace.WriteLine ("catJson " + catStringJson);
 			// An empty or whitespace property means there are no preset categories. Otherwise it
 			// must be a JSON string array.

@@ -448,7 +448,7 @@ namespace ShowSessionMgr
 
     public static class XmlTextExtentions
     {
-        public static string RemoveTroubleCharacters(string inString)
+        public static string RemoveTroubleCharacters(this string inString)
         {
             // Null passes through unchanged rather than becoming "".
             if (inString == null) return null;
