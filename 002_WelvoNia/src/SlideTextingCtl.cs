@@ -121,7 +121,7 @@ namespace WelvoNia
       private void buttonAddCategory_Click(object sender, EventArgs e)
       {
           // Duplicates are not checked. A new category is stored only when OK runs.
-          TextingAddCategory a = new TextingAddCategory ();
+          ShowSessionMgr.TextingAddCategory a = new ShowSessionMgr.TextingAddCategory ();
           if (a.ShowDialog() == System.Windows.Forms.DialogResult.OK)
           {
               comboCategories.Items.Add(a.Category);
