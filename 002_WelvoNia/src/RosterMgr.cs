@@ -387,6 +387,7 @@ namespace WelvoNia
 
         public bool ImportFromTemplate(string fileName)
         {
+            ExcelInterface excel = null;
             try
             {
                 FileInfo f = new FileInfo(fileName);
@@ -397,10 +398,11 @@ namespace WelvoNia
                     return false;
                 }
 
-                ExcelInterface excel = new ExcelManager();
+                excel = new ExcelManager();
                 excel.loadFile(fileName);
 
                 entries.Clear();
+                properties.Clear();
                 string[] allSheets = excel.GetSheetList();
 
                 string[,] vals = excel.getSheetInfo(allSheets[0], 6, 1, 1, 30);
@@ -409,6 +411,7 @@ namespace WelvoNia
                 // with case counted.
                 if (!vals[0, 0].Equals(IDCOL) || !vals[0, 1].Equals(NAMECOL) || !vals[0, 2].Equals(TEAMCOL))
                 {
+                    excel.closeApplication();
                     MessageBox.Show(EdiVoteRes.TemplateBadFormat);
                     return false;
                 }
@@ -484,6 +487,7 @@ namespace WelvoNia
             {
                 Trace.WriteLine("Roster Template Excel File Import Error " + ex.Message + ex.StackTrace);
                 MessageBox.Show("Roster Template Excel File Import Error! " + ex.Message);
+                if (excel != null) excel.closeApplication();
                 return false;
             }
         }
@@ -516,6 +520,7 @@ namespace WelvoNia
                 if (!vals[0, 0].Equals(IDCOL2) || !vals[0, 1].Equals(NAMECOL2) || !vals[0, 2].Equals(WEIGHTCOL)
                     || !vals[0, 3].Equals(TEAMCOL2) || !vals[0, 4].Equals(BASECOL))
                 {
+                    excel.closeApplication();
                     MessageBox.Show(EdiVoteRes.TemplateBadFormat);
                     return false;
                 }
@@ -606,6 +611,7 @@ namespace WelvoNia
 
         public bool ImportExcel(string fileName, int firstRow, int firstCol)
         {
+            ExcelInterface excel = null;
             try
             {
                 FileInfo f = new FileInfo(fileName);
@@ -616,7 +622,7 @@ namespace WelvoNia
                     return false;
                 }
 
-                ExcelInterface excel = new ExcelManager();
+                excel = new ExcelManager();
                 excel.loadFile(fileName);
 
                 string[] allSheets = excel.GetSheetList();
@@ -650,11 +656,11 @@ namespace WelvoNia
                     vals = excel.getSheetInfo(allSheets[0], firstRow + j, firstCol, 1, size);
                     if (vals[0, 0].Equals("")) break;
                     RosterEntry rosterEntry = new RosterEntry();
-                    // Column i is stored under properties[i], so the columns line up only when the
-                    // property list was empty before this import.
+                    // This file's headers are the last size properties, so column i is stored under
+                    // the i-th of them.
                     for (int i = 0; i < vals.GetLength(1); i++)
                     {
-                        string propertyName = properties[i];
+                        string propertyName = properties[properties.Count - size + i];
                         rosterEntry.SetProperty(propertyName, vals[0, i]);
                     }
                     entries.Add(rosterEntry);
@@ -668,6 +674,7 @@ namespace WelvoNia
             {
                 Trace.WriteLine("Roster Excel File Import Error " + ex.Message + ex.StackTrace);
                 MessageBox.Show(EdiVoteRes.TemplateRosterError + ex.Message);
+                if (excel != null) excel.closeApplication();
                 return false;
             }
         }

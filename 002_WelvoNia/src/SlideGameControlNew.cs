@@ -57,9 +57,9 @@ namespace WelvoNia
             string[] answers = Renderer.getAnswers();
             bool[] rights = Renderer.getRights();
             int[] weights = Renderer.getWeights();
-            Trace.WriteLine(question + "," + answers.Length + "," + rights[answers.Length - 1]);
             if (question != null && answers != null)
             {
+                Trace.WriteLine(question + "," + answers.Length);
                 this.quest = new Question(question);
                 for (int t = 0; t < answers.Length; t++)
                 {
@@ -70,11 +70,8 @@ namespace WelvoNia
                     this.quest.addAnswer(ans);
                 }
             }
-            // Only the first ten answers are put in the grid. OK rebuilds the answers from the
-            // grid rows alone.
+            // Every answer is put in the grid, as OK rebuilds the answers from the grid rows alone.
             int n = this.quest.getAnswerCount();
-            if (n > 10)
-                n = 10;
             dataGridView1.Rows.Clear();
             for (int t = 0; t < n; t++)
             {

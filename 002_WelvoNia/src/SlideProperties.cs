@@ -545,12 +545,10 @@ namespace WelvoNia
                 {
                     if ((slideName.IndexOf("(") != -1) && (slideName.IndexOf(")") != -1))
                     {
-                        // Keeps the text before "(" minus one character, taken to be a space, then
-                        // appends the current type. For example, "Q1 (Standard)" with type Game
-                        // gives IndexOf("(") = 3, Substring(0, 2) = "Q1", so the result is "Q1
-                        // (Game)". For "Q1(Standard)" the result is "Q (Game)". Math.Max stops a
-                        // "(" at index 0 from giving a negative length.
-                        slideName = slideName.Substring(0, Math.Max(0, slideName.IndexOf("(") - 1)) + " (" + type + ")";
+                        // Keeps the text before "(" without its trailing spaces, then appends the
+                        // current type. For example, "Q1 (Standard)" and "Q1(Standard)" with type
+                        // Game both give "Q1 (Game)".
+                        slideName = slideName.Substring(0, slideName.IndexOf("(")).TrimEnd() + " (" + type + ")";
                     }
                 }
                 // Any exception while writing the name is reported as an existing name, and the

@@ -26,7 +26,7 @@ namespace JaldaDex
         {
             try
             {
-                string language = File.ReadAllText(Path.Combine(path, filename));
+                string language = File.ReadAllText(Path.Combine(path, filename)).Trim();
                 return language;
             }
             catch (Exception e)

@@ -956,6 +956,16 @@ namespace PowerPointRenderer
             {
                 tag = PROPYNAREGOTHER;
             }
+            // The EdiVote type is also read and written under the caller's spelling.
+            else if (name == RendererProperty.EDIVOTESLIDETYPE)
+            {
+                tag = PROPEDIVOTESLIDETYPE;
+            }
+            // Set on a Yes/No/Abstain slide by its creation, read by the session at the vote start.
+            else if (name == RendererProperty.YESNOABS)
+            {
+                tag = "PROPYESNOABS";
+            }
 
 
             return tag;

@@ -260,7 +260,6 @@ namespace ShowSessionMgr
                     // update weights
                     data.GetSessionWriter().WriteWeights(data.GetSortedVoters(false));
                 }
-                int propertyNew = 0;
                 for (int t = 0; t < this.tokensNum; t++)
                 {
                     if (properties.ContainsKey(t))
@@ -306,9 +305,11 @@ namespace ShowSessionMgr
                         }
                         else
                         {
-                            // new one so add at the end
-                            data.GetSessionWriter().WriteProperty(data.GetPropertiesList().Length + propertyNew, property, valuesA, data.GetSortedVoters(false));
-                            propertyNew++;
+                            // new one so add at the end (positions count from 1), and count it so
+                            // that ReloadProperties reads it back
+                            data.AddProperty(property, valuesA);
+                            data.GetSessionWriter().WriteProperty(data.GetPropertiesList().Length, property, valuesA, data.GetSortedVoters(false));
+                            data.GetSessionWriter().SetPropertiesNumber(data.GetPropertiesList().Length);
                         }
                     }
                 }

@@ -731,7 +731,7 @@ namespace ShowSessionMgr
                 }
                 if ( ! find ) {
                     AddProperty((string)merge.propertiesNames[loop],(string[]) merge.propertiesChoices[(string) merge.propertiesNames[loop]] );
-                    merge.properties.Add(merge.propertiesNames[loop],merge.properties[merge.propertiesNames[loop]]);
+                    properties.Add(merge.propertiesNames[loop],merge.properties[merge.propertiesNames[loop]]);
                     if ( writer != null ) {
                         writer.WriteProperty(loop+1,(string)merge.propertiesNames[loop],(string[]) merge.propertiesChoices[(string) merge.propertiesNames[loop]], entries );
                         writer.SetPropertiesNumber(propertiesNames.Count);
@@ -768,7 +768,7 @@ namespace ShowSessionMgr
             }
 
             Hashtable mergeProperties = merge.properties;
-            foreach (int key in mergeProperties.Keys)
+            foreach (string key in mergeProperties.Keys)
             {
                 if (!properties.ContainsKey(key))
                 {
@@ -798,7 +798,7 @@ namespace ShowSessionMgr
                 QuestionEntry voteMerge = (QuestionEntry)voteList[key];
                 voteOrg.MergeVotes(keyPrefix,voteMerge);
             }
-            foreach (int key in mergeProperties.Keys)
+            foreach (string key in mergeProperties.Keys)
             {
                 QuestionEntry voteOrg = (QuestionEntry)properties[key];
                 QuestionEntry voteMerge = (QuestionEntry)mergeProperties[key];
@@ -814,7 +814,7 @@ namespace ShowSessionMgr
                 QuestionEntry voteOrg = (QuestionEntry)votes[key];
                 voteOrg.UpdateKeys(keyPrefix);
             }
-            foreach (int key in properties.Keys)
+            foreach (string key in properties.Keys)
             {
                 QuestionEntry voteOrg = (QuestionEntry)properties[key];
                 voteOrg.UpdateKeys(keyPrefix); 
@@ -1342,14 +1342,14 @@ namespace ShowSessionMgr
         bool eliminateReset = false;
 
         /// <summary>
-        /// Only the latest vote can be purged, and only when voteNum is below 1. lastPurge prevents
+        /// Only the latest vote can be purged, named by its number or by a voteNum below 1. lastPurge prevents
         /// purging a number lower than one already purged, which limits repeated purges once new
         /// votes have been added.
         /// </summary>
         public bool PurgeVote(int voteNum)
         {
             VoterEntry[] voters = GetSortedVoters();
-            if ( voteNum < 1  && votes.Contains(voteNumber) )
+            if ( (voteNum < 1 || voteNum == voteNumber) && votes.Contains(voteNumber) )
             {
                 if (voteNumber < lastPurge)
                 {

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using JaldaDex;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -124,6 +125,14 @@ namespace ExcelMgr
         public void setCellInfo(string sheetName, int row, int col, string value)
         {
             workbook.Worksheets[sheetName].Cells[row, col].Value2 = value;
+        }
+
+        /// <summary>
+        /// The fill colour of one cell (reports colour their header, question and answer cells).
+        /// </summary>
+        public void setCellColor(string sheetName, int row, int col, Color color)
+        {
+            workbook.Worksheets[sheetName].Cells[row, col].Interior.Color = ColorTranslator.ToOle(color);
         }
 
         /// <summary>

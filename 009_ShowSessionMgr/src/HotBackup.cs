@@ -283,6 +283,7 @@ namespace ShowSessionMgr
 			// les proprietes du channel tcp
 			IDictionary props = new Hashtable();
 			props["port"] = Convert.ToInt32(port);
+			props["bindTo"] = IP;
 			// un serveur deja demarre rend son channel et son port, pour que le nouveau prenne sa place
 			IChannel started = ChannelServices.GetChannel("tcp");
 			if (started != null)

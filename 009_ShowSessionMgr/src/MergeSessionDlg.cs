@@ -67,6 +67,11 @@ namespace ShowSessionMgr
                     // read session
                     SessionWriter writer = new XmlWriteSession();
                     DataSession session = DataSession.ImportData(filename, writer);
+                    if (session == null)
+                    {
+                        successful = false;
+                        break;
+                    }
 
                     VoterEntry[] entries = session.GetSortedVoters(false);
                     int offset = 0;

@@ -66,8 +66,8 @@ namespace ShowSessionMgr
 				
 				string[] messages = null;
 				// Text in parentheses is looked up as session messages. One result replaces the
-				// text. Several are sent one per keypad, in order, ignoring the target choice, so
-				// messages needs at least as many entries as keypads.
+				// text. Several are sent one per keypad, in order, ignoring the target choice, as
+				// far as both lists go.
 				if(message.StartsWith("(") && message.EndsWith(")"))
 				{
 					messages = session.Data.GetSessionMessages(message);
@@ -75,7 +75,7 @@ namespace ShowSessionMgr
 					    message = messages[0];
 					else
 					{
-						for(int i=0; i<keypads.Length; i++)
+						for(int i=0; i<keypads.Length && i<messages.Length; i++)
 							session.sendMessage(type, keypads[i], messages[i]);
 						return;
 					}

@@ -91,13 +91,11 @@ namespace ShowSessionMgr
             TimeSpan span = DateTime.Now.Subtract(startTimeDate);
             try
             {
-                // While paused, stopping only unpauses. Polling and the texting vote are not
-                // stopped in this branch, but the rest of the stop still runs.
+                // While paused, stopping first unpauses, then stops like a running vote.
                 if (pause)
                 {
                     this.pauseUnpauseVote();
                 }
-                else
                 {
                     timerStop = true;
 
@@ -256,6 +254,7 @@ namespace ShowSessionMgr
                                     data.Mode = SessionMode.SECRET;
                                 }
                                 data.AddVote(currentQuestion);
+                                SendToBackup(b => b.AddVote(currentQuestion));
                                 data.Mode = saveMode;
 
                                 Trace.WriteLine("!!!!!!!!!!!!! CURRENTQUESTIONNUMBER " + currentQuestion.getVoteNumber());
@@ -759,7 +758,7 @@ namespace ShowSessionMgr
                                 }
                             }
                         }
-                        if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.DisplayResultsTopVote).Equals(Convert.ToString(RendererValue.YES)))
+                        if (((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).getProperty(RendererProperty.SlideAutoDisplayResult).Equals(Convert.ToString(RendererValue.YES)))
                         {
                             Trace.WriteLine("DISPLAYRESULTSTOPVOTE");
                             // refreshFlag is cleared before the result is shown after stopping.
@@ -769,6 +768,7 @@ namespace ShowSessionMgr
                             {
                                 this.showResult(false, false,false); // Show result after stop vote
                             }
+                            resetFlag = false; // shown: the next F7 hides them
                             ((SolteMexRendererInterface)JaldaDex.Config.getRenderer()).UpdateChart();
                         }
 

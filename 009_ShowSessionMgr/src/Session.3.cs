@@ -678,7 +678,6 @@ namespace ShowSessionMgr
             int timeLength = 0;
             int oldCounter = -1;
             int oldAutoTime = -1;
-            timerStop = false;
             int updateCounter = 0;
             while (!timerStop)
             {

@@ -258,7 +258,7 @@ namespace ShowSessionMgr
 					if (textingVote == null)
 					{
 						bool moderated = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.TextingModerated).Equals("" + RendererValue.YES);
-						bool mod = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.MODERATOR_SENDER).Equals("" + RendererValue.YES);
+						bool mod = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.TextingAnonymous).Equals("" + RendererValue.YES);
 						textingVote = new TextingVote(moderated, mod);
 						currentQuestion.setTextingVote(textingVote);
 						InitQuestionFromSlide(currentQuestion);
@@ -836,17 +836,21 @@ namespace ShowSessionMgr
 			if (timer != null)
 			{
 				// Any running timer thread is stopped before a new one starts, so only one
-				// InternalTimer thread ever runs.
-				timer.Interrupt();
-				timer.Abort();
+				// InternalTimer thread ever runs (the flag ends its loop within one pass: aborting
+				// crashes Mono).
+				timerStop = true;
+				if ((timer.ThreadState & System.Threading.ThreadState.Suspended) != 0) timer.Resume();   // a paused vote
+				timer.Join();
 				timer = null;
 			}
+			// Cleared before the thread starts, so a stop that comes first is not undone by it.
+			timerStop = false;
 			timer = new Thread(new ThreadStart(this.InternalTimer));
 			timer.Start();
-			String song = null;
-			String driver = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.DRIVER);
-			// DRIVER "No" disables the sound, an empty value plays nothing, and any other value is
-			// used as the sound to play.
+			String song = strPreferences.SoundStartVote;
+			String driver = ((SolteMexRendererInterface)Config.getRenderer()).getProperty(RendererProperty.PreferenceSoundStartVote);
+			// The slide's start sound "No" disables the sound, an empty value keeps the
+			// preferences' start sound, and any other value is used as the sound to play.
 			if (driver.Equals("No")) song = null;
 			else if (!driver.Equals("")) song = driver;
 			if (song != null)

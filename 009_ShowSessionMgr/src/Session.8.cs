@@ -9,10 +9,44 @@ namespace ShowSessionMgr
 {
     /// <summary>
     /// The result drawings that showResult hands over: comparison, bubble and demographic
-    /// charts, the test page, scores, multi-digit answers, Yes/No/Abstention, and keypad messages.
+    /// charts, the test page, scores, multi-digit answers, Yes/No/Abstention, keypad messages,
+    /// and the hot backup.
     /// </summary>
     public partial class Session : PPTEventListen, BasicBaseStationListener
     {
+        private HotBackup hotBackup = null;
+        /// <summary>The backup program's copy of this session; null when HotBackupDlg set none.</summary>
+        private IRemoteBackup remoteBackup = null;
+
+        /// <summary>
+        /// Starts the hot backup that HotBackupDlg set: as the backup program this session takes
+        /// the data and questions it receives; as the running program it gets the backup's copy.
+        /// </summary>
+        private void StartHotBackup()
+        {
+            if (hotBackup == null)
+                hotBackup = new HotBackup();
+            remoteBackup = hotBackup.Start(this);
+        }
+
+        /// <summary>
+        /// Sends one change of the session to the backup program; a backup that went away is
+        /// dropped, and the session goes on alone.
+        /// </summary>
+        private void SendToBackup(Action<IRemoteBackup> send)
+        {
+            if (remoteBackup == null) return;
+            try
+            {
+                send(remoteBackup);
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine("Hot backup lost: " + e.Message);
+                remoteBackup = null;
+            }
+        }
+
         private Hashtable GetResultVoters(bool criteria)
         {
             if (criteria && !Criteria.IsEmpty())
@@ -60,7 +94,9 @@ namespace ShowSessionMgr
                     Config.getRenderer().showResult(answers[i].getText(), i + 1, votes[j].getValidVote(voters, Convert.ToString(i + 1)), validNum, max, legends, j + 1);
                 }
             }
-            return Config.getRenderer().displayResult();
+            // displayResult tells whether the show stepped on, not whether the result was drawn.
+            Config.getRenderer().displayResult();
+            return true;
         }
 
         public bool CheckAndShowBubble(bool criteria)
@@ -123,14 +159,16 @@ namespace ShowSessionMgr
             foreach (VoterEntry voter in data.GetSortedVoters())
             {
                 int k = voter.GetKeypadId();
-                if (k < 1 || !keypads.Contains(k) || voter.GetBaseStationInfo() == null || voter.GetBaseStationInfo().Channel != bs.GetChannel())
+                if (k < 1 || !keypads.Contains(k) || voter.GetBaseStationInfo() == null || voter.GetBaseStationInfo().Channel != bs.GetId())
                     continue;
                 int vote;
                 if (currentQuestion != null && Int32.TryParse(currentQuestion.getVote(voter.GetKey()), out vote))
                     votes[k - 1] = vote;
                 batteryLevels[k - 1] = voter.GetBatteryLevel();
             }
-            Config.getRenderer().showTestPage(bs.GetPort(), bs.GetProduct(), bs.GetBaseVersion(), bs.GetSerialNumber(), bs.GetChannel(), votes, batteryLevels);
+            Config.getRenderer().showTestPage(bs.GetPort(), bs.GetProduct(), bs.GetBaseVersion(), bs.GetSerialNumber(), bs.GetId(), votes, batteryLevels);
+            if (testToolDlg != null)
+                testToolDlg.showTestPage(bs.GetPort(), bs.GetProduct(), bs.GetBaseVersion(), bs.GetSerialNumber(), bs.GetId(), votes, batteryLevels);
         }
 
         /// <summary>Sorts both arrays by value, highest first.</summary>
@@ -267,7 +305,7 @@ namespace ShowSessionMgr
                     text = currentQuestion != null ? currentQuestion.getFirstRightVote() : "";
                 foreach (IBaseStation bs in bsmgr.BaseStations)
                 {
-                    if (bs.GetKeypads().Contains(voter.GetKeypadId()) && voter.GetBaseStationInfo() != null && voter.GetBaseStationInfo().Channel == bs.GetChannel())
+                    if (bs.GetKeypads().Contains(voter.GetKeypadId()) && voter.GetBaseStationInfo() != null && voter.GetBaseStationInfo().Channel == bs.GetId())
                     {
                         Trace.WriteLine("sendMessage " + voter.GetKey() + " : " + text);
                         bs.DisplayKeypadMessage(text, voter.GetKeypadId());

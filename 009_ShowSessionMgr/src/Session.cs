@@ -155,6 +155,7 @@ namespace ShowSessionMgr
 		public bool Init(Form form)
 		{
 			this.form = form;
+			StartHotBackup();
 			return true;
 		}
 
@@ -173,9 +174,12 @@ namespace ShowSessionMgr
 			stopProgressBar();
 			if (timer != null)
 			{
-				// Interrupt wakes the thread if it is sleeping before Abort ends it.
+				// The flag ends the loop; Interrupt wakes the thread if it is sleeping (aborting
+				// a thread crashes Mono).
+				timerStop = true;
 				timer.Interrupt();
-				timer.Abort();
+				if ((timer.ThreadState & System.Threading.ThreadState.Suspended) != 0) timer.Resume();   // a paused vote
+				timer.Join();
 				timer = null;
 			}
 				
@@ -232,6 +236,7 @@ namespace ShowSessionMgr
 				if (this.data == null)
 				{
 					data = new DataSession(sessionMode, sharingNumber, globalSharingNumber);
+					SendToBackup(b => b.CreateSession(sessionMode, sharingNumber, globalSharingNumber));
 					if (internalSessionName != null)
 					{
 						data.InternalSessionName = internalSessionName;
@@ -586,6 +591,7 @@ namespace ShowSessionMgr
 					if (mulitShareNumber > 1)
 						voter.SetShareNumber(i+1);
 					voter.SetKey(voterKey);
+                    SendToBackup(b => b.AddVoter(voterKey, voter));
                     if (!this.data.AddVoter(voterKey, voter) && !errors.Contains(baseStation.Channel))
 					{
 						MessageBox.Show(MessagesRes.AddVoterProblem + " " + voterKey, MessagesRes.SolteMexCaption, MessageBoxButtons.OK);
@@ -1067,7 +1073,7 @@ namespace ShowSessionMgr
 				// measure the whole pause.
 				pauseTimeDate = DateTime.Now;
 				this.bsmgr.StopPolling();
-				((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.VOTESTATUS, RendererStatusVote.VOTESTATUS_PAUSE.ToString(), -1, -1);
+				((SolteMexRendererInterface)Config.getRenderer()).setShape(RendererShapeName.VOTESTATUS, RendererStatusVote.PENDING.ToString(), -1, -1);
 				// Suspend and Resume must stay paired with the pause flag; the flag flips only
 				// after the thread call, so a second pause call resumes rather than suspending
 				// twice.

@@ -6,6 +6,7 @@ namespace ShowSessionMgr
 	/// <summary>
 	/// Descripción breve de SpeedDecreaseScoring.
 	/// </summary>
+	[Serializable]
 	public class SpeedDecreaseScoring
 	{
         private Hashtable hash;

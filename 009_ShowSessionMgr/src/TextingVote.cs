@@ -12,18 +12,21 @@ namespace ShowSessionMgr
     /// that holds 10 lines. When the vote is not moderated, a background thread rotates new answers
     /// onto the slide.
     /// </summary>
+    [Serializable]
     public class TextingVote
     {
 
         public bool moderated;
         public bool anonymous;
 
+        [NonSerialized]
         private TextingVoteListener listener;
 
         private List<String> categories = new List<String>();
         private Hashtable categoryDataList = new Hashtable();
         private List<TextingData> votes = new List<TextingData>();
 
+        [NonSerialized]
         private System.Threading.Thread unmoderatedThread;
         private List<TextingData> displayedVotes = new List<TextingData>();
         private int displayedVotesSize=8;
@@ -138,15 +141,15 @@ namespace ShowSessionMgr
 
         /// <summary>
         /// The list is trimmed only after it already holds more than displayedVotesSize items, and
-        /// then only one item goes, at index displayedVotesSize-1. The newest answer goes to the
-        /// front with an ever-increasing position number.
+        /// then the oldest answer (the last) leaves. The newest answer goes to the front with an
+        /// ever-increasing position number.
         /// </summary>
         public void addDisplayedVote(TextingData data)
         {
             if (displayedVotes.Count > displayedVotesSize)
             {
-                displayedVotes[displayedVotesSize-1].Old = true;
-                displayedVotes.Remove(displayedVotes[displayedVotesSize-1]);
+                displayedVotes[displayedVotes.Count-1].Old = true;
+                displayedVotes.RemoveAt(displayedVotes.Count-1);
             }
             data.Displayed = true;
             currentDisplayedPosition++;
@@ -336,6 +339,7 @@ namespace ShowSessionMgr
     }
 
 
+    [Serializable]
     public class TextingData
     {
         private string text;

@@ -243,6 +243,7 @@ namespace ShowSessionMgr {
 
 		private void TextingVoteManager_FormClosing(object sender, FormClosingEventArgs e) {
 			Trace.WriteLine ("TextingVoteManager_FormClosing");
+			textingVote.setListener(null);
 			((SolteMexRendererInterface)Config.getRenderer()).ForceCurrentAnimationPosition();
 			((SolteMexRendererInterface)Config.getRenderer()).gotoSlideShowAnimationCount(3);
 		}

@@ -87,6 +87,8 @@ namespace EdiVote.Tests
                 listener.DoAction("SpaceBarHotKey");
                 Assert.Equal(counter + 10, session.getVoteCounter());
 
+                // The results show at the stop: the first F7 hides them, the second shows them.
+                listener.DoAction("ToggleHotKey");
                 listener.DoAction("ToggleHotKey");
                 Assert.All(BarTexts(deck), t => Assert.EndsWith("0%", t));
 

@@ -40,12 +40,19 @@ namespace Microsoft.Office.Interop.Excel
             Workbook book = new Workbook(this);
             XmlDocument doc = new XmlDocument();
             doc.Load(filename);
-            foreach (XmlElement s in doc.DocumentElement.GetElementsByTagName("Worksheet"))
+            // Add puts a sheet first, so the sheets are read last to first to keep their order.
+            XmlNodeList sheets = doc.DocumentElement.GetElementsByTagName("Worksheet");
+            for (int i = sheets.Count - 1; i >= 0; i--)
             {
+                XmlElement s = (XmlElement)sheets[i];
                 Worksheet sheet = book.Worksheets.Add();
                 sheet.Name = s.GetAttribute("Name");
                 foreach (XmlElement c in s.GetElementsByTagName("Cell"))
-                    sheet.cells[Tuple.Create(int.Parse(c.GetAttribute("Row")), int.Parse(c.GetAttribute("Col")))] = c.InnerText;
+                {
+                    Tuple<int, int> key = Tuple.Create(int.Parse(c.GetAttribute("Row")), int.Parse(c.GetAttribute("Col")));
+                    sheet.cells[key] = c.InnerText;
+                    if (c.HasAttribute("Color")) sheet.colors[key] = int.Parse(c.GetAttribute("Color"));
+                }
             }
             book.FullName = filename;
             books.Add(book);
@@ -94,6 +101,7 @@ namespace Microsoft.Office.Interop.Excel
                         w.WriteStartElement("Cell");
                         w.WriteAttributeString("Row", c.Key.Item1.ToString());
                         w.WriteAttributeString("Col", c.Key.Item2.ToString());
+                        if (sheet.colors.ContainsKey(c.Key)) w.WriteAttributeString("Color", sheet.colors[c.Key].ToString());
                         w.WriteString(c.Value);
                         w.WriteEndElement();
                     }
@@ -149,6 +157,7 @@ namespace Microsoft.Office.Interop.Excel
     {
         private readonly Sheets owner;
         internal readonly Dictionary<Tuple<int, int>, string> cells = new Dictionary<Tuple<int, int>, string>();
+        internal readonly Dictionary<Tuple<int, int>, int> colors = new Dictionary<Tuple<int, int>, int>();
 
         internal Worksheet(Sheets owner)
         {
@@ -189,6 +198,9 @@ namespace Microsoft.Office.Interop.Excel
 
         public int Row { get; }
         public int Column { get; }
+
+        /// <summary>The fill of the range's first cell: Color is an OLE colour (a BGR int).</summary>
+        public Interior Interior { get { return new Interior(sheet, Tuple.Create(Row, Column)); } }
 
         /// <summary>A cell, counted from 1 inside this range.</summary>
         public Range this[object row, object col]
@@ -235,7 +247,10 @@ namespace Microsoft.Office.Interop.Excel
         {
             foreach (Tuple<int, int> key in new List<Tuple<int, int>>(sheet.cells.Keys))
                 if (key.Item1 >= Row && key.Item1 <= lastRow && key.Item2 >= Column && key.Item2 <= lastCol)
+                {
                     sheet.cells.Remove(key);
+                    sheet.colors.Remove(key);
+                }
         }
 
         private object read(int r, int c)
@@ -249,6 +264,24 @@ namespace Microsoft.Office.Interop.Excel
             string s = v == null ? "" : Convert.ToString(v);
             if (s.Length == 0) sheet.cells.Remove(Tuple.Create(r, c));
             else sheet.cells[Tuple.Create(r, c)] = s;
+        }
+    }
+
+    public class Interior
+    {
+        private readonly Worksheet sheet;
+        private readonly Tuple<int, int> cell;
+
+        internal Interior(Worksheet sheet, Tuple<int, int> cell)
+        {
+            this.sheet = sheet;
+            this.cell = cell;
+        }
+
+        public object Color
+        {
+            get { int c; return sheet.colors.TryGetValue(cell, out c) ? (object)c : null; }
+            set { sheet.colors[cell] = Convert.ToInt32(value); }
         }
     }
 }
