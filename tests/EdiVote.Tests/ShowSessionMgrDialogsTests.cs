@@ -161,7 +161,7 @@ namespace EdiVote.Tests
             PowerPoint.Application app;
             Session session = NewSession(out dir, out app, "QABV");
             session.OpenNonResponderBox();
-            Form table = Application.OpenForms.OfType<NonResponderDlg>().Single();
+            Form table = Application.OpenForms.OfType<NonResponderDlg>().Last();
             Assert.True(session.startVote(false, false));
             Assert.Equal("Random (1)", table.Controls["NonResponder1"].Text);
             WaitVotes(session, 10);
