@@ -11,13 +11,6 @@ using Xunit;
 
 namespace EdiVote.Tests
 {
-    // Forms and Config are shared with other classes: these run alone.
-    [CollectionDefinition("BaseStationMgr", DisableParallelization = true)]
-    public class BaseStationMgrCollection
-    {
-    }
-
-    [Collection("BaseStationMgr")]
     public class BaseStationMgrTests
     {
         // Complete votes received by the manager's listener, "keypad=value", and their threads.

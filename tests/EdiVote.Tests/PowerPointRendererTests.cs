@@ -8,15 +8,8 @@ using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace EdiVote.Tests
 {
-    // Config holds one renderer for the whole process: these tests run apart from the others.
-    [CollectionDefinition("PowerPointRenderer", DisableParallelization = true)]
-    public class PowerPointRendererCollection
-    {
-    }
-
     // The renderer as the program creates it: over a PowerPoint Application (the stand-in), with
     // 005's PowerPointManager inside, registered in Config.
-    [Collection("PowerPointRenderer")]
     public class PowerPointRendererTests : IDisposable
     {
         class Listener : IEdiVoteActionListener
