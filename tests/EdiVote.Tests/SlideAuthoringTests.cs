@@ -14,17 +14,9 @@ namespace EdiVote.Tests
 {
     public class SlideAuthoringTests
     {
-        static void UseTempDirectories()
-        {
-            Config.setDirectories(Path.Combine(Path.GetTempPath(), "edivote-" + Guid.NewGuid().ToString("N")));
-            Directory.CreateDirectory(Config.DataDirectory);
-            Directory.CreateDirectory(Config.PersonalSoundDirectory);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "DataSource.xml"), Config.DataDirectory + "DataSource.xml");
-        }
-
         static WelvoNia.EdiVote StartProgram(out Presentation deck)
         {
-            UseTempDirectories();
+            WelvoNiaTests.UseTempDirectories();
             Microsoft.Office.Interop.PowerPoint.Application ppt = new Microsoft.Office.Interop.PowerPoint.Application();
             deck = ppt.Presentations.Add(MsoTriState.msoTrue);
             deck.Slides.Add(1, PpSlideLayout.ppLayoutBlank);
@@ -289,7 +281,7 @@ namespace EdiVote.Tests
         [Fact]
         public void ParametersAndLanguageAreKept()
         {
-            UseTempDirectories();
+            WelvoNiaTests.UseTempDirectories();
             Parameters p = new Parameters();
             p.DemoInfo = "Team";
             Assert.True(Parameters.SaveParameters(p));

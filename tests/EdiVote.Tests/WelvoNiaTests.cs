@@ -13,7 +13,7 @@ namespace EdiVote.Tests
 {
     public class WelvoNiaTests
     {
-        static void UseTempDirectories()
+        internal static void UseTempDirectories()
         {
             Config.setDirectories(Path.Combine(Path.GetTempPath(), "edivote-" + Guid.NewGuid().ToString("N")));
             Directory.CreateDirectory(Config.DataDirectory);
