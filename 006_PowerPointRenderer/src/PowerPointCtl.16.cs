@@ -966,6 +966,15 @@ namespace PowerPointRenderer
             {
                 tag = "PROPYESNOABS";
             }
+            // Written and read by the slide properties dialog ("Non auto" and the refresh mode).
+            else if (name == RendererProperty.SLIDE_STATUS)
+            {
+                tag = "PROPSLIDESTATUS";
+            }
+            else if (name == RendererProperty.SLIDE_MODE)
+            {
+                tag = "PROPSLIDEMODE";
+            }
 
 
             return tag;

@@ -841,60 +841,21 @@ namespace PowerPointRenderer
             if (hotKeyMgr == null)
                 return;
             hotkeys.Clear();
+            // The list saved by the hot key dialog is read again, so keys saved since the start apply.
+            hotKeyMgr = HotKeyMgr.LoadXml() ?? hotKeyMgr;
             // Each key is registered on its own, so a key already taken elsewhere only loses that
             // one hotkey.
-            try
+            foreach (HotKeyInfo info in hotKeyMgr.HotKeys)
             {
-                hotkeys.RegisterHotKey(Keys.Space, HotKey.HotKeyModifiers.Alt | HotKey.HotKeyModifiers.Control, "SpaceBarHotKey");
-            }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Trace.WriteLine("startPPTKeyEventListen Error " + ex.Message + " : Keys.Space");
+                try
+                {
+                    hotkeys.RegisterHotKey(getHotKey(info), getHotKeyModifiers(info), info.Action);
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.WriteLine("startPPTKeyEventListen Error " + ex.Message + " : " + info.KeyLabel);
 
-            }
-            try
-            {
-                hotkeys.RegisterHotKey(Keys.F7, 0, "ToggleHotKey");
-            }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Trace.WriteLine("startPPTKeyEventListen Error " + ex.Message + " : Keys.F7");
-
-            }
-            try
-            {
-                hotkeys.RegisterHotKey(Keys.R, HotKey.HotKeyModifiers.Control, "ReVoteHotKey");
-            }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Trace.WriteLine("startPPTKeyEventListen Error " + ex.Message + " : Keys.R");
-
-            }
-            try
-            {
-                hotkeys.RegisterHotKey(Keys.T, HotKey.HotKeyModifiers.Control, "ToggleDemoHotKey");
-            }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Trace.WriteLine("startPPTKeyEventListen Error " + ex.Message + " : Keys.T");
-
-            }
-            try
-            {
-                hotkeys.RegisterHotKey(Keys.F9, 0, "F9HotKey");
-            }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Trace.WriteLine("startPPTKeyEventListen Error " + ex.Message + " : Keys.F9");
-
-            }
-            try
-            {
-                hotkeys.RegisterHotKey(Keys.F2, HotKey.HotKeyModifiers.Control, "NonResponderTableHotKey");
-            } catch (Exception ex)
-            {
-                System.Diagnostics.Trace.WriteLine("startPPTKeyEventListen Error " + ex.Message + " : Keys.F2");
-
+                }
             }
            
             PPTKeyEventListenStarted = true;
@@ -919,17 +880,36 @@ namespace PowerPointRenderer
 
             }  
             
-            hotkeys.UnregisterHotKey(Keys.Space, HotKey.HotKeyModifiers.Alt | HotKey.HotKeyModifiers.Control);
-            hotkeys.UnregisterHotKey(Keys.F7, 0);
-            hotkeys.UnregisterHotKey(Keys.R, HotKey.HotKeyModifiers.Control);
-            hotkeys.UnregisterHotKey(Keys.T, HotKey.HotKeyModifiers.Control);
-            hotkeys.UnregisterHotKey(Keys.F9, 0);
-            hotkeys.UnregisterHotKey(Keys.F2, HotKey.HotKeyModifiers.Control);
+            foreach (HotKeyInfo info in hotKeyMgr.HotKeys)
+            {
+                try
+                {
+                    hotkeys.UnregisterHotKey(getHotKey(info), getHotKeyModifiers(info));
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.WriteLine("stopPPTKeyEventListen Error " + ex.Message + " : " + info.KeyLabel);
+                }
+            }
             PPTKeyEventListenStarted = false;
             System.Diagnostics.Trace.WriteLine("stopPPTKeyEventListen Out");
 
         }
         
+        /// <summary>
+        /// The key of a saved shortcut: a name of the hot key dialog's list ("[PAUSE]") or of Keys ("Space").
+        /// </summary>
+        private static Keys getHotKey(HotKeyInfo info)
+        {
+            return (Keys)(HotKeyMgr.getAvailableKeys()[info.Key] ?? Enum.Parse(typeof(Keys), info.Key));
+        }
+
+        private static HotKey.HotKeyModifiers getHotKeyModifiers(HotKeyInfo info)
+        {
+            return (info.Alt ? HotKey.HotKeyModifiers.Alt : 0) | (info.Control ? HotKey.HotKeyModifiers.Control : 0)
+                | (info.Shift ? HotKey.HotKeyModifiers.Shift : 0);
+        }
+
         private void InternalKeyProcess()
         {
             try

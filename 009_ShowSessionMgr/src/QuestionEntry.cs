@@ -1261,6 +1261,9 @@ namespace ShowSessionMgr{
 					if( isValidByCriteria(voter) )
 					{
 						string vote = (string)votes[key];
+						// A voter of the group who gave no vote counts only when not voting is valid.
+						if( String.IsNullOrEmpty(vote) && !nonVotingValid )
+							continue;
 						barInfoKWeightValue += voter.GetWeight();
 						if( WeightFactor )
 							validVoteNumber += voter.GetWeight() ;

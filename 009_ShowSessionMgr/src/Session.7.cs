@@ -70,8 +70,9 @@ namespace ShowSessionMgr {
 
         public void InternalVoteSimulation(bool duringShow) {
             // Builds a fresh question from the current slide and replaces any question already in
-            // progress.
+            // progress; its counter starts again, as startVote starts it for a new question.
             currentQuestion = new QuestionEntry();
+            counter = 0;
             currentQuestion.SlideCode = Config.getRenderer().getSlideCode();
             try {
                 // A missing or non-numeric minimum digit is ignored, so MinDigit keeps its

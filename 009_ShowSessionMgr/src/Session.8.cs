@@ -82,18 +82,16 @@ namespace ShowSessionMgr
             string[] legends = { Config.getRenderer().getProperty(RendererProperty.ComparisonLegend1),
                                  Config.getRenderer().getProperty(RendererProperty.ComparisonLegend2) };
             Answer[] answers = votes[0].getQuestion().getAnswers();
-            int max = 0;
-            foreach (QuestionEntry vote in votes)
-                for (int i = 0; i < answers.Length; i++)
-                    max = Math.Max(max, vote.getValidVote(voters, Convert.ToString(i + 1)));
+            string[] texts = new string[answers.Length];
+            double[,] scores = new double[votes.Length, answers.Length];
             for (int j = 0; j < votes.Length; j++)
-            {
-                int validNum = votes[j].getValidVoteNumber(voters);
                 for (int i = 0; i < answers.Length; i++)
                 {
-                    Config.getRenderer().showResult(answers[i].getText(), i + 1, votes[j].getValidVote(voters, Convert.ToString(i + 1)), validNum, max, legends, j + 1);
+                    texts[i] = answers[i].getText();
+                    scores[j, i] = votes[j].getValidVote(voters, Convert.ToString(i + 1));
                 }
-            }
+            // The renderer draws a comparison chart from one row per question over the answers.
+            Config.getRenderer().showScores(texts, scores, legends, nextCounter);
             // displayResult tells whether the show stepped on, not whether the result was drawn.
             Config.getRenderer().displayResult();
             return true;
@@ -252,8 +250,10 @@ namespace ShowSessionMgr
             int no = currentQuestion.getValidVote(voters, "2");
             int yesPercent = yes + no > 0 ? yes * 100 / (yes + no) : 0;
             int noPercent = yes + no > 0 ? 100 - yesPercent : 0;
-            int rule = 50;
-            Int32.TryParse(Config.getRenderer().getProperty(RendererProperty.YNARule), out rule);
+            int rule;
+            // With no rule set on the slide, a resolution needs more than 50 % yes.
+            if (!Int32.TryParse(Config.getRenderer().getProperty(RendererProperty.YNARule), out rule))
+                rule = 50;
             bool approved = yesPercent > rule;
             Config.getRenderer().setShape(RendererShapeName.YESNOABSYESPERCENT, yesPercent + "%");
             Config.getRenderer().setShape(RendererShapeName.YESNOABSNOPERCENT, noPercent + "%");
@@ -284,7 +284,9 @@ namespace ShowSessionMgr
                 if (votes[i] == null) votes[i] = "";
                 rights[i] = right.Length > 0 && votes[i].Equals(right);
             }
-            Config.getRenderer().showScores(items, scores, votes, rights, -1, nextCounter, false);
+            // A ScoreHitEdiVote slide takes votes only with the answer times of rows already filled.
+            bool scoresOnly = Config.getRenderer().getSlideCode().Equals("ScoreHitEdiVote");
+            Config.getRenderer().showScores(items, scores, scoresOnly ? null : votes, scoresOnly ? null : rights, -1, nextCounter, false);
         }
 
         /// <summary>
@@ -308,7 +310,16 @@ namespace ShowSessionMgr
                     if (bs.GetKeypads().Contains(voter.GetKeypadId()) && voter.GetBaseStationInfo() != null && voter.GetBaseStationInfo().Channel == bs.GetId())
                     {
                         Trace.WriteLine("sendMessage " + voter.GetKey() + " : " + text);
-                        bs.DisplayKeypadMessage(text, voter.GetKeypadId());
+                        // A station that cannot display a message is passed, as the manager's
+                        // DisplayKeypadMessage passes it, so the other stations' keypads get the text.
+                        try
+                        {
+                            bs.DisplayKeypadMessage(text, voter.GetKeypadId());
+                        }
+                        catch (Exception e)
+                        {
+                            Trace.WriteLine("sendMessage " + voter.GetKey() + " : " + e.Message);
+                        }
                     }
                 }
             }

@@ -16,7 +16,7 @@ using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace EdiVote.Tests
 {
-    // Session files (issue 8): every job on sessions of two questions voted by the Random station
+    // Session files and results: every job on sessions of two questions voted by the Random station
     // (keypads 1-10), drawn through the real renderer over the PowerPoint stand-in.
     public class SessionFilesTests : IDisposable
     {
@@ -502,6 +502,8 @@ namespace EdiVote.Tests
             foreach (DictionaryEntry voter in session.Data.GetVoters())
                 if (((VoterEntry)voter.Value).GetProperty("Team") == "A") teamA.Add(voter.Key, voter.Value);
             QuestionEntry stored = session.Data.GetVote(1);
+            // a voter of the group who gave no vote is left out of the group's total
+            foreach (string key in teamA.Keys) { stored.clearVote(key); break; }
             Answering(f =>
             {
                 foreach (Control c in f.Controls)
@@ -511,7 +513,7 @@ namespace EdiVote.Tests
             }, () => Assert.True(session.showResult(true, false, false)));
             Assert.Equal(new Criteria("Team", "A"), Criteria.getList()[0]);
             for (int a = 1; a <= 3; a++)
-                Assert.Equal(stored.getValidVote(teamA, Convert.ToString(a)) * 20 + "%", Bar(1, a));
+                Assert.Equal(stored.getValidVote(teamA, Convert.ToString(a)) * 25 + "%", Bar(1, a));
 
             // a live criteria steps through its values
             Criteria.Clear();
@@ -519,6 +521,36 @@ namespace EdiVote.Tests
             Assert.True(session.showResult(false, true));
             Assert.Equal(new Criteria("Team", "A"), Criteria.getList()[0]);
             session.stopSession();
+            session.Close();
+        }
+
+        [Fact]
+        public void ComparisonChartAndLeaderboardShowTheStoredResults()
+        {
+            Session session = Voted("Boards");
+            string[] slides = Renderer.getSlideNameList();
+            PowerPointCtl ctl = (PowerPointCtl)Config.getRenderer();
+            ctl.createSlide("QAMSComparisonGraph", "Both?", 1, new[] { "A", "B", "C" }, null, null, null, false);
+            Renderer.setProperty(RendererProperty.ComparisonSlideName1, slides[0]);
+            Renderer.setProperty(RendererProperty.ComparisonSlideName2, slides[1]);
+            Assert.True(session.CheckAndShowComparison(false));
+            // the chart's workbook holds a row per answer and a column per question
+            Microsoft.Office.Interop.Excel.Worksheet cells = app.ActivePresentation.Slides[3].Shapes["MSGraph"].Chart.ChartData.Workbook.Worksheets[1];
+            for (int n = 1; n <= 2; n++)
+                for (int a = 1; a <= 3; a++)
+                    Assert.Equal(session.Data.GetVote(n).getValidVote(Convert.ToString(a)) / 10.0, Convert.ToDouble(cells.Cells[a + 1, n + 1].Value2), 3);
+
+            // each row: rank, voter and score, highest first
+            Assert.True(ctl.createScoringSlide("ScoreHitEdiVote", 10, null, null));
+            session.CalculateScore(false);
+            PowerPoint.Shapes rows = app.ActivePresentation.Slides[4].Shapes;
+            for (int i = 1; i <= 10; i++)
+            {
+                string row = rows["Element" + i].TextFrame.TextRange.Text;
+                Assert.StartsWith(i + ". ", row);
+                Assert.Equal(session.Data.GetVoter(row.Substring(row.IndexOf(". ") + 2)).GetScore().ToString(), rows["Score" + i].TextFrame.TextRange.Text);
+                if (i > 1) Assert.True(Convert.ToInt32(rows["Score" + (i - 1)].TextFrame.TextRange.Text) >= Convert.ToInt32(rows["Score" + i].TextFrame.TextRange.Text));
+            }
             session.Close();
         }
     }

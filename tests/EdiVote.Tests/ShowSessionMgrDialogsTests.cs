@@ -174,7 +174,7 @@ namespace EdiVote.Tests
         }
 
         [Fact]
-        public void MessageFromTheBoxReachesTheKeypadOnTheG3Base()
+        public void MessageToAllKeypadsReachesTheKeypadsOnTheG3Base()
         {
             ReplyPlusAPIControl.Base device = ReplyPlusAPIControl.Plug("G3-0009", 7);
             string dir;
@@ -183,14 +183,13 @@ namespace EdiVote.Tests
                 "<BaseStation><Type>WelvaDexG3BaseStation</Type><SerialNumber>G3-0009</SerialNumber><Range>1-2</Range><Channel>7</Channel><On>true</On></BaseStation>");
             using (SendMessageBox box = new SendMessageBox(session, new[] { "Random (1)", "Keypad 2 (7)" }))
             {
+                // "All keypads" is the default: the Random station's keypads cannot display it.
                 box.Show();
-                ((RadioButton)box.Controls.Find("radioOne", true)[0]).Checked = true;
-                ((ComboBox)box.Controls.Find("comboKeypad", true)[0]).SelectedIndex = 1;
                 box.Controls.Find("textMessageText", true)[0].Text = "Hello";
                 ((Button)box.Controls.Find("buttonSend", true)[0]).PerformClick();
             }
             End(session, dir);
-            Assert.Equal(new List<string> { "2:Hello" }, device.Messages);
+            Assert.Equal(new List<string> { "1:Hello", "2:Hello" }, device.Messages);
         }
 
         [Fact]

@@ -196,6 +196,7 @@ namespace EdiVote.Tests
                 dlg.Initialize(new string[0], new string[0]);
                 dlg.Show();
                 Find<CheckBox>(dlg, "checkPercentage").Checked = false;
+                Find<CheckBox>(dlg, "checkNonAuto").Checked = true;
                 Find<TextBox>(dlg, "textSlideName").Text = "Q2(Game)";
                 Find<Button>(dlg, "buttonApply").PerformClick();
                 Assert.Equal(DialogResult.OK, dlg.DialogResult);
@@ -204,6 +205,7 @@ namespace EdiVote.Tests
             Assert.Equal("Q2 (Standard)", Config.getRenderer().getProperty(RendererProperty.Name));
             Assert.Equal(EdiVoteSlideType.STANDARD, Config.getRenderer().EdiVoteSlideType);
             Assert.Equal("NO", Config.getRenderer().getProperty(RendererProperty.SlideRevisable));
+            Assert.Equal("YES", Config.getRenderer().getProperty(RendererProperty.SLIDE_STATUS));   // "Non auto", as the dialog reads it back
             edivote.StartShow();
             try
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Xml;
 using JaldaDex;
@@ -9,6 +10,7 @@ using Microsoft.Office.Interop.PowerPoint;
 using ShowSessionMgr;
 using WelvoNia;
 using Xunit;
+using Forms = System.Windows.Forms;
 
 namespace EdiVote.Tests
 {
@@ -133,6 +135,14 @@ namespace EdiVote.Tests
                     Assert.Equal(yesNo.getValidVote(i.ToString()).ToString(), Text(deck, "Q2", "bar" + i + "-value"));
                 int yes = yesNo.getValidVote("1"), no = yesNo.getValidVote("2");
                 Assert.Equal((yes + no > 0 ? yes * 100 / (yes + no) : 0) + "%", Text(deck, "Q2", "YESNOABSYESPERCENT"));
+
+                // With no rule set, 40 % yes is not enough.
+                Config.getRenderer().setProperty(RendererProperty.YNANotApproved, "Rejected");
+                yesNo.clearAllVotes();
+                foreach (string key in session.Data.GetVoters().Keys)
+                    yesNo.forceAddVote(key, yesNo.getGivenVoteNumber() < 4 ? "1" : "2");
+                Assert.True(session.showCurrentResult());
+                Assert.Equal("Rejected", Text(deck, "Q2", "YESNOABSNOTAPPROVED"));
             }
             finally
             {
@@ -157,6 +167,38 @@ namespace EdiVote.Tests
                 view.Next();
                 Assert.Equal(0x0000FF, colour());             // stopped: red (BGR)
                 Assert.NotEqual(grey, colour());
+            }
+            finally
+            {
+                End(edivote);
+            }
+        }
+
+        [Fact]
+        public void HotKeySavedInTheDialogWorksInTheNextShow()
+        {
+            WelvoNia.EdiVote edivote;
+            Presentation deck;
+            SlideShowView view = StartShow(out edivote, out deck, "QABV");
+            try
+            {
+                view.Exit();
+                // The non-responder table (the sixth shipped key) moves from Ctrl+F2 to F3.
+                using (HotKeyDlg dlg = new HotKeyDlg())
+                {
+                    dlg.Show();
+                    Forms.Control box = dlg.Controls.Find("groupBox1", false)[0];
+                    ((Forms.CheckBox)box.Controls["ctrl6"]).Checked = false;
+                    box.Controls["comboKey6"].Text = "F3";
+                    ((Forms.Button)dlg.Controls.Find("SaveButton", false)[0]).PerformClick();
+                }
+                deck.SlideShowSettings.Run();
+                HotKey keys = (HotKey)typeof(PowerPointRenderer.PowerPointCtl).GetField("hotkeys", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Config.getRenderer());
+                Forms.Message f3 = Forms.Message.Create(IntPtr.Zero, 0x0100, (IntPtr)(int)Forms.Keys.F3, IntPtr.Zero);
+                Assert.True(keys.PreFilterMessage(ref f3));
+                Assert.Contains(Forms.Application.OpenForms.Cast<Forms.Form>(), f => f is NonResponderDlg && f.Visible);
+                Assert.True(keys.PreFilterMessage(ref f3));
+                Assert.DoesNotContain(Forms.Application.OpenForms.Cast<Forms.Form>(), f => f is NonResponderDlg && f.Visible);
             }
             finally
             {

@@ -17,7 +17,8 @@ namespace EdiVote.Tests
         {
             Config.setDirectories(Path.Combine(Path.GetTempPath(), "edivote-" + Guid.NewGuid().ToString("N")));
             Directory.CreateDirectory(Config.DataDirectory);
-            Directory.CreateDirectory(Config.PersonalSoundDirectory);
+            foreach (string folder in Directory.GetDirectories(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data")))
+                Directory.CreateDirectory(Config.DataDirectory + Path.GetFileName(folder));   // the program's folders (Sounds)
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "DataSource.xml"), Config.DataDirectory + "DataSource.xml");
         }
 
@@ -83,9 +84,9 @@ namespace EdiVote.Tests
                 StopVote(listener);
                 Assert.False(session.isVotePolling());
 
-                int counter = session.getVoteCounter();
+                // The simulation replaces the question: the counter shows its votes alone.
                 listener.DoAction("SpaceBarHotKey");
-                Assert.Equal(counter + 10, session.getVoteCounter());
+                Assert.Equal(10, session.getVoteCounter());
 
                 // The results show at the stop: the first F7 hides them, the second shows them.
                 listener.DoAction("ToggleHotKey");
