@@ -59,6 +59,12 @@ namespace BaseStationMgr
                 engage.setBaseStationType(BaseStationType.ENGAGE);
                 ibs = engage;
             }
+            else if (bs.Type == BaseStationTypes.InfoMantis)
+            {
+                infoMantisBS = new InfoMantisBaseStation(bs.Channel);
+                infoMantisBS.setBaseStationType(BaseStationType.INFOMANTIS);
+                ibs = infoMantisBS;
+            }
             else
             {
                 throw new Exception(KeypadMgrRes.NotImplemented + ": " + BaseStationInfo.GetTypeString(bs.Type));
