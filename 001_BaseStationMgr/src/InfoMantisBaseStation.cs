@@ -37,9 +37,22 @@ namespace BaseStationMgr.InfomantisBaseStation
         }
 
         /// <summary>
-        /// Phones send their texts as they are.
+        /// Phones send their texts and answers as they are: the keypads' voting modes that the
+        /// manager sets on every station at a vote's start change nothing here.
         /// </summary>
         public override void SetSmsFlag()
+        {
+        }
+
+        public override void SetSoftKeyYesNoAbsFlag()
+        {
+        }
+
+        public override void SelectMomentToMomentVoting(int count, MomentToMomentVotingResolution res)
+        {
+        }
+
+        public override void SelectSpeedScoringVoting(int count)
         {
         }
 
