@@ -88,8 +88,8 @@ namespace BaseStationMgr.InfomantisBaseStation
             PhoneAnswer[] answers = session.GetAnswers();
             FreeQuickResult result = new FreeQuickResult();
             result.votes = answers.Select(a => a.Device).Distinct().Count();
-            foreach (PhoneAnswer a in answers)
-                result.Data[a.Answer] = Convert.ToString(answers.Count(b => b.Answer == a.Answer));
+            foreach (IGrouping<string, PhoneAnswer> given in answers.GroupBy(a => a.Answer))
+                result.Data[given.Key] = Convert.ToString(given.Count());
             return result;
         }
     }

@@ -880,17 +880,8 @@ namespace PowerPointRenderer
 
             }  
             
-            foreach (HotKeyInfo info in hotKeyMgr.HotKeys)
-            {
-                try
-                {
-                    hotkeys.UnregisterHotKey(getHotKey(info), getHotKeyModifiers(info));
-                }
-                catch (Exception ex)
-                {
-                    System.Diagnostics.Trace.WriteLine("stopPPTKeyEventListen Error " + ex.Message + " : " + info.KeyLabel);
-                }
-            }
+            // Every key the start registered from the list.
+            hotkeys.Clear();
             PPTKeyEventListenStarted = false;
             System.Diagnostics.Trace.WriteLine("stopPPTKeyEventListen Out");
 

@@ -82,14 +82,11 @@ namespace ShowSessionMgr
             string[] legends = { Config.getRenderer().getProperty(RendererProperty.ComparisonLegend1),
                                  Config.getRenderer().getProperty(RendererProperty.ComparisonLegend2) };
             Answer[] answers = votes[0].getQuestion().getAnswers();
-            string[] texts = new string[answers.Length];
+            string[] texts = Array.ConvertAll(answers, a => a.getText());
             double[,] scores = new double[votes.Length, answers.Length];
             for (int j = 0; j < votes.Length; j++)
                 for (int i = 0; i < answers.Length; i++)
-                {
-                    texts[i] = answers[i].getText();
                     scores[j, i] = votes[j].getValidVote(voters, Convert.ToString(i + 1));
-                }
             // The renderer draws a comparison chart from one row per question over the answers.
             Config.getRenderer().showScores(texts, scores, legends, nextCounter);
             // displayResult tells whether the show stepped on, not whether the result was drawn.
@@ -103,7 +100,7 @@ namespace ShowSessionMgr
             if (votes == null) return false;
             Hashtable voters = GetResultVoters(criteria);
             Answer[] answers = votes[0].getQuestion().getAnswers();
-            string[] texts = new string[answers.Length];
+            string[] texts = Array.ConvertAll(answers, a => a.getText());
             double[][] scores = new double[3][];
             string[] labels = new string[3];
             for (int j = 0; j < 3; j++)
@@ -111,10 +108,7 @@ namespace ShowSessionMgr
                 scores[j] = new double[answers.Length];
                 labels[j] = votes[j].getQuestion().getText();
                 for (int i = 0; i < answers.Length; i++)
-                {
-                    texts[i] = answers[i].getText();
                     scores[j][i] = votes[j].getValidVote(voters, Convert.ToString(i + 1));
-                }
             }
             return ((SolteMexRendererInterface)Config.getRenderer()).showBubbleScores(texts, scores[0], scores[1], scores[2], labels);
         }
