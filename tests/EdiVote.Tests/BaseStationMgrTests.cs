@@ -86,10 +86,8 @@ namespace EdiVote.Tests
             string dir = Path.Combine(Path.GetTempPath(), "edivote-" + Guid.NewGuid().ToString("N"));
             Config.setDirectories(dir);
             Directory.CreateDirectory(Config.DataDirectory);
-            string shipped = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(shipped, "002_WelvoNia", "data", DataSourceInfo.FileName)))
-                shipped = Path.GetDirectoryName(shipped.TrimEnd(Path.DirectorySeparatorChar));
-            File.Copy(Path.Combine(shipped, "002_WelvoNia", "data", DataSourceInfo.FileName), Config.DataDirectory + DataSourceInfo.FileName);
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");   // the program's data, as the build copies it
+            File.Copy(Path.Combine(shipped, DataSourceInfo.FileName), Config.DataDirectory + DataSourceInfo.FileName);
 
             WelvoNiaStationMgr mgr = NewManager();
             try

@@ -36,11 +36,9 @@ namespace EdiVote.Tests
             Config.setDirectories(dir);
             Directory.CreateDirectory(Config.DataDirectory);
             Directory.CreateDirectory(Config.SessionDirectory);
-            string shipped = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(shipped, "002_WelvoNia", "data", "Roster.xlt")))
-                shipped = Path.GetDirectoryName(shipped.TrimEnd(Path.DirectorySeparatorChar));
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");   // the program's data, as the build copies it
             foreach (string t in new[] { "Roster.xlt", "EdiVoteRoster.xlt" })
-                File.Copy(Path.Combine(shipped, "002_WelvoNia", "data", t), Config.DataDirectory + t);
+                File.Copy(Path.Combine(shipped, t), Config.DataDirectory + t);
             return dir;
         }
 

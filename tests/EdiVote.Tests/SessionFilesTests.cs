@@ -38,10 +38,8 @@ namespace EdiVote.Tests
             Config.setDirectories(dir);
             Directory.CreateDirectory(Config.DataDirectory);
             Directory.CreateDirectory(Config.SessionDirectory);
-            string shipped = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(shipped, "002_WelvoNia", "data", "DataSource.xml")))
-                shipped = Path.GetDirectoryName(shipped.TrimEnd(Path.DirectorySeparatorChar));
-            File.Copy(Path.Combine(shipped, "002_WelvoNia", "data", "DataSource.xml"), Config.DataDirectory + "DataSource.xml");
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");   // the program's data, as the build copies it
+            File.Copy(Path.Combine(shipped, "DataSource.xml"), Config.DataDirectory + "DataSource.xml");
             app = new PowerPoint.Application();
             app.Presentations.Add(MsoTriState.msoTrue);
             PowerPointCtl ctl = new PowerPointCtl(app, new Listener());

@@ -30,10 +30,8 @@ namespace EdiVote.Tests
             dir = Path.Combine(Path.GetTempPath(), "ssd" + Guid.NewGuid().ToString("N"));
             Config.setDirectories(dir);
             Directory.CreateDirectory(Config.DataDirectory);
-            string shipped = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(shipped, "002_WelvoNia", "data", "DataSource.xml")))
-                shipped = Path.GetDirectoryName(shipped.TrimEnd(Path.DirectorySeparatorChar));
-            string source = File.ReadAllText(Path.Combine(shipped, "002_WelvoNia", "data", "DataSource.xml"));
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");   // the program's data, as the build copies it
+            string source = File.ReadAllText(Path.Combine(shipped, "DataSource.xml"));
             File.WriteAllText(Config.DataDirectory + "DataSource.xml", source.Replace("</BaseStations>", stations + "</BaseStations>"));
             app = new PowerPoint.Application();
             app.Presentations.Add(MsoTriState.msoTrue);

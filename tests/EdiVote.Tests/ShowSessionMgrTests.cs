@@ -26,10 +26,8 @@ namespace EdiVote.Tests
             string dir = Path.Combine(Path.GetTempPath(), "ssm" + Guid.NewGuid().ToString("N"));
             Config.setDirectories(dir);
             Directory.CreateDirectory(Config.DataDirectory);
-            string shipped = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(shipped, "002_WelvoNia", "data", "DataSource.xml")))
-                shipped = Path.GetDirectoryName(shipped.TrimEnd(Path.DirectorySeparatorChar));
-            File.Copy(Path.Combine(shipped, "002_WelvoNia", "data", "DataSource.xml"), Config.DataDirectory + "DataSource.xml");
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");   // the program's data, as the build copies it
+            File.Copy(Path.Combine(shipped, "DataSource.xml"), Config.DataDirectory + "DataSource.xml");
             return dir;
         }
 
