@@ -140,6 +140,11 @@ namespace BaseStationMgr
             {
                 RemoveBaseStation(baseStation);
             }
+
+            // An event raised before a station was unsubscribed may have started a new worker.
+            KillWorker();
+            KillTimeStampWorker();
+            KillTimeBatteryLevel();
         }
 
         public bool Buffering
