@@ -122,7 +122,7 @@ namespace BaseStationMgr
             Detach();
             this.host = host;
             // Saved before Connect forces KeyPreview on; Disconnect puts this value back.
-            this.preview = host.KeyPreview;
+            this.preview = host != null && host.KeyPreview;
         }
 
         /// <summary>
