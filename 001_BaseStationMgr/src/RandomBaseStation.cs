@@ -228,7 +228,7 @@ namespace BaseStationMgr
                         // than a full pass.
                         if (!threadStarted) break;
                         //pick a key
-                        int rndInt = rnd.Next(startRandom, validPatternKeys.Count + 1);
+                        int rndInt = ratingVoteFlag ? startRandom : rnd.Next(startRandom, validPatternKeys.Count + 1);
                         
                         // In special mode the value is picked by getSpecialRandom
                         if (specialRTVMode > 0) rndInt = getSpecialRandom();
@@ -254,7 +254,10 @@ namespace BaseStationMgr
                             // continue skips both i++ and the sleep, so the same keypad is redrawn
                             // at once until the value is not already in its vote.
                             Vote v = GetVote(-1, validKeypads[i]);
-                            if (v != null && v.Value.Contains(Convert.ToString(rndInt)))
+                            string sentKey = (specialRTVMode > 0 || ratingVoteFlag)
+                                ? Convert.ToString(rndInt)
+                                : (rndInt == 0 ? "\r" : Convert.ToString(validPatternKeys[rndInt - 1]));
+                            if (v != null && v.Value.Contains(sentKey))
                                 continue;
                         }
 

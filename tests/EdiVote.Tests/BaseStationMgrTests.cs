@@ -122,6 +122,18 @@ namespace EdiVote.Tests
                 foreach (string v in got)
                     Assert.Matches("^[0-9]+=[0-9*]+$", v);
                 mgr.StopPolling();
+
+                // a rating from 5 to 7, two digits a keypad
+                lock (votes) votes.Clear();
+                SetPattern(mgr, "5-7");
+                mgr.SelectMultipleDigitVoting(2, 2);
+                mgr.SetRatingVote(true);
+                mgr.StartPolling();
+                got = WaitVotes(10);
+                Assert.Equal(10, got.Count);
+                foreach (string v in got)
+                    Assert.Matches("^[0-9]+=[5-7]{2}$", v);
+                mgr.StopPolling();
             }
             finally
             {
