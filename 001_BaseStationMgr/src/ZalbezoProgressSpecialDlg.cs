@@ -9,6 +9,7 @@ namespace BaseStationMgr
         private readonly Thread m_thread;
         private ZalbezoProgressBar m_form;
         private readonly ManualResetEvent m_eventFormCreated = new ManualResetEvent(false);
+        private volatile Exception m_threadException;
 		
 		private readonly int stepNumber = 100;
 		private readonly string title = "Progress...";
@@ -23,6 +24,8 @@ namespace BaseStationMgr
             // Block until the form's handle exists on the worker thread, so m_form is set and the
             // Invoke calls below have a handle to marshal to.
             m_eventFormCreated.WaitOne();
+            if (m_threadException != null)
+                throw new InvalidOperationException("The progress form could not be shown.", m_threadException);
         }
 
 		public void IncrementStep(string label)
@@ -61,8 +64,10 @@ namespace BaseStationMgr
 
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                m_threadException = ex;
+                m_eventFormCreated.Set();
             }
         }
 
