@@ -225,7 +225,7 @@ namespace WelvoNia
 
             // These properties are set after createSlide, so they apply to the slide that was just
             // created.
-            if (slideType.StartsWith("YesNoAbs+"))
+            if (slideType.StartsWith("YesNoAbs+") && JaldaDex.Config.getRenderer() != null)
             {
                 JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.ENABLEFLAGRIGHT, "1");
                 JaldaDex.Config.getRenderer().setProperty(JaldaDex.RendererProperty.ENABLEFLAGWRONG, "3");
