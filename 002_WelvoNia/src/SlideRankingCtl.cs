@@ -191,10 +191,10 @@ namespace WelvoNia
             catch (Exception)
             {
             }
-            for (int i = 0; i < templateId; i++)
+            for (int i = 0; i < templateId && i < 10; i++)
             {
                 NumericUpDown iii = (NumericUpDown)groupBox1.Controls["numericPrio" + (i + 1)];
-                iii.Enabled = true;
+                iii.Enabled = !checkOver100.Checked;
                 int val = 1;
                 if (prios.Length > i)
                 {
@@ -206,7 +206,7 @@ namespace WelvoNia
                     {
                     }
                 }
-                iii.Value = val;
+                iii.Value = checkOver100.Checked ? 1 : val;
             }
             // Unused places are zeroed and disabled, so OK never writes them.
             for (int i = templateId; i < 10; i++)
@@ -269,7 +269,7 @@ namespace WelvoNia
             if (checkOver100.Checked)
             {
                 
-                for (int i = 0; i < templateId; i++)
+                for (int i = 0; i < templateId && i < 10; i++)
                 {
                     NumericUpDown iii = (NumericUpDown)groupBox1.Controls["numericPrio" + (i + 1)];
                     iii.Value = 1;
@@ -278,7 +278,7 @@ namespace WelvoNia
             }
             else
             {
-                for (int i = 0; i < templateId; i++)
+                for (int i = 0; i < templateId && i < 10; i++)
                 {
                     NumericUpDown iii = (NumericUpDown)groupBox1.Controls["numericPrio" + (i + 1)];
                     iii.Enabled = true;
