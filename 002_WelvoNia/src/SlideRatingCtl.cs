@@ -87,6 +87,10 @@ namespace WelvoNia
             // 9.
             numericDistribute.Value=size;
             }
+            else
+            {
+                checkDistribue.Checked = false;
+            }
             init = false;
         }
 
