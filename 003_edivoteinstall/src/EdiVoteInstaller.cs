@@ -29,7 +29,7 @@ namespace edivoteinstall
             {
                 var directoryData = Path.Combine(fi.DirectoryName, "data");
                 var accessData = Directory.GetAccessControl(directoryData);
-                accessData.SetSecurityDescriptorSddlForm("D:PAI(A;OICI;FA;;;WD)");
+                accessData.SetSecurityDescriptorSddlForm("D:PAI(A;OICI;FA;;;SY)(A;OICI;FA;;;BA)(A;OICI;0x1301bf;;;BU)");
                 Directory.SetAccessControl(directoryData, accessData);
             }
             catch (PlatformNotSupportedException)
@@ -44,7 +44,7 @@ namespace edivoteinstall
             {
                 var directoryReports = Path.Combine(fi.DirectoryName, "Reports");
                 var accessReports = Directory.GetAccessControl(directoryReports);
-                accessReports.SetSecurityDescriptorSddlForm("D:PAI(A;OICI;FA;;;WD)");
+                accessReports.SetSecurityDescriptorSddlForm("D:PAI(A;OICI;FA;;;SY)(A;OICI;FA;;;BA)(A;OICI;0x1301bf;;;BU)");
                 Directory.SetAccessControl(directoryReports, accessReports);
             }
             catch (PlatformNotSupportedException)
@@ -59,7 +59,7 @@ namespace edivoteinstall
             {
                 var directorySessionData = Path.Combine(fi.DirectoryName, "Sessiondata");
                 var accessSessionData = Directory.GetAccessControl(directorySessionData);
-                accessSessionData.SetSecurityDescriptorSddlForm("D:PAI(A;OICI;FA;;;WD)");
+                accessSessionData.SetSecurityDescriptorSddlForm("D:PAI(A;OICI;FA;;;SY)(A;OICI;FA;;;BA)(A;OICI;0x1301bf;;;BU)");
                 Directory.SetAccessControl(directorySessionData, accessSessionData);
             }
             catch (PlatformNotSupportedException)
