@@ -18,6 +18,7 @@ namespace JaldaDex {
              
         private AudioFileReader audioFileReader;        
         private string url;
+        private bool looping;
         
         /// <summary>
         /// Constructor of EdiMeida class
@@ -34,6 +35,7 @@ namespace JaldaDex {
             waveOutDevice = new WaveOut();
             audioFileReader = new AudioFileReader(url);            
             waveOutDevice.Init(audioFileReader);            
+            waveOutDevice.PlaybackStopped += waveOutDevice_PlaybackStopped;
             this.url = url;
         }
 
@@ -117,8 +119,9 @@ namespace JaldaDex {
             if (wplayer != null) {
                 wplayer.controls.play();
             }
-            // The NAudio path plays the file once; only SoundPlayer loops.
+            // The NAudio path restarts from the beginning each time playback ends, until Stop.
             if (waveOutDevice != null) {
+                looping = true;
                 waveOutDevice.Play();
             }
         }
@@ -138,10 +141,18 @@ namespace JaldaDex {
             if (waveOutDevice != null) {
                 // Stop the device before disposing the reader it reads from. Nulling the device
                 // makes later play calls skip NAudio and makes a second Stop skip the disposal.
+                looping = false;
                 waveOutDevice.Stop();                
                 audioFileReader.Dispose();                
                 waveOutDevice.Dispose();
                 waveOutDevice = null;
+            }
+        }
+
+        private void waveOutDevice_PlaybackStopped(object sender, StoppedEventArgs e) {
+            if (looping && waveOutDevice != null && e.Exception == null) {
+                audioFileReader.Position = 0;
+                waveOutDevice.Play();
             }
         }
 
