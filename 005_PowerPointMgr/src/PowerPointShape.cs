@@ -519,7 +519,7 @@ namespace PowerPointMgr
 
                 if (value == null)
                 {
-                    if (shape.Tags["OldText"] != null)
+                    if (!String.IsNullOrEmpty(shape.Tags["OldText"]))
                         text = shape.Tags["OldText"];
                 }
                 else if (text.Contains("##"))
@@ -530,7 +530,7 @@ namespace PowerPointMgr
                     text = text.Replace("##", value);
 
                 }
-                else if (shape.Tags["OldText"] != null)
+                else if (!String.IsNullOrEmpty(shape.Tags["OldText"]))
                 {
                     // The placeholder was already replaced earlier, so the saved template is used
                     // instead of the current text.
@@ -552,7 +552,7 @@ namespace PowerPointMgr
                 String text = shape.TextFrame.TextRange.Text;
                 if (value == null)
                 {
-                    if (shape.Tags["OldText"] != null)
+                    if (!String.IsNullOrEmpty(shape.Tags["OldText"]))
                         text = shape.Tags["OldText"];
                 }
                 else if (text.Contains(baseStr))
@@ -561,7 +561,7 @@ namespace PowerPointMgr
                     text = text.Replace(baseStr, value);
 
                 }
-                else if (shape.Tags["OldText"] != null)
+                else if (!String.IsNullOrEmpty(shape.Tags["OldText"]))
                 {
                     text = shape.Tags["OldText"].Replace(baseStr, value);
                 }
@@ -697,13 +697,16 @@ namespace PowerPointMgr
                           (Graph.XlAxisGroup.xlSecondary,
                            PowerPoint.XlAxisGroup.xlPrimary);
                     xlAxis.MajorGridlines.Delete();
-                    xlAxis.MinorGridlines.Delete();
+                    if (xlAxis.HasMinorGridlines)
+                        xlAxis.MinorGridlines.Delete();
                     xlAxis.TickLabels.Delete();              
                     xlAxis = myChart.Axes
                                 (Graph.XlAxisGroup.xlPrimary,
                                  PowerPoint.XlAxisGroup.xlPrimary);
-                    xlAxis.MinorGridlines.Delete();
-                    xlAxis.MajorGridlines.Delete();
+                    if (xlAxis.HasMinorGridlines)
+                        xlAxis.MinorGridlines.Delete();
+                    if (xlAxis.HasMajorGridlines)
+                        xlAxis.MajorGridlines.Delete();
                     myChart.ApplyDataLabels(PowerPoint.XlDataLabelsType.xlDataLabelsShowLabel, Type.Missing, Type.Missing,
                         true, Type.Missing, false, true, true, Type.Missing, Type.Missing);
                 }
@@ -1262,7 +1265,7 @@ namespace PowerPointMgr
                         {
                             axis.AxisTitle.Text = axisX;
                         }
-                        axis = chart.Axes(PowerPoint.XlAxisType.xlValue, PowerPoint.XlAxisGroup.xlSecondary);
+                        axis = chart.Axes(PowerPoint.XlAxisType.xlCategory, PowerPoint.XlAxisGroup.xlPrimary);
                         if (axisY!=null)
                         {
                             axis.AxisTitle.Text = axisY;
@@ -1282,7 +1285,7 @@ namespace PowerPointMgr
                     {
                         axis.AxisTitle.Text = axisX;
                     }
-                    axis = ((Graph.Axis)_chart.Axes(Graph.XlAxisType.xlValue, Graph.XlAxisGroup.xlSecondary));
+                    axis = ((Graph.Axis)_chart.Axes(Graph.XlAxisType.xlCategory, Graph.XlAxisGroup.xlPrimary));
                     if (axisY != null)
                     {
                         axis.AxisTitle.Text = axisY;
@@ -1434,9 +1437,9 @@ namespace PowerPointMgr
                 else
                 {
                     Graph.Chart _chart = (Graph.Chart)shape.OLEFormat.Object;
-                    Graph.SeriesCollection seriesCollection = _chart.SeriesCollection(1);
+                    Graph.SeriesCollection seriesCollection = _chart.SeriesCollection();
                     Graph.Series series =seriesCollection.Item(1);
-                    Graph.DataLabels dl = series.DataLabels(1);
+                    Graph.DataLabel dl = series.DataLabels(1);
 
                     if (b)
                     {

@@ -45,8 +45,8 @@ namespace Microsoft.Office.Interop.Graph
             return axes[key];
         }
 
-        /// <summary>Late bound, as Graph gives it: with an index, the series.</summary>
-        public dynamic SeriesCollection(object Index) { return series.Item(Index); }
+        /// <summary>Late bound, as Graph gives it: with an index, the series; without, the collection.</summary>
+        public dynamic SeriesCollection(object Index = null) { return Index == null ? (dynamic)series : series.Item(Index); }
 
         public void Activate() { }
     }
@@ -117,7 +117,7 @@ namespace Microsoft.Office.Interop.Graph
     public class Series
     {
         private readonly Dictionary<int, Point> points = new Dictionary<int, Point>();
-        private readonly Dictionary<int, DataLabels> labels = new Dictionary<int, DataLabels>();
+        private readonly Dictionary<int, DataLabel> labels = new Dictionary<int, DataLabel>();
 
         public Point Points(object Index)
         {
@@ -126,10 +126,10 @@ namespace Microsoft.Office.Interop.Graph
             return points[i];
         }
 
-        public DataLabels DataLabels(object Index)
+        public DataLabel DataLabels(object Index)
         {
             int i = Convert.ToInt32(Index);
-            if (!labels.ContainsKey(i)) labels[i] = new DataLabels();
+            if (!labels.ContainsKey(i)) labels[i] = new DataLabel();
             return labels[i];
         }
     }
@@ -145,7 +145,7 @@ namespace Microsoft.Office.Interop.Graph
         public int ColorIndex { get { return 0; } }
     }
 
-    public class DataLabels
+    public class DataLabel
     {
         public string NumberFormat { get; set; } = "General";
     }

@@ -95,6 +95,8 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public class Axis
     {
+        public bool HasMajorGridlines { get { return !MajorGridlines.Deleted; } }
+        public bool HasMinorGridlines { get { return !MinorGridlines.Deleted; } }
         public Gridlines MajorGridlines { get; } = new Gridlines();
         public Gridlines MinorGridlines { get; } = new Gridlines();
         public Gridlines TickLabels { get; } = new Gridlines();
