@@ -222,10 +222,9 @@ namespace PowerPointMgr
 
         public PowerPointMgrInterface.PowerPointShape AddMediaObject(string path, float left, float top, float width, float height)
         {
-            // The position and size arguments are ignored; the media is always placed at 0,0 with
-            // zero size passed.
+            // The media is placed at the given position with the given size.
             Shape shape = slide.Shapes.AddMediaObject(path,
-                0, 0, 0, 0);
+                left, top, width, height);
             return new PowerPointShape(shape);
         }
 
