@@ -502,12 +502,13 @@ namespace PowerPointRenderer
 
             if (getAnswerNumber() > answers.Length)
             {
-                // Only the two extra column boxes are removed here. The first-column ANSWERTAG+n
-                // boxes stay on the slide.
+                // The boxes of all three columns, and the ANSWERTAG+n tag, are removed here.
                 for (int i = getAnswerNumber(); i > answers.Length; i--)
                 {
                     try
                     {
+                        deleteShape(selectedSlide, ANSWERTAG + i);
+                        selectedSlide.Tags.Delete(ANSWERTAG + i);
                         deleteShape(selectedSlide, ANSWERTAG + i + MULTIRISKTAG + "1");
                         deleteShape(selectedSlide, ANSWERTAG + i + MULTIRISKTAG + "2");
                     }
