@@ -404,10 +404,13 @@ namespace PowerPointRenderer
                             {
                                 String tempK = keypads[i];
                                 double tempI = scores[i];
+                                bool tempR = rights[i];
                                 keypads[i] = keypads[j];
                                 scores[i] = scores[j];
                                 keypads[j] = tempK;
                                 scores[j] = tempI;
+                                rights[i] = rights[j];
+                                rights[j] = tempR;
                             }
                         }
                     }
@@ -911,10 +914,10 @@ namespace PowerPointRenderer
             }
             else
             {
-                // The middle bin is ceil(n/2). For example, 5 bins give mid 3. That bin counts
-                // only exact hits on right. Bins below it are closed at the bottom and bins above
-                // it are closed at the top.
-                mid = scoreNumber / 2 + scoreNumber % 2;
+                // The middle bin is floor(n/2), 0-based. For example, 5 bins give mid 2. That bin
+                // counts only exact hits on right. Bins below it are closed at the bottom and bins
+                // above it are closed at the top.
+                mid = scoreNumber / 2;
                 for (int i = 0; i < scores.Length; i++)
                 {
                     for (int j = 0; j < scoreNumber; j++)
@@ -936,8 +939,8 @@ namespace PowerPointRenderer
                         }
                         else
                         {
-                            if ((int)scores[i] > right + (-scoreNumber / 2 + j) * width &&
-                            (int)scores[i] <= right + (-scoreNumber / 2 + j + 1) * width)
+                            if ((int)scores[i] > right + (-scoreNumber / 2 + j - 1) * width &&
+                            (int)scores[i] <= right + (-scoreNumber / 2 + j) * width)
                             {
                                 counts[j]++;
                             }
