@@ -175,7 +175,8 @@ namespace PowerPointRenderer
 						// Saves the shape's colour before it is repainted. The reset methods and
 						// the colour mode's fallback branch read this "ResetColor" tag to restore
 						// it.
-						ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
+						if (string.IsNullOrEmpty(ppshape.Tags["ResetColor"]))
+							ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
 						if (rights[i])
 							ppshape.SetBackgroundColor(rightColor);
 						else
@@ -192,7 +193,8 @@ namespace PowerPointRenderer
 					try
 					{
 						ppshape = selectedSlide.Shapes["seat" + (j + 1)];
-						ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
+						if (string.IsNullOrEmpty(ppshape.Tags["ResetColor"]))
+							ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
 						// votes and rights hold all tables first, then all seats. Seat j is
 						// therefore at index cntTable + j.
 						if (rights[cntTable + j])
@@ -315,7 +317,8 @@ namespace PowerPointRenderer
 							int rightColor = right.GetBackgroundColor(); ;
 
 							ppshape = selectedSlide.Shapes["table" + (i + 1)];
-							ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
+							if (string.IsNullOrEmpty(ppshape.Tags["ResetColor"]))
+								ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
 							ppshape.SetBackgroundColor(rightColor);
 						}
 						else if (vote == -1)
@@ -354,7 +357,8 @@ namespace PowerPointRenderer
 							int rightColor = right.GetBackgroundColor(); ;
 
 							ppshape = selectedSlide.Shapes["seat" + (j + 1)];
-							ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
+							if (string.IsNullOrEmpty(ppshape.Tags["ResetColor"]))
+								ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
 							ppshape.SetBackgroundColor(rightColor);
 						}
 						else if (vote == -1)
@@ -689,10 +693,11 @@ namespace PowerPointRenderer
 			//슬라이드 텍스트,그래프 그룹화
 			PowerPointShape ppshape2 = null;
 			// The group list must use the exact names given to the bar and the text boxes above.
-			// Slot 0 is the bar, and slots 1..range are text1..textN.
-			object[] objs = new object[range + 1];
+			// Slot 0 is the bar, and the following slots are text1..textN.
+			int textCount = (barValue == RendererBarValueType.Percent) ? 10 : range;
+			object[] objs = new object[textCount + 1];
 			objs[0] = sliderBack.Name;
-			for (int i = 0; i < range; i++)
+			for (int i = 0; i < textCount; i++)
 			{
 				objs[i + 1] = name + "text" + (i + 1);
 			}
