@@ -705,7 +705,7 @@ namespace PowerPointRenderer
                         // A positive displayed value at time 0 means a dynamic clock still shows a
                         // number. Setting its max to -1 makes getMaxTimerInfo take the displayed
                         // text as the new max.
-                        if (alert > 0)       // get new max value when counter is flashing
+                        if (alert > 0 && "Yes".Equals(pptShape.Tags[INTERNALTIMERDYNTAG]))       // get new max value when counter is flashing
                         {
                             pptShape.Tags[INTERNALTIMERMAXTAG] = "-1";
                             getMaxTimerInfo(selectedSlide);     // retrieve max
