@@ -428,13 +428,12 @@ namespace PowerPointRenderer
         }
         private bool createBasicDelegateSlide(PowerPointSlide objSlide, String[] answers)
         {
-            // Both tests compare with 100, so the middle branch is never taken and the digit tag
-            // is only ever 3 or 1.
+            // Over 100 entries give digit tag 3, 11 to 100 give 2, and fewer give 1.
             if (answers.Length > 100)
             {
                 objSlide.Tags.Add(SLIDEDIGITSTAG, Convert.ToString(3));
             }
-            else if (answers.Length > 100)
+            else if (answers.Length > 10)
             {
                 objSlide.Tags.Add(SLIDEDIGITSTAG, Convert.ToString(2));
             }
@@ -506,7 +505,7 @@ namespace PowerPointRenderer
             {
                 offset = 500;
             }
-            for (int ii = 0; ii < column; ii++)
+            for (int ii = 0; ii < column && count < answers.Length; ii++)
             {
                 for (int jj = 0; jj < row; jj++)
                 {
@@ -534,8 +533,8 @@ namespace PowerPointRenderer
 
                     count++;
                     // The last column may be short; stop once every entry is placed. The break
-                    // only leaves the row loop, so the next column hits this test again after
-                    // adding its first shapes.
+                    // only leaves the row loop; the column loop also stops once every entry is
+                    // placed.
                     if (count >= answers.Length)
                     {
                         break;

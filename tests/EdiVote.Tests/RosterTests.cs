@@ -296,6 +296,13 @@ namespace EdiVote.Tests
                 DelegateInfo.Save(info, file);
                 Assert.True(window.loadList(file));
                 Assert.Equal(new[] { "1: Ann", "2: Bob", "3: Cid", "4: Dan" }, Config.getRenderer().getAnswers());
+
+                // a list of 101 delegates: the second block's last column is short
+                for (int i = 5; i <= 101; i++)
+                    info.addDelegate(new ShowSessionMgr.Delegate { Name = "D" + i });
+                DelegateInfo.Save(info, file);
+                Assert.True(window.loadList(file));
+                Assert.Equal("101: D101", Config.getRenderer().getAnswers()[100]);
                 window.Dispose();
             }
             finally
