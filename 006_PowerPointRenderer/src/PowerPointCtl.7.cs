@@ -116,12 +116,12 @@ namespace PowerPointRenderer
             PowerPointShape shape;
             newSlide.Tags.Add("DEMONUM", Convert.ToString(num));
 
-            // Font size shrinks by 2 for each choice above 5. Example: 8 choices give size 22,
+            // Font size shrinks by 2 for each choice above 5, down to 6. Example: 8 choices give size 22,
             // incr 40 and nameIncr 20, so rows start at y = 160, 200, 240 and so on, each 20 high.
             int size = 28;
             if (num > 5)
             {
-                size -= 2 * (num - 5);
+                size = Math.Max(6, size - 2 * (num - 5));
             }
 
             int incr = 320 / num;
