@@ -432,7 +432,7 @@ namespace PowerPointRenderer
 			    for (int i = 0; i < keypads.Length; i++)
 			    {
                     System.Diagnostics.Trace.WriteLine("test " + scores[i] / voteMaxValue);
-				    dataSheet.Cells[2,i+2] = scores[i] / voteNumber;
+				    dataSheet.Cells[2,i+2] = scores[i] / voteMaxValue;
 			    }
 			
                 // The last two flags are true here, while the per-answer path passes false.
@@ -462,8 +462,12 @@ namespace PowerPointRenderer
                     {
                         color = System.Convert.ToInt32(shape.Tags["OldColor"]);
                         // Both tags are written together by setGraphColor. The answer number is
-                        // the unmirrored one, and it is passed straight to SetGraphColor here.
+                        // the unmirrored one, so it is mirrored again here for QAMSHGraph.
                         ansNum = System.Convert.ToInt32(shape.Tags["OldColorRightAnsNum"]);
+                        if (selectedSlide.Tags[SLIDETYPETAG].Equals("QAMSHGraph"))
+                        {
+                            ansNum = getAnswerNumber() + 1 - ansNum;
+                        }
                     }
                 }
                 catch (Exception)
