@@ -667,9 +667,9 @@ namespace ReplyPlusAPI
                     i++;
                     if (Messages.Message.Length > 0)
                     {
-                        // The text is not capped at 19 characters. A longer message runs into the
-                        // counter and packet bytes and shifts every later record.
-                        for (temp2 = 0; temp2 < Messages.Message.Length; temp2++)
+                        // The text is capped at 19 characters so it stays inside its own text
+                        // field.
+                        for (temp2 = 0; temp2 < Messages.Message.Length && temp2 < 19; temp2++)
                         {
                             if (Messages.Message[temp2] != '@')
                                 bytes[i] = (byte)(Messages.Message[temp2]);
@@ -935,9 +935,9 @@ namespace ReplyPlusAPI
                     bytes[i - 1] = Message.FGroup;
                     bytes[i] = Message.FAddress;
 
-                    // The text is not truncated. More than 12 characters spills into the next
-                    // record or past the array, and nothing is written for '@' substitution here.
-                    for (j = 0; j < Message.FMessage.Length; j++)
+                    // The text is truncated to 12 characters, and nothing is written for '@'
+                    // substitution here.
+                    for (j = 0; j < Message.FMessage.Length && j < 12; j++)
                         bytes[i + 1 + j] = (byte)Message.FMessage[j];
 
                     i += 14;
