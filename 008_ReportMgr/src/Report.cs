@@ -79,6 +79,7 @@ namespace ReportMgr
             if (sameWorkbookGenerator != null)
             {
                 sameWorkbookGenerator.Close();
+                sameWorkbookGenerator = null;
             }
         }
 
