@@ -1342,7 +1342,7 @@ namespace ShowSessionMgr{
 
 		/// <summary>
 		/// Returns the last vote at or before currentTime. The list is assumed to be in time order,
-		/// since the loop stops at the first later entry. Times above 65535 fail the 16-bit parse.
+		/// since the loop stops at the first later entry. Times are parsed as 32-bit integers.
 		/// </summary>
 		public string getMomentToMoment(string key, int currentTime)
 		{
@@ -1360,7 +1360,7 @@ namespace ShowSessionMgr{
 				int ind1 = val.IndexOf("=");
 				if( ind1 != -1 )
 				{
-					time = Convert.ToUInt16(val.Substring(0,ind1));
+					time = Convert.ToInt32(val.Substring(0,ind1));
 					if( time > currentTime)
 						break;
 					vote = val.Substring(ind1+1);
@@ -1451,7 +1451,7 @@ namespace ShowSessionMgr{
 						int ind1 = val.IndexOf("=");
 						if( ind1 != -1 )
 						{
-							time = Convert.ToUInt16(val.Substring(0,ind1));
+							time = Convert.ToInt32(val.Substring(0,ind1));
 							if( time > currentTime)
 								break;
 							lastValue  = Convert.ToInt32(val.Substring(ind1+1));
@@ -1589,7 +1589,7 @@ namespace ShowSessionMgr{
 				{
 					if( quest.getMaxDigitsNumber() > 1)
 					{
-						count += getValidVote(ans[i].getText());
+						count += getValidByCriteriaVote(ans[i].getText(),voters);
 					}else if( i == 9)
 					{
 						count += getValidByCriteriaVote("0",voters);
