@@ -267,11 +267,12 @@ namespace ShowSessionMgr
 
         public void OnBaseStationBatteryLevel(object sender, BaseStationDataReceivedEvent ev)
         {
-            if (ev.KeypadId != 0)
+            if (ev.KeypadId != 0 && !(data != null && data.getGlobalSharingNumber() > 0 && data.getSharingVoteNumber() < 1))
             {
                 Trace.WriteLine("BatteryLevel " + ev.KeypadId + "," + ev.BatteryLevel);
                 string key = GetVoterKey(ev.BaseStationId, ev.KeypadId, 1);
                 VoterEntry voter = data.GetVoter(key);
+                if (voter == null) return;
                 voter.SetBatteryLevel(ev.BatteryLevel);
                 voter.SetKeypadSerialNumber(ev.SerialNumber);
             }
