@@ -217,6 +217,8 @@ namespace ShowSessionMgr
         void resetResultShape()
         {
             Config.getRenderer().setShape(RendererShapeName.AVERAGE);
+            Config.getRenderer().setShape(RendererShapeName.VARIANCE);
+            Config.getRenderer().setShape(RendererShapeName.STANDARDDEVIATION);
             Config.getRenderer().setShape(RendererShapeName.CORRECTNUMBER);
             Config.getRenderer().setShape(RendererShapeName.CORRECTPERCENT);
             Config.getRenderer().setShape(RendererShapeName.NONVOTEPERCENT);
