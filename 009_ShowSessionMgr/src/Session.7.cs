@@ -31,10 +31,10 @@ namespace ShowSessionMgr {
 
             String prolongedString = Config.getRenderer().getProperty(RendererProperty.PROLONGED_VOTING);
             // Preference-order voting is switched on only when prolonged voting is exactly "true"
-            // and validation is being sent. If the validation property is missing, the Equals call
-            // throws.
+            // and validation is being sent. A missing validation property counts as not
+            // NO_VALIDATION.
             if (prolongedString != null && prolongedString.Equals("true") &&
-                    !Config.getRenderer().getProperty(RendererProperty.SEND_VALIDATION).Equals(RendererValue.NO_VALIDATION.ToString())) {
+                    !RendererValue.NO_VALIDATION.ToString().Equals(Config.getRenderer().getProperty(RendererProperty.SEND_VALIDATION))) {
                 bsmgr.SelectPrefrenceOrderVoting(true);
             }
 
