@@ -509,12 +509,10 @@ namespace ShowSessionMgr
                 controlMessage.OK();
                 preferenceControl1.OK();
 
-                // The custom control to save is chosen from the renderer's VERSION property.
-                // Initialize chose it from the slide code, so the control saved here is the one
-                // matching VERSION.
+                // The custom control to save is chosen from the renderer's slide code, as in
+                // Initialize, so the control saved here is the one that was shown.
                 string rendererSlideVersion =
-                    ((Global.SolteMexRendererInterface) Config.getRenderer()).getProperty(
-                        Global.RendererProperty.VERSION);
+                    ((Global.SolteMexRendererInterface) Config.getRenderer()).getSlideCode();
 
                 if (rendererSlideVersion.Equals("MultiPrioDyn") ||
                     rendererSlideVersion.Equals("MultiPrioHorBar"))
