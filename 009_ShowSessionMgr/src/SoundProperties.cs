@@ -109,7 +109,15 @@ namespace ShowSessionMgr
                 // The path is a plain concatenation, so the directory setting must end with a
                 // separator. File.Copy without overwrite throws if a file of that name is already
                 // there.
-                File.Copy(browser.FileName, Config.PersonalSoundDirectory + i.Name); //copie dans local
+                try
+                {
+                    File.Copy(browser.FileName, Config.PersonalSoundDirectory + i.Name); //copie dans local
+                }
+                catch(IOException ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    return;
+                }
                 // Reapplies the saved preferences, so choices not yet saved with OK are reset in
                 // every combo.
                 initSoundList();
