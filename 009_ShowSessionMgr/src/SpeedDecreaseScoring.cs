@@ -27,6 +27,11 @@ namespace ShowSessionMgr
         {
             hash = new Hashtable();
 
+            if (str.Length == 0)
+            {
+                return;
+            }
+
             string[] item = str.Split('!');
             int j = item.Length;
 
