@@ -88,7 +88,9 @@ namespace ShowSessionMgr {
 		}
 
 		private void refreshList() {
+			TextingData selected = selectedData;
 			listVotes.Items.Clear();
+			selectedData = selected;
 			List<TextingData> votes = textingVote.NonDisplayedVotes;
 			foreach (TextingData tData in votes) {
 				listVotes.Items.Add(tData);
