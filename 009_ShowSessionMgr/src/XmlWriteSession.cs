@@ -578,10 +578,10 @@ namespace ShowSessionMgr
 			try
 			{
 				xmlDemoQuestion.DemoName = properties;
-				xmlDemoQuestion.MaxDigitsNumber = question.getQuestion().getMaxDigitsNumber();
 				xmlDemoQuestion.TimeStamp = question.getTimeStamp();
 				if (question.getQuestion() != null)
 				{
+					xmlDemoQuestion.MaxDigitsNumber = question.getQuestion().getMaxDigitsNumber();
 					xmlDemoQuestion.Question = question.getQuestion().getText();
 					xmlDemoQuestion.SlideName = question.SlideName;
 					xmlDemoQuestion.PptFileName = question.PptFileName;
@@ -666,7 +666,8 @@ namespace ShowSessionMgr
 			{
 				String key = sortedVoters[i].GetKey();
 				XMLVote l_xmlVote = l_xmlDemo.getXMLVote(key);
-				if ((!l_xmlVote.Vote.Equals("")) && (l_xmlVote.Vote.IndexOf("=") == -1)) question.addVote(key, l_xmlVote.Vote);
+				if (l_xmlVote == null) continue;
+				if ((l_xmlVote.Vote != null) && (!l_xmlVote.Vote.Equals("")) && (l_xmlVote.Vote.IndexOf("=") == -1)) question.addVote(key, l_xmlVote.Vote);
 				question.addRealTime(key, l_xmlVote.Time);
 			}
 			return question;
@@ -686,7 +687,7 @@ namespace ShowSessionMgr
 			{
 				String key = sortedVoters[i].GetKey();
 				XMLVote l_xmlVote = l_xmlQuestion.getXMLVote(key);
-				l_xmlVote.Vote = "";
+				if (l_xmlVote != null) l_xmlVote.Vote = "";
 			}
 			return true;
 		}
