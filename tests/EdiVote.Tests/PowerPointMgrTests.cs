@@ -13,7 +13,7 @@ namespace EdiVote.Tests
 {
     public class PowerPointMgrTests
     {
-        // Stands where the renderer (006) and EdiVote's action listener (002) stand: records what reaches them.
+        // Stands where the renderer (PowerPointRenderer) and EdiVote's action listener (WelvoNia) stand: records what reaches them.
         class Listener : PPTKeyEventListen, PPTEventListen, IEdiVoteActionListener
         {
             public readonly List<string> Actions = new List<string>();

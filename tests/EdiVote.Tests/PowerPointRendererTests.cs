@@ -9,7 +9,7 @@ using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 namespace EdiVote.Tests
 {
     // The renderer as the program creates it: over a PowerPoint Application (the stand-in), with
-    // 005's PowerPointManager inside, registered in Config.
+    // PowerPointMgr's PowerPointManager inside, registered in Config.
     public class PowerPointRendererTests : IDisposable
     {
         class Listener : IEdiVoteActionListener

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft Graph (Microsoft.Office.Interop.Graph), the OLE chart server PowerPoint
-// embeds as "MSGraph.Chart": it cannot run here. Only the members PowerPointMgr (005) calls; 005
+// embeds as "MSGraph.Chart": it cannot run here. Only the members PowerPointMgr calls; PowerPointMgr
 // takes this path only for PowerPoint "14", while the PowerPoint stand-in reads "16.0".
 using System;
 using System.Collections.Generic;

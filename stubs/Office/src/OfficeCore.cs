@@ -1,5 +1,5 @@
 // Stand-in for the Office core type library (office.dll, Microsoft.Office.Core): PowerPoint cannot
-// run here. Only the enums the PowerPoint wrapper (005) uses; msoTrue = -1 as in Office.
+// run here. Only the enums the PowerPoint wrapper PowerPointMgr uses; msoTrue = -1 as in Office.
 namespace Microsoft.Office.Core
 {
     public enum MsoTriState { msoFalse = 0, msoTrue = -1 }

@@ -1,5 +1,5 @@
 // Stand-in for PowerPoint's object model (Microsoft.Office.Interop.PowerPoint): PowerPoint cannot run
-// here. Only the members the wrapper PowerPointMgr (005) calls. Presentations, slides, shapes (name,
+// here. Only the members the wrapper PowerPointMgr calls. Presentations, slides, shapes (name,
 // text, geometry, colours, tags) and animation effects live in memory; the application raises its
 // events where PowerPoint raises them; Presentation.SaveAs writes slides, shapes and tags as plain XML
 // and Slides.InsertFromFile reads such a file back. Nothing is drawn: image exports fail.

@@ -1,6 +1,6 @@
 using System;
 
-// The contract between the renderer (006) and the PowerPoint wrapper (005): every class of 005
+// The contract between the renderer (PowerPointRenderer) and the PowerPoint wrapper (PowerPointMgr): every class of PowerPointMgr
 // implements the type of the same name here, with the members both sides use.
 namespace PowerPointMgrInterface
 {
@@ -8,13 +8,13 @@ namespace PowerPointMgrInterface
 
     public enum EntryEffect { ppEffectAppear, ppEffectMixed }
 
-    // The renderer's names stand for the same anchors as 005's.
+    // The renderer's names stand for the same anchors as PowerPointMgr's.
     public enum VerticalAnchor { ANCHOR_MIDDLE, ANCHOR_TOP, ANCHOR_BOTTOM, MIDDLE = ANCHOR_MIDDLE, TOP = ANCHOR_TOP, BOTTOM = ANCHOR_BOTTOM }
 
     public enum ShapeLegendPosition { BOT, RIGHT, xlLegendPositionBottom = BOT, LegendPositionRight = RIGHT }
 
-    // The renderer's names (Xl*, xl*, ChartType*, _LineMarkers) stand for the chart types 005 maps
-    // (005 draws ColumnStacked as clustered columns).
+    // The renderer's names (Xl*, xl*, ChartType*, _LineMarkers) stand for the chart types PowerPointMgr maps
+    // (PowerPointMgr draws ColumnStacked as clustered columns).
     public enum ShapeChartType
     {
         COLUMN_CLUSTERED, BAR_CLUSTERED, PIE, BarStacked3D, BarClustered3D, BarClustered, BarStacked, ColumnStacked3D,
