@@ -2,7 +2,7 @@ namespace BaseStationMgr
 {
     /// <summary>
     /// Carries one keypad vote or battery report from a base station. The constant set below is the
-    /// values expected in DrataToBaseStationType.
+    /// values expected in StationType.
     /// </summary>
     public class BaseStationDataReceivedEvent : BaseStationEvent
     {
@@ -123,7 +123,7 @@ namespace BaseStationMgr
             set { batteryLevel = value; }
         }
 
-        public int DrataToBaseStationType
+        public int StationType
         {
             get { return FWType; }
             set { FWType = value; }

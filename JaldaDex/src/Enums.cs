@@ -272,7 +272,7 @@ namespace JaldaDex
         QAMSAFTERLEGEND,
         QAMSBEFORELEGEND,
         QuestionNumber,
-        RESELTDISPLAYED,
+        RESULTDISPLAYED,
         RESUMEVISIBLE,
         RIGHTANSWERCOLORPROP,
         RankingOver100,

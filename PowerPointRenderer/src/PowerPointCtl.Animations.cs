@@ -674,7 +674,7 @@ namespace PowerPointRenderer
                // Result shapes are made visible whenever the show is full screen, even when no
                // step is advanced.
                setResultShapesVisible(true);
-               if (getProperty(RendererProperty.RESELTDISPLAYED).Equals("True"))
+               if (getProperty(RendererProperty.RESULTDISPLAYED).Equals("True"))
                {
                   System.Diagnostics.Trace.WriteLine("displayResult " + this.autoDisplayDone);
 
@@ -700,7 +700,7 @@ namespace PowerPointRenderer
          {
             if (pptMgr.PresIsFullScreen())
             {
-               if (getProperty(RendererProperty.RESELTDISPLAYED).Equals("True"))
+               if (getProperty(RendererProperty.RESULTDISPLAYED).Equals("True"))
                {
                   System.Diagnostics.Trace.WriteLine("resetSlideShowView");
                   // Resets the slide timing and allows displayResult to advance again. This only
@@ -847,9 +847,9 @@ namespace PowerPointRenderer
          {
             activateAnimation = true;
          }
-         // Only the RESELTDISPLAYED property decides the outcome: the effect is added only when
+         // Only the RESULTDISPLAYED property decides the outcome: the effect is added only when
          // results are not yet marked as displayed, and adding it marks them.
-         if (getProperty(RendererProperty.RESELTDISPLAYED).Equals("True"))
+         if (getProperty(RendererProperty.RESULTDISPLAYED).Equals("True"))
          {
             activateAnimation = false;
          }
@@ -861,13 +861,13 @@ namespace PowerPointRenderer
          {
             System.Diagnostics.Trace.WriteLine("AddAppearEffect1 !!!");
             selectedSlide.AddAppearEffect(shape, index, "");
-            this.setProperty(RendererProperty.RESELTDISPLAYED, "True");
+            this.setProperty(RendererProperty.RESULTDISPLAYED, "True");
          }
       }
       private void removeAnimationSettings(PowerPointShape shape)
       {
          shape.AnimationSettings.Animate=false;
-         this.setProperty(RendererProperty.RESELTDISPLAYED, "False");
+         this.setProperty(RendererProperty.RESULTDISPLAYED, "False");
       }
       private void addAnimationSettings(PowerPointSlide selectedSlide, PowerPointShapeRange shape, int index)
       {
@@ -876,7 +876,7 @@ namespace PowerPointRenderer
          {
             activateAnimation = true;
          }
-         if (getProperty(RendererProperty.RESELTDISPLAYED).Equals("True"))
+         if (getProperty(RendererProperty.RESULTDISPLAYED).Equals("True"))
          {
             activateAnimation = false;
          }
@@ -887,7 +887,7 @@ namespace PowerPointRenderer
          // This overload only marks the results as displayed. It adds no effect to the range.
          if (activateAnimation)
          {
-            this.setProperty(RendererProperty.RESELTDISPLAYED, "True");
+            this.setProperty(RendererProperty.RESULTDISPLAYED, "True");
 
          }
       }
@@ -897,7 +897,7 @@ namespace PowerPointRenderer
 
          // Returns at once when results are already marked as displayed, so effects are not added
          // twice. Past this point, only resultAnimationFlag can turn the animation on.
-         if (getProperty(RendererProperty.RESELTDISPLAYED).Equals("True"))
+         if (getProperty(RendererProperty.RESULTDISPLAYED).Equals("True"))
          {
             return;
          }
@@ -907,7 +907,7 @@ namespace PowerPointRenderer
          {
             activateAnimation = true;
          }
-         if (getProperty(RendererProperty.RESELTDISPLAYED).Equals("True"))
+         if (getProperty(RendererProperty.RESULTDISPLAYED).Equals("True"))
          {
             activateAnimation = true;
          }
@@ -1024,7 +1024,7 @@ namespace PowerPointRenderer
                shape = (PowerPointShape)otherShapes[i];
                selectedSlide.AddAppearEffect(shape, index, "");
             }
-            this.setProperty(RendererProperty.RESELTDISPLAYED, "True");
+            this.setProperty(RendererProperty.RESULTDISPLAYED, "True");
          }
       }
       private void addAnimationSettings(PowerPointSlide selectedSlide, string[] names, int index)
@@ -1036,7 +1036,7 @@ namespace PowerPointRenderer
          }
          // Both checks turn the animation on. It runs whenever resultAnimationFlag is set or
          // results are already marked as displayed.
-         if (getProperty(RendererProperty.RESELTDISPLAYED).Equals("True"))
+         if (getProperty(RendererProperty.RESULTDISPLAYED).Equals("True"))
          {
             activateAnimation = true;
          }
@@ -1072,7 +1072,7 @@ namespace PowerPointRenderer
                shape = (PowerPointShape)otherShapes[i];
                selectedSlide.AddAppearEffect(shape, index, "");
             }
-            this.setProperty(RendererProperty.RESELTDISPLAYED, "True");
+            this.setProperty(RendererProperty.RESULTDISPLAYED, "True");
 
          }
       }
@@ -1081,11 +1081,11 @@ namespace PowerPointRenderer
          System.Diagnostics.Trace.WriteLine("removeAnimationSettingsForBars");
          // Removes every effect on the slide, not only the ones this class added.
          selectedSlide.DeleteAllEffets();
-         if (getProperty(RendererProperty.RESELTDISPLAYED).Equals("True"))
+         if (getProperty(RendererProperty.RESULTDISPLAYED).Equals("True"))
          {
             // resultAnimationFlag is set again so that the next add can re-create the effects.
             this.resultAnimationFlag = true;
-            this.setProperty(RendererProperty.RESELTDISPLAYED, "False");
+            this.setProperty(RendererProperty.RESULTDISPLAYED, "False");
          }
       }
       private void addAnimationSettingsForBarsOld(PowerPointSlide selectedSlide, string[] names)
@@ -1151,7 +1151,7 @@ namespace PowerPointRenderer
                names2.CopyTo(tab2);
                addAnimationSettings(selectedSlide, selectedSlide.Shapes.Range(tab2), 1);
             }
-            this.setProperty(RendererProperty.RESELTDISPLAYED, "True");
+            this.setProperty(RendererProperty.RESULTDISPLAYED, "True");
 
          }
       }

@@ -32,7 +32,7 @@ namespace PowerPointRenderer
                 return false;
             }
 
-            int ppFontColorTebColor = 16;
+            int fontSize = 16;
             PowerPointShape sp = null;
 
             try
@@ -59,7 +59,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spAverage = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)570, (float)450, (float)150, (float)30);
                     string str = PowerPointRes.Average + " ## ";
-                    spAverage.setText(str, ppFontColorTebColor, true);
+                    spAverage.setText(str, fontSize, true);
                     spAverage.Tags.Add("OldText", str);
                     spAverage.Name = AVERAGETAG;
                 }
@@ -68,7 +68,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spVariance = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)450, (float)450, (float)150, (float)30);
                     string str = PowerPointRes.Variance + " ## ";
-                    spVariance.setText(str, ppFontColorTebColor, true);
+                    spVariance.setText(str, fontSize, true);
                     spVariance.Tags.Add("OldText", str);
                     spVariance.Name = VARIANCETAG;
                 }
@@ -77,7 +77,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spStdDeviation = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)290, (float)450, (float)160, (float)30);
                     string str = PowerPointRes.StdDeviation + " ## ";
-                    spStdDeviation.setText(str, ppFontColorTebColor, true);
+                    spStdDeviation.setText(str, fontSize, true);
                     spStdDeviation.Tags.Add("OldText", str);
                     spStdDeviation.Name = STDDEVIATIONTAG;
                 }
@@ -86,7 +86,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spCorrectNum = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)100, (float)100, (float)150, (float)30);
                     string str = PowerPointRes.Correct + " ## ";
-                    spCorrectNum.setText(str, ppFontColorTebColor, true);
+                    spCorrectNum.setText(str, fontSize, true);
                     spCorrectNum.Tags.Add("OldText", str);
                     spCorrectNum.Name = CORRECTNUMTAG;
                 }
@@ -95,7 +95,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spCorrectPercent = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)450, (float)100, (float)150, (float)30);
                     string str = PowerPointRes.Correct + " ## %";
-                    spCorrectPercent.setText(str, ppFontColorTebColor, true);
+                    spCorrectPercent.setText(str, fontSize, true);
                     spCorrectPercent.Tags.Add("OldText", str);
                     spCorrectPercent.Name = CORRECTPERCENTTAG;
                 }
@@ -104,7 +104,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spNoVotePercent = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)160, (float)450, (float)150, (float)30);
                     string str = PowerPointRes.NonVotes + " : ## %";
-                    spNoVotePercent.setText(str, ppFontColorTebColor, true);
+                    spNoVotePercent.setText(str, fontSize, true);
                     spNoVotePercent.Tags.Add("OldText", str);
                     spNoVotePercent.Name = NOVOTEPERCENTTAG;
                 }
@@ -113,7 +113,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spNoVoteNum = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)420, (float)510, (float)150, (float)30);
                     string str = PowerPointRes.NonVotes + " : ## ";
-                    spNoVoteNum.setText(str, ppFontColorTebColor, true);
+                    spNoVoteNum.setText(str, fontSize, true);
                     spNoVoteNum.Tags.Add("OldText", str);
                     spNoVoteNum.Name = NOVOTENUMBERTAG;
                 }
@@ -122,7 +122,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spQuestionScore = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)150, (float)100, (float)150, (float)30);
                     string str = PowerPointRes.Score + " ## ";
-                    spQuestionScore.setText(str, ppFontColorTebColor, true);
+                    spQuestionScore.setText(str, fontSize, true);
                     spQuestionScore.Tags.Add("OldText", str);
                     spQuestionScore.Name = QUESTIONSCORETAG;
                 }
@@ -131,7 +131,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spAnswer = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)50, (float)450, (float)150, (float)30);
                     string str = PowerPointRes.Answer + " : ## ";
-                    spAnswer.setText(str, ppFontColorTebColor, true);
+                    spAnswer.setText(str, fontSize, true);
                     spAnswer.Tags.Add("OldText", str);
                     spAnswer.Name = RIGHTANSWERTAG;
                 }
@@ -140,7 +140,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spAnswer = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)500, (float)480, (float)180, (float)30);
                     string str = PowerPointRes.ReceivedVotes + " : ## ";
-                    spAnswer.setText(str, ppFontColorTebColor, true);
+                    spAnswer.setText(str, fontSize, true);
                     spAnswer.Tags.Add("OldText", str);
                     spAnswer.Name = RECEIVEDVOTESTAG;
                 }
@@ -153,7 +153,7 @@ namespace PowerPointRenderer
                     // then returns false.
                     int calNum = (int)properties["CALNUM"];
                     String str = "Cal" + calNum;
-                    spCalLabel.setText(str, ppFontColorTebColor, true);
+                    spCalLabel.setText(str, fontSize, true);
                     spCalLabel.Tags.Add("OldText", str);
                     spCalLabel.Name = CALNUMTAG + calNum;
                 }
@@ -166,7 +166,7 @@ namespace PowerPointRenderer
                     int calTransparency = (int)properties["CALTRANSPARENCY"];
 
                     String str = "CalColor" + calNum;
-                    spCalColor.setText(str, ppFontColorTebColor, true);
+                    spCalColor.setText(str, fontSize, true);
                     spCalColor.Tags.Add("OldText", str);
                     spCalColor.Name = CALCOLORTAG + calNum;
                     spCalColor.Tags.Add("CALCOLOR", calColor.ToString());
@@ -326,7 +326,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spCriteria = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)150, (float)100, (float)150, (float)30);
                     string str = PowerPointRes.CrossTabulation + " ## ";
-                    spCriteria.setText(str, ppFontColorTebColor, true);
+                    spCriteria.setText(str, fontSize, true);
                     spCriteria.Tags.Add("OldText", str);
                     spCriteria.Name = CRITERIALABELTAG;
                 }
@@ -343,7 +343,7 @@ namespace PowerPointRenderer
                 {
                     PowerPointShape spVoteStatus = selectedSlide.Shapes.AddTextboxTextOrientationHorizontal((float)150, (float)100, (float)150, (float)30);
                     string str = PowerPointRes.Timestamp + " ## ";
-                    spVoteStatus.setText(str, ppFontColorTebColor, true);
+                    spVoteStatus.setText(str, fontSize, true);
                     spVoteStatus.Tags.Add("OldText", str);
                     spVoteStatus.Name = TIMESTAMPCOUNTERTAG;
                 }

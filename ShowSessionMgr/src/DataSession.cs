@@ -2286,11 +2286,11 @@ namespace ShowSessionMgr
                 try {
                     QuestionEntry questionEntry = (QuestionEntry) votes[loop+1];
                     int questionWeight = questionEntry.getQuestion().getWeight();
-                    Answer[] atterns = questionEntry.getQuestion().getAnswers();
+                    Answer[] answers = questionEntry.getQuestion().getAnswers();
                     int max = 0;
-                    for ( int loop1 = 0 ; loop1 < atterns.Length ; loop1 ++ ) {
-                        if ( max < atterns[loop1].getWeight()) {
-                            max = atterns[loop1].getWeight();
+                    for ( int loop1 = 0 ; loop1 < answers.Length ; loop1 ++ ) {
+                        if ( max < answers[loop1].getWeight()) {
+                            max = answers[loop1].getWeight();
                         }
                     }
                     result += questionWeight * max;

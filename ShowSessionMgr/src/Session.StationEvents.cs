@@ -254,11 +254,11 @@ namespace ShowSessionMgr
                 currentQuestion.addRealTime(key, ev.TimeStamp);
                 // Welvadex G2 stamps move the manual time counter, and IQ stamps move the auto
                 // time counter. The auto counter is added to the displayed timer by InternalTimer.
-                if (ev.DrataToBaseStationType == BaseStationDataReceivedEvent.FWG2)
+                if (ev.StationType == BaseStationDataReceivedEvent.FWG2)
                 {
                     timeCounter++;
                 }
-                else if (ev.DrataToBaseStationType == BaseStationDataReceivedEvent.FWIQ)
+                else if (ev.StationType == BaseStationDataReceivedEvent.FWIQ)
                 {
                     autoTimeCounter++;
                 }
