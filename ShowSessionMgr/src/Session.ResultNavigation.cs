@@ -108,7 +108,7 @@ namespace ShowSessionMgr
                 }
             }
             // With criteria requested but none set, the user is told and the method returns early.
-            // The CRIC and J_CRIC shapes below are then not refreshed.
+            // The CRIT and J_CRIC shapes below are then not refreshed.
             if (criteria)
             {
                 if (Criteria.GetFirstCriteria() == null)
@@ -124,7 +124,7 @@ namespace ShowSessionMgr
                 Config.getRenderer().setShape(RendererShapeName.CRITERIALABEL, "ALL");
             }
 
-            // Each CRIC shape carries its own criteria and question number. Criteria is
+            // Each CRIT shape carries its own criteria and question number. Criteria is
             // overwritten with each shape's criteria, so after this loop the global criteria is
             // the last shape's, not the one used above. That is why CURRENTCRITERIA is set first.
             Hashtable[] hashTables = Config.getRenderer().getShapeProperties(RendererShapeName.CRIT, -1);
@@ -171,7 +171,7 @@ namespace ShowSessionMgr
                 }
             }
 
-            // J_CRIC shapes get the same per-shape criteria counting as CRIC, and they also
+            // J_CRIC shapes get the same per-shape criteria counting as CRIT, and they also
             // overwrite the global criteria.
             hashTables = Config.getRenderer().getShapeProperties(RendererShapeName.J_CRIC, -1);
             if (hashTables != null)
@@ -233,7 +233,7 @@ namespace ShowSessionMgr
             Config.getRenderer().setShape(RendererShapeName.CURRENTCIRCLE, "---%");
             Config.getRenderer().setShape(RendererShapeName.UNVOTERATIO, "---%");
 
-            // Each indexed CRIC and J_CRIC shape is cleared one by one with a -1 total, as well as
+            // Each indexed CRIT and J_CRIC shape is cleared one by one with a -1 total, as well as
             // through the name-level reset above.
             Hashtable[] hashTables1 = Config.getRenderer().getShapeProperties(RendererShapeName.CRIT, -1);
             if (hashTables1 != null)

@@ -790,7 +790,7 @@ namespace ShowSessionMgr
                             }
                             }
                             System.Diagnostics.Trace.WriteLine("!!! Criteria 2 >> " + validNum);
-                            //1-1 handle yesnoabs
+                            // handle yesnoabs
                             if (slideCode.StartsWith("YesNoAbs+"))
                             {
                                 System.Diagnostics.Trace.WriteLine("!esNoAbs+");

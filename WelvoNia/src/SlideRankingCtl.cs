@@ -108,7 +108,7 @@ namespace WelvoNia
             int nDigits = templateId;
 
             string[] t = Config.getRenderer().getAnswers();
-            Config.getRenderer().setProperty(RendererProperty.EXPECTED_DYNAFIELDS, System.Convert.ToString(t.Length)); //407 setting # of EXPECTED_DYNAFIELDS =# of answers
+            Config.getRenderer().setProperty(RendererProperty.EXPECTED_DYNAFIELDS, System.Convert.ToString(t.Length)); // setting # of EXPECTED_DYNAFIELDS =# of answers
 
             Config.getRenderer().setProperty(RendererProperty.AnswerNumber, System.Convert.ToString(templateId));
             Config.getRenderer().setProperty(RendererProperty.SlidePresDigits, System.Convert.ToString(nDigits));
