@@ -699,7 +699,7 @@ namespace PowerPointRenderer
 
 				for (int i = 0; i < slide.Shapes.Count; i++)
 				{
-					PowerPointShape shape = (PowerPointShape) slide.Shapes[i + 1];
+					PowerPointShape shape = slide.Shapes[i + 1];
 					if (shape.HasTextFrame && (!shape.HasBullet))
 					{
 						list.Add(shape.getText());
@@ -726,7 +726,7 @@ namespace PowerPointRenderer
 
 				for (int i = 0; i < slide.Shapes.Count; i++)
 				{
-					PowerPointShape shape = (PowerPointShape)slide.Shapes[i + 1];
+					PowerPointShape shape = slide.Shapes[i + 1];
 					if (shape.HasTextFrame && (shape.HasText) && (shape.HasBullet))
 					{
 						// Answer text is normalised: semicolons become commas, then each line
@@ -757,7 +757,7 @@ namespace PowerPointRenderer
 
 				for (int i = 0; i < slide.Shapes.Count; i++)
 				{
-					PowerPointShape shape = (PowerPointShape)slide.Shapes[i + 1];
+					PowerPointShape shape = slide.Shapes[i + 1];
 					if (shape.HasTextFrame && (shape.HasText) && (shape.HasBullet))
 					{
 						String txt = shape.getText();
@@ -920,7 +920,7 @@ namespace PowerPointRenderer
 		{
 			for (int i = 0; i < selectedSlide.Shapes.Count; i++)
 			{
-				PowerPointShape s = (PowerPointShape)selectedSlide.Shapes[i + 1];
+				PowerPointShape s = selectedSlide.Shapes[i + 1];
 				if (s.HasTextFrame && (!s.HasBullet))
 				{
 					String currText = s.getText();
@@ -966,7 +966,7 @@ namespace PowerPointRenderer
 			{
 				for (int i = 0; i < selectedSlide.Shapes.Count; i++)
 				{
-					PowerPointShape shape = (PowerPointShape)selectedSlide.Shapes[i + 1];
+					PowerPointShape shape = selectedSlide.Shapes[i + 1];
 					if (shape.HasTextFrame && (shape.HasText) && (shape.HasBullet))
 					{
 						String shapeText = shape.getText();

@@ -210,7 +210,7 @@ namespace PowerPointRenderer
 					barNumCount++;
 					// Each new vertical bar starts 20 points further right than the last one, so
 					// bar 3 is placed at left 260.
-					addBar(FREEVERTICALBARTAG + barNumCount, properties, (int)200+barNumCount*20, (int)100, (int)50, (int)200);
+					addBar(FREEVERTICALBARTAG + barNumCount, properties, 200+barNumCount*20, 100, 50, 200);
 					selectedSlide.Tags.Add(FREEVERTICALBARNUMBERTAG, Convert.ToString(barNumCount));
                 }
 
@@ -231,7 +231,7 @@ namespace PowerPointRenderer
 					barNumCount++;
 					// Each new horizontal bar starts 20 points lower than the last one, so bar 3
 					// is placed at top 260.
-					addBar(FREEHORIZONTALBARTAG + barNumCount, properties, (int)200, (int)200 + barNumCount*20, (int)250, (int)50);
+					addBar(FREEHORIZONTALBARTAG + barNumCount, properties, 200, 200 + barNumCount*20, 250, 50);
 					selectedSlide.Tags.Add(FREEHORIZONTALBARNUMBERTAG, Convert.ToString(barNumCount));
                 }
 
@@ -275,11 +275,11 @@ namespace PowerPointRenderer
 
                     if (properties["BARVERPROP"] != null)
                     {
-                        addBar(FREECALCULATIONBARTAG + cellIndex, properties, (int)200, (int)100, (int)50, (int)200);
+                        addBar(FREECALCULATIONBARTAG + cellIndex, properties, 200, 100, 50, 200);
                     }
                     else
                     {
-                        addBar(FREECALCULATIONBARTAG + cellIndex, properties, (int)200, (int)200, (int)250, (int)50);
+                        addBar(FREECALCULATIONBARTAG + cellIndex, properties, 200, 200, 250, 50);
                     }
 
                     if (properties["PERCENTAGENUMBERPROP"] != null)

@@ -375,7 +375,7 @@ namespace PowerPointRenderer
                     TheShape.setText((i + 1) + ": " + answers[i], 18, true);
                     TheShape.Name = ANSWERTAG + (i + 1);
                     TheShape.setTextAlignLeft();
-                    addBar("" + (i + 1), (Hashtable)null, 60, 200 + height / 2 + i * height, 500, height / 2);
+                    addBar("" + (i + 1), null, 60, 200 + height / 2 + i * height, 500, height / 2);
                 }
                 addAnimationSettingsForBars(selectedSlide, answers, 1);
             }
@@ -489,7 +489,7 @@ namespace PowerPointRenderer
                     TheShape.setText((i + 1) + ": " + answers[i], 18, true);
                     TheShape.Name = ANSWERTAG + (i + 1);
                     TheShape.setTextAlignLeft();
-                    addBar("" + (i + 1), (Hashtable)null, 60, 200 + height / 2 + i * height, 500, height / 2);
+                    addBar("" + (i + 1), null, 60, 200 + height / 2 + i * height, 500, height / 2);
                 }
                 addAnimationSettingsForBars(selectedSlide, answers, 1);
             }
@@ -724,7 +724,7 @@ namespace PowerPointRenderer
                         ready = createScoringSlideBar(code, scoreNumber, template, defaultValues);
                         break;
                     case "XYGraph":
-                        ready = createMSXYGraph(scoreNumber, (string)null, template);
+                        ready = createMSXYGraph(scoreNumber, null, template);
                         break;
                     case "ScoreHitTime":
                         ready = createScoringSlideHitTime(scoreNumber, template);
@@ -830,7 +830,7 @@ namespace PowerPointRenderer
             {
                 for (int i = 0; i < items.Length; i++)
                 {
-                    updateSlideBar(selectedSlide, (string)null, i + 1, (int)scores[i], totalScore, highScore, multi);
+                    updateSlideBar(selectedSlide, null, i + 1, (int)scores[i], totalScore, highScore, multi);
                 }
             }
             else if (selectedSlide.Tags[SLIDETYPETAG].Equals("Delegate"))

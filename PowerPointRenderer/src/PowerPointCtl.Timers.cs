@@ -432,7 +432,7 @@ namespace PowerPointRenderer
             // from being reset.
             try
             {
-                pptShape = (PowerPointShape)selectedSlide.Shapes["port"];
+                pptShape = selectedSlide.Shapes["port"];
                 pptShape.setText("xxx", -1, false);
             }
             catch
@@ -441,7 +441,7 @@ namespace PowerPointRenderer
 
             try
             {
-                pptShape = (PowerPointShape)selectedSlide.Shapes["product"];
+                pptShape = selectedSlide.Shapes["product"];
                 pptShape.setText("xxx", -1, false);
             }
             catch
@@ -450,7 +450,7 @@ namespace PowerPointRenderer
                 
             try
             {
-                pptShape = (PowerPointShape)selectedSlide.Shapes["version"];
+                pptShape = selectedSlide.Shapes["version"];
                 pptShape.setText("xxx", -1, false);
             }
             catch
@@ -459,7 +459,7 @@ namespace PowerPointRenderer
                 
             try
             {
-                pptShape = (PowerPointShape)selectedSlide.Shapes["serial"];
+                pptShape = selectedSlide.Shapes["serial"];
                 pptShape.setText("xxx", -1, false);
             }
             catch
@@ -468,7 +468,7 @@ namespace PowerPointRenderer
                 
             try
             {
-                pptShape = (PowerPointShape)selectedSlide.Shapes["channel"];
+                pptShape = selectedSlide.Shapes["channel"];
                 pptShape.setText("xxx", -1, false);
             }
             catch 
@@ -515,7 +515,7 @@ namespace PowerPointRenderer
 
             try
             {
-                pptShape = (PowerPointShape)selectedSlide.Shapes["port"];
+                pptShape = selectedSlide.Shapes["port"];
                 pptShape.setText(Convert.ToString(port), -1, false);
             }
             catch
@@ -524,7 +524,7 @@ namespace PowerPointRenderer
                 
             try
             {
-                pptShape = (PowerPointShape)selectedSlide.Shapes["product"];
+                pptShape = selectedSlide.Shapes["product"];
                 pptShape.setText(product, -1, false);
             }
             catch
@@ -533,7 +533,7 @@ namespace PowerPointRenderer
                 
             try
             {
-                pptShape = (PowerPointShape)selectedSlide.Shapes["version"];
+                pptShape = selectedSlide.Shapes["version"];
                 pptShape.setText(version, -1, false);
             }
             catch
@@ -542,7 +542,7 @@ namespace PowerPointRenderer
 
             try
             {
-                pptShape = (PowerPointShape)selectedSlide.Shapes["serial"];
+                pptShape = selectedSlide.Shapes["serial"];
                 pptShape.setText(serial, -1, false);
             }
             catch 
@@ -551,7 +551,7 @@ namespace PowerPointRenderer
                 
             try
             {
-                pptShape = (PowerPointShape)selectedSlide.Shapes["channel"];
+                pptShape = selectedSlide.Shapes["channel"];
                 pptShape.setText(Convert.ToString(channel), -1, false);
             }
             catch
@@ -564,7 +564,7 @@ namespace PowerPointRenderer
             {
                 try
                 {
-                    pptShape = (PowerPointShape)selectedSlide.Shapes["keypad" + (i + 1)];
+                    pptShape = selectedSlide.Shapes["keypad" + (i + 1)];
 
                     // A zero vote leaves the cell as it was, so keypads that have not voted keep
                     // their number and grey background from the reset.
@@ -616,7 +616,7 @@ namespace PowerPointRenderer
                     {
                         // The existing timer is deleted first because every add method refuses to
                         // add while a timer shape is present.
-                        pptShape = (PowerPointShape)selectedSlide.Shapes[timerName];
+                        pptShape = selectedSlide.Shapes[timerName];
                     }
                     catch (Exception e)
                     {
@@ -800,7 +800,7 @@ namespace PowerPointRenderer
                     PowerPointShape ppTBar = null;
                     for (int i = 1; i < timer.GroupItems.Count + 1; i++)
                     {
-                        ppTBar = (PowerPointShape)timer.GroupItems[i];
+                        ppTBar = timer.GroupItems[i];
 
                         // The bar is found by the name given in addClockBarTimer; without it
                         // nothing is drawn.
@@ -873,7 +873,7 @@ namespace PowerPointRenderer
                     PowerPointShape ppTBar = null;
                     for (int i = 1; i < timer.GroupItems.Count + 1; i++)
                     {
-                        ppTBar = (PowerPointShape)timer.GroupItems[i];
+                        ppTBar = timer.GroupItems[i];
 
                         if (ppTBar.Name.Equals("TimerBar"))
                         {
@@ -900,7 +900,7 @@ namespace PowerPointRenderer
             try
             {
                 // A failed lookup is logged and returns null, which callers read as no timer.
-                pptShape = (PowerPointShape)selectedSlide.Shapes[timerName];
+                pptShape = selectedSlide.Shapes[timerName];
 
             }
             catch (Exception e)

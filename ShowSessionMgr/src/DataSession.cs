@@ -2071,7 +2071,7 @@ namespace ShowSessionMgr
                                     // and an answer weight of 3, this adds 40 × (3 - 1) = 80, so
                                     // the total becomes 120. An answer weight of 1 adds nothing,
                                     // and 0 wipes the total out.
-                                    answerAdd = tempScore*(questionEntry.getQuestion().getAnswer((ushort)Convert.ToUInt16(vote)).getWeight() - 1);
+                                    answerAdd = tempScore*(questionEntry.getQuestion().getAnswer(Convert.ToUInt16(vote)).getWeight() - 1);
                                 } else 
                                     if (questionEntry.getQuestion().getMaxDigitsNumber() > 1)
                                 {
@@ -2088,7 +2088,7 @@ namespace ShowSessionMgr
                                     // A single-digit vote is parsed as the answer number. A vote
                                     // that is not numeric throws here, and the catch skips only
                                     // this question for this voter.
-                                    int answerWeight = questionEntry.getQuestion().getAnswer((ushort) Convert.ToUInt16(vote)).getWeight();
+                                    int answerWeight = questionEntry.getQuestion().getAnswer(Convert.ToUInt16(vote)).getWeight();
                                     // The points are voter weight × question weight × answer
                                     // weight × joker factor. For example, 2 × 5 × 3 × 1 = 30. The
                                     // joker factor is always 1 here, because jokerWeight is fixed
@@ -2182,7 +2182,7 @@ namespace ShowSessionMgr
                             {
                                 // tempScore is always 0 at this point, so a "SlotMachine" question
                                 // contributes nothing in the single-question score.
-                                answerAdd = tempScore * (entry.getQuestion().getAnswer((ushort)Convert.ToUInt16(vote)).getWeight() - 1);
+                                answerAdd = tempScore * (entry.getQuestion().getAnswer(Convert.ToUInt16(vote)).getWeight() - 1);
                             }
                             else
                                 if (entry.getQuestion().getMaxDigitsNumber() > 1)
@@ -2196,7 +2196,7 @@ namespace ShowSessionMgr
                                 else
                                 {
                                     Trace.WriteLine("CalculateScoreForQuestion vote " + vote);
-                                    int answerWeight = entry.getQuestion().getAnswer((ushort)Convert.ToUInt16(vote)).getWeight();
+                                    int answerWeight = entry.getQuestion().getAnswer(Convert.ToUInt16(vote)).getWeight();
                                     Trace.WriteLine("CalculateScoreForQuestion answerWeight " + answerWeight);
                                     answerAdd = weight * questionWeight * answerWeight * tempValue1;
                                 }
@@ -2736,7 +2736,7 @@ namespace ShowSessionMgr
                                 }
                                 else
                                 {
-                                    int answerWeight = questionEntry.getQuestion().getAnswer((ushort)Convert.ToUInt16(vote)).getWeight();
+                                    int answerWeight = questionEntry.getQuestion().getAnswer(Convert.ToUInt16(vote)).getWeight();
                                     result[loop1] += weight * questionWeight * answerWeight * tempValue1;
                                 }
                             }

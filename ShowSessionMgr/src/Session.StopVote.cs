@@ -420,7 +420,7 @@ namespace ShowSessionMgr
                             if (ediVoteFlag)
                             {
                                 // Add free points
-                                EdiVoteSlideType slideCode = ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType;
+                                EdiVoteSlideType slideCode = JaldaDex.Config.getRenderer().EdiVoteSlideType;
                                 Trace.WriteLine("EdiVoteSlideType.ALPHANUMERIC ? " + slideCode);
                                 if (EdiVoteSlideType.ALPHANUMERIC == slideCode)
                                 {

@@ -568,42 +568,42 @@ namespace WelvoNia
                 // code exactly. Any unmatched code is labelled as a standard question.
                 if (code.StartsWith("MTM"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.MTM;
+                    JaldaDex.Config.getRenderer().EdiVoteSlideType = JaldaDex.EdiVoteSlideType.MTM;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeMTM);
                 }
                 else if (code.Equals("QABHAlpha"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.ALPHANUMERIC;
+                    JaldaDex.Config.getRenderer().EdiVoteSlideType = JaldaDex.EdiVoteSlideType.ALPHANUMERIC;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeALPHANUMERIC);
                 }
                 else if (code.Equals("QATexting"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.TEXTING;
+                    JaldaDex.Config.getRenderer().EdiVoteSlideType = JaldaDex.EdiVoteSlideType.TEXTING;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeTexting);
                 }
                 else if (code.Equals("YesNoAbs+"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.YESNOABS;
+                    JaldaDex.Config.getRenderer().EdiVoteSlideType = JaldaDex.EdiVoteSlideType.YESNOABS;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeYesNoAbs);
                 }
                 else if (code.Equals("QAMSComparisonGraph"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.COMPARISON;
+                    JaldaDex.Config.getRenderer().EdiVoteSlideType = JaldaDex.EdiVoteSlideType.COMPARISON;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeComparison);
                 }
                 else if (code.Equals("Bubble"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.BUBBLE;
+                    JaldaDex.Config.getRenderer().EdiVoteSlideType = JaldaDex.EdiVoteSlideType.BUBBLE;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeBubble);
                 }
                 else if (code.Equals("Delegate"))
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.DELEGATE;
+                    JaldaDex.Config.getRenderer().EdiVoteSlideType = JaldaDex.EdiVoteSlideType.DELEGATE;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeDelegate);
                 }
                 else
                 {
-                    ((EdiVoteRendererInterface)JaldaDex.Config.getRenderer()).EdiVoteSlideType = JaldaDex.EdiVoteSlideType.STANDARD;
+                    JaldaDex.Config.getRenderer().EdiVoteSlideType = JaldaDex.EdiVoteSlideType.STANDARD;
                     JaldaDex.Config.getRenderer().addLabel(EdiVoteRes.SlideTypeStandard);
                 }
             }
