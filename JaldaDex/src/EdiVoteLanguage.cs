@@ -49,7 +49,7 @@ namespace JaldaDex
                 string language = GetLanguage(path);
                 if (language == null)
                 {
-                    ci = new CultureInfo("en-US"); ;
+                    ci = new CultureInfo("en-US");
                 }
                 else
                 {
@@ -60,7 +60,7 @@ namespace JaldaDex
             catch (Exception e)
             {
                 logger.ErrorException("GetCultureInfo", e);
-                ci = new CultureInfo("en-US"); ;
+                ci = new CultureInfo("en-US");
                 return ci;
             }
         }

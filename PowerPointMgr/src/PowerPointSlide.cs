@@ -237,7 +237,7 @@ namespace PowerPointMgr
                     return text;
                 }
             }
-            catch (Exception) { };
+            catch (Exception) { }
 
             for (int i = 1; i < slide.Shapes.Count + 1; i++)
             {

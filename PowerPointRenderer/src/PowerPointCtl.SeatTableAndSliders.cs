@@ -28,7 +28,7 @@ namespace PowerPointRenderer
 				// A missing tag or one that is not a number leaves the count at 0.
 				correctAnswerNum = Convert.ToInt32(selectedSlide.Tags[PROPSEATTABLEBARNUM]);
 			}
-			catch (Exception) { };
+			catch (Exception) { }
 
 			//색상수
 			int colorNum = 0;
@@ -36,7 +36,7 @@ namespace PowerPointRenderer
 			{
 				colorNum = Convert.ToInt32(selectedSlide.Tags[PROPSEATTABLECOLORNUM]);
 			}
-			catch (Exception) { };
+			catch (Exception) { }
 
 			// With no colours set, no ovals are added, and true is still returned.
 			if (colorNum > 0)
@@ -54,7 +54,7 @@ namespace PowerPointRenderer
 					else
 						ppshape = selectedSlide.Shapes.AddShapeOval(720, (centerTop + i * gap + 5), 20, 20);
 
-					ppshape.Name = "ResultColor" + (i + 1); ;
+					ppshape.Name = "ResultColor" + (i + 1);
 					ppshape.SetBackgroundColor(COLORLIST[i]);
 				}
 			}
@@ -79,7 +79,7 @@ namespace PowerPointRenderer
 				root = parameters[8];
 			}
 			catch (Exception)
-			{ };
+			{ }
 
 			// The four medal images are stacked at x = 720, 50 pt apart and 60 pt tall.
 			PowerPointShape ppshape = selectedSlide.Shapes.AddPicture(System.IO.Path.Combine(root, "medalgold.png"), 720, 0, 60, 60);
@@ -157,11 +157,11 @@ namespace PowerPointRenderer
 			
 			//정답컬러
 			PowerPointShape right = selectedSlide.Shapes["rightResult"];
-			int rightColor = right.GetBackgroundColor(); ;
+			int rightColor = right.GetBackgroundColor();
 			
 			//오답컬러
 			PowerPointShape wrong = selectedSlide.Shapes["wrongResult"];
-			int wrongColor = wrong.GetBackgroundColor(); ;
+			int wrongColor = wrong.GetBackgroundColor();
 
 			//background color change
 			PowerPointShape ppshape = null;
@@ -182,7 +182,7 @@ namespace PowerPointRenderer
 						else
 							ppshape.SetBackgroundColor(wrongColor);
 					}
-					catch (Exception) { };
+					catch (Exception) { }
 				}
 			}
 
@@ -202,7 +202,7 @@ namespace PowerPointRenderer
 						else
 							ppshape.SetBackgroundColor(wrongColor);
 					}
-					catch (Exception) { };
+					catch (Exception) { }
 				}
 			}
 
@@ -306,7 +306,7 @@ namespace PowerPointRenderer
 						{
 							vote = Convert.ToInt32(votes[i]);
 						}
-						catch (Exception) { };
+						catch (Exception) { }
 
 						// Votes 1..10 pick the matching ResultColorN oval made by
 						// addSlideSeatTableColor. -1 paints colour 0. Any other value, including 0
@@ -314,7 +314,7 @@ namespace PowerPointRenderer
 						if (vote > 0 && vote < 11)
 						{
 							right = selectedSlide.Shapes["ResultColor" + vote];
-							int rightColor = right.GetBackgroundColor(); ;
+							int rightColor = right.GetBackgroundColor();
 
 							ppshape = selectedSlide.Shapes["table" + (i + 1)];
 							if (string.IsNullOrEmpty(ppshape.Tags["ResetColor"]))
@@ -334,7 +334,7 @@ namespace PowerPointRenderer
 							ppshape.SetBackgroundColor(greenColor);
 						}
 					}
-					catch (Exception) { };
+					catch (Exception) { }
 				}
 			}
 
@@ -349,12 +349,12 @@ namespace PowerPointRenderer
 						{
 							vote = Convert.ToInt32(votes[cntTable + j]);
 						}
-						catch (Exception) { };
+						catch (Exception) { }
 
 						if (vote > 0 && vote < 11)
 						{
 							right = selectedSlide.Shapes["ResultColor" + vote];
-							int rightColor = right.GetBackgroundColor(); ;
+							int rightColor = right.GetBackgroundColor();
 
 							ppshape = selectedSlide.Shapes["seat" + (j + 1)];
 							if (string.IsNullOrEmpty(ppshape.Tags["ResetColor"]))
@@ -373,7 +373,7 @@ namespace PowerPointRenderer
 							ppshape.SetBackgroundColor(greenColor);
 						}
 					}
-					catch (Exception) { };
+					catch (Exception) { }
 				}
 			}
 
@@ -444,7 +444,7 @@ namespace PowerPointRenderer
 							}
 						}
 					}
-					catch (Exception) { };
+					catch (Exception) { }
 				}
 			}
 			return true;
@@ -500,7 +500,7 @@ namespace PowerPointRenderer
 					int color = Convert.ToInt32(ppshape.Tags["ResetColor"]);
 					ppshape.SetBackgroundColor(color);
 				}
-				catch (Exception) { };
+				catch (Exception) { }
 			}
 
 			for (int j = 0; j < cntSeat; j++)
@@ -511,7 +511,7 @@ namespace PowerPointRenderer
 					int color = Convert.ToInt32(ppshape.Tags["ResetColor"]);
 					ppshape.SetBackgroundColor(color);
 				}
-				catch (Exception) { };
+				catch (Exception) { }
 			}
 
 			// Each bar is reset with the bar count as its total.
@@ -543,7 +543,7 @@ namespace PowerPointRenderer
 					ppshape = selectedSlide.Shapes["medal" + (i + 1)];
 					ppshape.Delete();
 				}
-				catch (Exception) { };
+				catch (Exception) { }
 			}
 			return true;
 		}
@@ -593,7 +593,7 @@ namespace PowerPointRenderer
 			{
 				questValue = Convert.ToInt32(quest);
 			}
-			catch (Exception) { };
+			catch (Exception) { }
 
 			//바갯수
 			selectedSlide.Tags.Add(PROPSLIDERBARNUM, Convert.ToString(answers.Length));
@@ -910,7 +910,7 @@ namespace PowerPointRenderer
 						ppshape.Visible = false;
 					}
 				}
-				catch (Exception) { };
+				catch (Exception) { }
 			}			
 			return false;
 		}
@@ -976,7 +976,7 @@ namespace PowerPointRenderer
 					ppshape.setText(percent + "%", -1, true);
 						
 				}
-				catch (Exception) { };
+				catch (Exception) { }
 			}
 			return true;
 		}
@@ -1032,7 +1032,7 @@ namespace PowerPointRenderer
 					ppshape.setText("0.0", -1, false);
 					ppshape.Visible = true;
 				}
-				catch (Exception) { };
+				catch (Exception) { }
 			}
 			return true;
 		}
@@ -1066,7 +1066,7 @@ namespace PowerPointRenderer
 					ppshape = selectedSlide.Shapes["noResult" + num];
 					ppshape.Left = 720;
 				}
-				catch (Exception) { };
+				catch (Exception) { }
 			}
 			return true;
 		}
@@ -1154,7 +1154,7 @@ namespace PowerPointRenderer
 				string rightanswer = getProperty(RendererProperty.SMSCorrectAnswer);
 				right.UpdateSpecialText(rightanswer);
 			}
-			catch (Exception) { };
+			catch (Exception) { }
 
 			return true;
 		}
@@ -1177,7 +1177,7 @@ namespace PowerPointRenderer
 				// Passing null to UpdateSpecialText clears the correct-answer text on reset.
 				right.UpdateSpecialText(null);
 			}
-			catch (Exception) { };
+			catch (Exception) { }
 			return true;
 		}
 
@@ -1204,7 +1204,7 @@ namespace PowerPointRenderer
 				return slideMode;
 			}
 			catch
-			{ };
+			{ }
 			return "";
 		}
 	}

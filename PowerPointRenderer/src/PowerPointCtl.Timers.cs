@@ -628,7 +628,7 @@ namespace PowerPointRenderer
                     }
                 }
 
-                bool success = false; ;
+                bool success = false;
                 // ClockBar and ClockBarDown share one builder; the code passed on decides the fill
                 // direction.
                 switch (code)
@@ -647,7 +647,7 @@ namespace PowerPointRenderer
                         break;
                     default:
                         break;
-                };
+                }
 
                 if (selectedSlide != null)
                 {
@@ -970,7 +970,7 @@ namespace PowerPointRenderer
 
         private bool addClockTimer(PowerPointSlide selectedSlide, int max, bool dynamic)
         {
-            PowerPointShape pptShape = selectTimer(selectedSlide); ;
+            PowerPointShape pptShape = selectTimer(selectedSlide);
             if (pptShape != null)
             {
                 return false;

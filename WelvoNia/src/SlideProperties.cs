@@ -151,7 +151,7 @@ namespace WelvoNia
             {
                 decimalNum = Convert.ToInt32(Config.getRenderer().getProperty(RendererProperty.PercentageDecimalNumber));
             }
-            catch (Exception) { };
+            catch (Exception) { }
             // The stored value must lie in 0..3, the range of numericDecimal; the Value setter
             // throws outside its Minimum and Maximum. A missing or unparsable value gives 0.
             numericDecimal.Value = decimalNum;
@@ -494,7 +494,7 @@ namespace WelvoNia
                 {
                     decimalNum = (int)numericDecimal.Value;
                 }
-                catch (Exception) { };
+                catch (Exception) { }
                 Trace.WriteLine("decimalNum " + decimalNum);
                 Config.getRenderer().setProperty(RendererProperty.PercentageDecimalNumber, Convert.ToString(decimalNum));
                 // son
