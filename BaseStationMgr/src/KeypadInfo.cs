@@ -27,7 +27,7 @@ namespace BaseStationMgr
         /// <summary>
         /// -1 marks a battery level that has not been reported.
         /// </summary>
-        private int batteryLevel = -1;
+        private int batteryLevel = BaseStationDataReceivedEvent.BATNOLEVEL;
         public int GetBatteryLevel()
         {
             return batteryLevel;

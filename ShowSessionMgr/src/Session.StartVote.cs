@@ -773,7 +773,7 @@ namespace ShowSessionMgr
 					VoterEntry voter = (VoterEntry)i.Value;
 					// Battery levels are set to -1 before the request, so stations that do not
 					// answer stay distinguishable from real readings.
-					voter.SetBatteryLevel(-1);
+					voter.SetBatteryLevel(BaseStationDataReceivedEvent.BATNOLEVEL);
 				}
 				bsmgr.RequestBatteryLevel(true);
 				// The test page always allows revotes, overriding the REVOTE property set just

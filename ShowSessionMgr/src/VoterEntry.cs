@@ -307,7 +307,7 @@ namespace ShowSessionMgr
 
         //-------------------------------
         // Battery Level
-        private int batteryLevel = -1;
+        private int batteryLevel = BaseStationMgr.BaseStationDataReceivedEvent.BATNOLEVEL;
 
         /// <summary>
         /// -1 means no battery level has been reported.

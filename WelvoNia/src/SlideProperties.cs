@@ -17,7 +17,7 @@ namespace WelvoNia
         /// fixes it to the slide's type at open time, and Apply and RemoveOldData branch on it
         /// rather than on the combo selection.
         /// </summary>
-        private EdiVoteSlideType oldType = (EdiVoteSlideType)(-1);
+        private EdiVoteSlideType oldType = EdiVoteSlideType.UNDEFINED;
 
         public SlideProperties()
         {
