@@ -26,8 +26,7 @@ namespace JaldaDex
         {
             try
             {
-                string language = File.ReadAllText(Path.Combine(path, filename)).Trim();
-                return language;
+                return File.ReadAllText(Path.Combine(path, filename)).Trim();
             }
             catch (Exception e)
             {

@@ -83,8 +83,7 @@ namespace JaldaDex {
                 if (value == null) {
                     return;
                 }
-                HotKeyInfo[] infos = value;
-                foreach (HotKeyInfo info in infos) {
+                foreach (HotKeyInfo info in value) {
                     hotKeys.Add(info);
                 }
             }

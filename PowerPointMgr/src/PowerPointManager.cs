@@ -600,8 +600,7 @@ namespace PowerPointMgr
 
         public PowerPointMgrInterface.PowerPointSlide GetSlide(int index)
         {
-            Microsoft.Office.Interop.PowerPoint.Slide sl = objPres.Slides[index];
-            return new PowerPointMgr.PowerPointSlide(sl);
+            return new PowerPointMgr.PowerPointSlide(objPres.Slides[index]);
         }
 
         public PowerPointMgrInterface.PowerPointSlide GetCurrentSlide()

@@ -464,8 +464,7 @@ namespace PowerPointRenderer {
         }
       } 
       else {
-        double value = Math.Round(percent, decimalNum);
-        return value;
+        return Math.Round(percent, decimalNum);
       }
     }
 

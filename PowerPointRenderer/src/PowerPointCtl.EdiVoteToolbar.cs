@@ -237,16 +237,14 @@ namespace PowerPointRenderer
             {
                 String str = getProperty(RendererProperty.EDIVOTESLIDETYPE);
 
-                String str1 = "Get EdiVoteSlideType" + str;
-                Trace.WriteLine(str1);
+                Trace.WriteLine("Get EdiVoteSlideType" + str);
                 return GetEdiVoteSlideTypeFromValue(str);
             }
             // Writes the enum as its stored tag string. A value with no branch here leaves the
             // existing tag unchanged.
             set
             {
-                String str1 = "Set EdiVoteSlideType" + value;
-                Trace.WriteLine(str1);
+                Trace.WriteLine("Set EdiVoteSlideType" + value);
 
                 if (value == EdiVoteSlideType.STANDARD)
                 {

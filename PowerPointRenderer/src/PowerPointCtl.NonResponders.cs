@@ -428,8 +428,7 @@ namespace PowerPointRenderer
                     {
                         return false;
                     }
-                    bool ret = updateNotRespond(selectedSlide, shape, ids, votes);
-                    return ret;
+                    return updateNotRespond(selectedSlide, shape, ids, votes);
                 }
                 return false;
             }

@@ -225,8 +225,7 @@ namespace PowerPointRenderer
                 {
                     try
                     {
-                        bool visible = isBarVisible(selectedSlide, null, i + 1);
-                        return visible;
+                        return isBarVisible(selectedSlide, null, i + 1);
                     }
                     catch (Exception e)
                     {

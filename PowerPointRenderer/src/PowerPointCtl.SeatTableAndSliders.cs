@@ -781,8 +781,7 @@ namespace PowerPointRenderer
 			try
 			{
 				// Returns -1 only when the tag text is not a number.
-				int range = Convert.ToInt32(selectedSlide.Tags[PROPSLIDERRANGENUM]);
-				return range;
+				return Convert.ToInt32(selectedSlide.Tags[PROPSLIDERRANGENUM]);
 			}
 			catch (Exception) { return -1; }
 		}
@@ -1200,8 +1199,7 @@ namespace PowerPointRenderer
 			{
 				// Returns the slide type tag. Returns "" when no slide is open or the tag cannot
 				// be read.
-				string slideMode = selectedSlide.Tags[SLIDETYPETAG];
-				return slideMode;
+				return selectedSlide.Tags[SLIDETYPETAG];
 			}
 			catch
 			{ }

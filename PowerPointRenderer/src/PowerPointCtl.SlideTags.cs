@@ -222,8 +222,7 @@ namespace PowerPointRenderer
             // not from the slide.
             if (name != RendererProperty.NoVoteWeight && name == RendererProperty.ProRosterData)
             {
-                string tag = PROPROSTERDATA;
-                return pptMgr.GetTag(tag); // This tag is global
+                return pptMgr.GetTag(PROPROSTERDATA); // This tag is global
             }
             return this.getPropertyFromSlide(objSlide, name);
 

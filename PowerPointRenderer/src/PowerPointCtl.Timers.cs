@@ -268,9 +268,7 @@ namespace PowerPointRenderer
             try
             {
                 // A missing tag converts to 0, and unparseable text also falls back to 0 decimals.
-                int num = Convert.ToInt32(selectedSlide.Tags[PROPPERCENTAGEDECIMALNUM]);
-
-                return num;
+                return Convert.ToInt32(selectedSlide.Tags[PROPPERCENTAGEDECIMALNUM]);
             }
             catch (Exception)
             {

@@ -218,8 +218,7 @@ namespace ShowSessionMgr
 
             var name = (String) propertiesNames[criteriaPos];
             var values = (string[]) propertiesChoices[name];
-            var result = new Criteria (name, values[criteriaValue] );
-            return result;
+            return new Criteria (name, values[criteriaValue] );
         }
 
         /// <summary>
@@ -248,8 +247,7 @@ namespace ShowSessionMgr
 
             string name = (string) propertiesNames[criteriaPos];
             var values = (string[]) propertiesChoices[name];
-            var result = new Criteria (name, values[criteriaValue] );
-            return result;
+            return new Criteria (name, values[criteriaValue] );
         }
         #endregion
         public void ShowHide() {
@@ -1395,8 +1393,7 @@ namespace ShowSessionMgr
 
 		public QuestionEntry GetVote (int voteNumber) {
             if ( votes.Contains(voteNumber )) {
-                QuestionEntry result = (QuestionEntry) votes[voteNumber];
-                return result;
+                return (QuestionEntry) votes[voteNumber];
             }
             return null;
 		}
@@ -1472,8 +1469,7 @@ namespace ShowSessionMgr
         {
             if ( voteNumber > 0 ) 
             {
-                QuestionEntry result = (QuestionEntry) votes[voteNumber];
-                return result;
+                return (QuestionEntry) votes[voteNumber];
             }
 			return null;
 		}

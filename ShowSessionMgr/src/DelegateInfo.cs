@@ -28,8 +28,7 @@ namespace ShowSessionMgr
                 // A null value leaves the list empty.
                 if (value == null)
                     return;
-                Delegate[] arr = (Delegate[]) value;
-                foreach (Delegate del1 in arr)
+                foreach (Delegate del1 in value)
                     delegates.Add(del1);
             }
         }

@@ -414,9 +414,7 @@ namespace ShowSessionMgr{
 		{
 			if( sharing.ContainsKey(key) )
 			{
-				int res = (int)sharing[key];
-		
-				return res;
+				return (int)sharing[key];
 			}
 			return 0;
 		}
@@ -717,8 +715,7 @@ namespace ShowSessionMgr{
 		{
 			if( !realTimes.ContainsKey(key) )
 				return (int)getTime(key).TotalMilliseconds;
-			int time = (int)realTimes[key] ;
-			return time;
+			return (int)realTimes[key] ;
 		}
 
 		/// <summary>

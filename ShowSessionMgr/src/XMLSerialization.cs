@@ -212,8 +212,7 @@ namespace ShowSessionMgr
                 // end.
                 textStream.Position = 0;
 
-                T result = (T)serializer.Deserialize(textStream);
-                return result;
+                return (T)serializer.Deserialize(textStream);
             }
         }
 

@@ -151,8 +151,7 @@ namespace WelvoNia
             DialogResult res = colorDialog.ShowDialog();
             if (res == System.Windows.Forms.DialogResult.OK)
             {
-                Color color = colorDialog.Color;
-                this.buttonRightColor.BackColor = color;
+                this.buttonRightColor.BackColor = colorDialog.Color;
             }
         }
 

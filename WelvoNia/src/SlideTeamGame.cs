@@ -254,8 +254,7 @@ namespace WelvoNia
             DialogResult d=r.ShowDialog();
             if (d == DialogResult.OK)
             {
-              Color c = r.Color ;
-              buttonRightColor.BackColor = c;
+              buttonRightColor.BackColor = r.Color;
             }
         }
 
