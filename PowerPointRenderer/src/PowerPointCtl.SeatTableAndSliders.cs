@@ -175,8 +175,7 @@ namespace PowerPointRenderer
 						// Saves the shape's colour before it is repainted. The reset methods and
 						// the colour mode's fallback branch read this "ResetColor" tag to restore
 						// it.
-						if (string.IsNullOrEmpty(ppshape.Tags["ResetColor"]))
-							ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
+						saveResetColor(ppshape);
 						if (rights[i])
 							ppshape.SetBackgroundColor(rightColor);
 						else
@@ -193,8 +192,7 @@ namespace PowerPointRenderer
 					try
 					{
 						ppshape = selectedSlide.Shapes["seat" + (j + 1)];
-						if (string.IsNullOrEmpty(ppshape.Tags["ResetColor"]))
-							ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
+						saveResetColor(ppshape);
 						// votes and rights hold all tables first, then all seats. Seat j is
 						// therefore at index cntTable + j.
 						if (rights[cntTable + j])
@@ -317,8 +315,7 @@ namespace PowerPointRenderer
 							int rightColor = right.GetBackgroundColor();
 
 							ppshape = selectedSlide.Shapes["table" + (i + 1)];
-							if (string.IsNullOrEmpty(ppshape.Tags["ResetColor"]))
-								ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
+							saveResetColor(ppshape);
 							ppshape.SetBackgroundColor(rightColor);
 						}
 						else if (vote == -1)
@@ -357,8 +354,7 @@ namespace PowerPointRenderer
 							int rightColor = right.GetBackgroundColor();
 
 							ppshape = selectedSlide.Shapes["seat" + (j + 1)];
-							if (string.IsNullOrEmpty(ppshape.Tags["ResetColor"]))
-								ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
+							saveResetColor(ppshape);
 							ppshape.SetBackgroundColor(rightColor);
 						}
 						else if (vote == -1)
@@ -474,6 +470,16 @@ namespace PowerPointRenderer
 				return resetSeatTableVotesMedal(selectedSlide);
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// Saves the shape's colour in its "ResetColor" tag before results repaint it. A colour
+		/// already saved stays, so results shown again do not replace the colour a reset restores.
+		/// </summary>
+		private static void saveResetColor(PowerPointShape ppshape)
+		{
+			if (string.IsNullOrEmpty(ppshape.Tags["ResetColor"]))
+				ppshape.Tags.Add("ResetColor", Convert.ToString(ppshape.GetBackgroundColor()));
 		}
 
 		/// <summary>
