@@ -267,7 +267,7 @@ namespace ShowSessionMgr
 
         public void OnBaseStationBatteryLevel(object sender, BaseStationDataReceivedEvent ev)
         {
-            if (ev.KeypadId != 0 && !(data != null && data.getGlobalSharingNumber() > 0 && data.getSharingVoteNumber() < 1))
+            if (ev.KeypadId != 0 && !isGlobalSharing())
             {
                 Trace.WriteLine("BatteryLevel " + ev.KeypadId + "," + ev.BatteryLevel);
                 string key = GetVoterKey(ev.BaseStationId, ev.KeypadId, 1);
@@ -276,6 +276,15 @@ namespace ShowSessionMgr
                 voter.SetBatteryLevel(ev.BatteryLevel);
                 voter.SetKeypadSerialNumber(ev.SerialNumber);
             }
+        }
+
+        /// <summary>
+        /// Global sharing (a global count and no per-vote sharing): each vote takes the next
+        /// "ShareN" key, whatever keypad sends it.
+        /// </summary>
+        private bool isGlobalSharing()
+        {
+            return data != null && data.getGlobalSharingNumber() > 0 && data.getSharingVoteNumber() < 1;
         }
 
         /// <summary>
@@ -288,7 +297,7 @@ namespace ShowSessionMgr
         private string GetVoterKey(int baseStationId, int keypadId, int shareNum)
         {
             string key = null;
-            if (data != null && data.getGlobalSharingNumber() > 0 && data.getSharingVoteNumber() < 1)
+            if (isGlobalSharing())
             {
                 currentSharingVote++;
                 key = "Share" + currentSharingVote;
