@@ -305,7 +305,7 @@ namespace ShowSessionMgr
 				// on enregistre le singleton pour le serveur remote de connection
 				RemotingConfiguration.RegisterWellKnownServiceType(typeof(HotBackup), "RemoteBackupServer", WellKnownObjectMode.Singleton);
 			}
-			RemotingConfiguration.CustomErrorsMode = CustomErrorsModes.Off;
+			RemotingConfiguration.CustomErrorsMode = CustomErrorsModes.RemoteOnly;
 						
 			// on convertit les addresse Ip du type string vers une reference complete
 			remoteRef = "tcp://" + IP + ":" + port;
