@@ -422,7 +422,7 @@ namespace ShowSessionMgr
                 }
                 else
                 {
-                    propertiesChoices.Add(name, values);
+                    propertiesChoices[name] = values;
                 }
             }
             else
@@ -559,7 +559,7 @@ namespace ShowSessionMgr
 
                 this.listProcessings = temp.listProcessings;
                 this.pairedWeightings = temp.pairedWeightings;
-                this.riskProcessings = temp.pairedWeightings;
+                this.riskProcessings = temp.riskProcessings;
 
                 if (writer != null)
                 {
