@@ -22,7 +22,7 @@ namespace ShowSessionMgr {
         private static int PROPERTIESPOS = 12;
         private static int ANSPROPPOS = 13;
         private static int CATPOS = 14;
-        private static int CALCULATEPOS = 8;
+        private static int CALCULATEPOS = 9;
         private static int CALCULATENUMBER = 100;
         private static int SERIALNUMBERPOS = 3;
         private static int CURRENTVOTEPOS = 4;
@@ -216,8 +216,7 @@ namespace ShowSessionMgr {
                 excel.setCellInfo(sessionSheetName, QUESTIONPOS, 1, "Question Text");
                 excel.setCellInfo(sessionSheetName, TIMESTAMPPOS, 1, "Time Stamp");
                 excel.setCellInfo(sessionSheetName, QWPOS, 1, "Score");
-                // Rows 6 to 11 of column 1 are labels only; row 8 is also CALCULATEPOS, used by
-                // the calculated values in row 1.
+                // Rows 6 to 11 of column 1 are labels only.
                 excel.setCellInfo(sessionSheetName, 6, 1, "Number of answers");
                 excel.setCellInfo(sessionSheetName, 7, 1, "Registered delegates");
                 excel.setCellInfo(sessionSheetName, 8, 1, "Present delegates");
@@ -890,8 +889,9 @@ namespace ShowSessionMgr {
         }
 
         /// <summary>
-        /// Calculated value number 1 goes in row 1, column CALCULATEPOS, so higher numbers use
-        /// columns 9, 10 and so on; a failed write returns false instead of throwing.
+        /// Calculated value number 1 goes in row 1, column CALCULATEPOS, right after the session
+        /// name, so higher numbers use columns 10, 11 and so on; a failed write returns false
+        /// instead of throwing.
         /// </summary>
         public bool WriteCalculateValue(int number, String value) {
             try {
