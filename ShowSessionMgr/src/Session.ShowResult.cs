@@ -164,7 +164,7 @@ namespace ShowSessionMgr
             }
             //display the slide with a criteria defined in the file
 
-            String generalVariable = JaldaDex.Config.getRenderer().getProperty(RendererProperty.DefaultCriteria);
+            String generalVariable = JaldaDex.Config.getRenderer()?.getProperty(RendererProperty.DefaultCriteria);
             if (liveCriteria != null)
             {
                 generalVariable = liveCriteria;
@@ -175,7 +175,7 @@ namespace ShowSessionMgr
                 if (data.getPropertiesChoices().Contains(generalVariable))
                 {
                     string[] values = (string[])data.getPropertiesChoices()[generalVariable];
-                    String criteriaValue = JaldaDex.Config.getRenderer().getProperty(RendererProperty.DefaultCriteriaValue);
+                    String criteriaValue = JaldaDex.Config.getRenderer()?.getProperty(RendererProperty.DefaultCriteriaValue);
                     if (!String.IsNullOrEmpty(criteriaValue))
                     {
                         try
@@ -241,7 +241,7 @@ namespace ShowSessionMgr
                     // The criteria title is shown only when the variable exists in the voter
                     // properties. Otherwise the slide keeps whatever title it already had.
                     String title = Criteria.GetFirstCriteria().ToString();
-                    JaldaDex.Config.getRenderer().setShape(JaldaDex.RendererShapeName.CRITERIALABEL, title, -1, -1);
+                    JaldaDex.Config.getRenderer()?.setShape(JaldaDex.RendererShapeName.CRITERIALABEL, title, -1, -1);
 
                 }
             }
@@ -329,9 +329,7 @@ namespace ShowSessionMgr
 
                     }
                 }
-                // This test starts a new if chain, so a comparison slide also falls through to the
-                // final else of this chain and gets the generic rendering.
-                if (slideCode.StartsWith("Bubble"))
+                else if (slideCode.StartsWith("Bubble"))
                 {
                     Trace.WriteLine("Bubble OK");
                     if (CheckAndShowBubble(criteria) == false)
@@ -558,13 +556,11 @@ namespace ShowSessionMgr
                         {
                             String refValue = JaldaDex.Config.getRenderer().getProperty(RendererProperty.QABHALPHA_REFERENCE);
                             Hashtable voters = data.GetVoters(criteria);
-                            // This count uses the parameterless overload, so it ignores the
-                            // criteria-filtered voters fetched just above it.
-                            int validAnswerNum = currentQuestion.getValidVoteNumber();
+                            int validAnswerNum = currentQuestion.getValidVoteNumber(voters);
                             System.Diagnostics.Trace.WriteLine("!!! QABHAlpha validAnswerNum >> " + validAnswerNum + " ... " + currentQuestion.getQuestion().isFreeVote());
                             int totalRight = 0;
 
-                            totalRight = currentQuestion.getRightFreeVoteNumber();
+                            totalRight = currentQuestion.getRightFreeVoteNumber(voters);
                             // Every valid answer that is not counted as right goes to the second
                             // bar. The two bars always add up to validAnswerNum.
                             int totalFree = validAnswerNum - totalRight;
