@@ -290,7 +290,9 @@ namespace ShowSessionMgr
         {
             this.unmoderatedStop = false;
             this.unmoderatedPause = false;
-            while (!unmoderatedStop)
+            // A thread that a restart has replaced ends too, even if the new thread cleared the
+            // stop flag before this one saw it.
+            while (!unmoderatedStop && unmoderatedThread == Thread.CurrentThread)
             {
                 try
                 {
