@@ -573,119 +573,126 @@ namespace BaseStationMgr
                         break;
                     }
                     String voteStr = plusBase.GetNextKeypadVote();
-                    // Each vote record is pipe-separated with at least eight fields: serial,
-                    // keypad id, timestamp, NTP response id, battery level, digits and two moment
-                    // fields. Fewer fields throw IndexOutOfRangeException and end this thread.
-                    string[] votes = voteStr.Split(new char[] { '|' });
-                    // Serials are padded to six digits, so "1234" becomes "001234".
-                    String serialNumber = votes[0].PadLeft(6, '0');
-                    String id = votes[1];
-                    String timestamp = votes[2];
-                    String ntpResponseId = votes[3];
-                    String batteryLevel = votes[4];
-                    String digits = votes[5];
-                    String momentData1 = votes[6];
-                    String momentData2 = votes[7];
-                    Trace.WriteLine("Plus Vote " + serialNumber + "," + id + "," + timestamp + "," + batteryLevel + "," + digits);
-
-                    // A non-numeric id field throws FormatException, which is not caught here and
-                    // ends the vote thread.
-                    int keypadID = Int32.Parse(votes[1]);
-
-                    string voteResult = digits;
-                    // When more than ten valid digits are allowed and decimals are off, every
-                    // separator symbol becomes "*", the entry is cut to digitCount characters when
-                    // digitCount is above 1, and a trailing "*" is added. Example: digitCount 3,
-                    // "12,45" becomes "12*45", then "12*", which already ends in "*".
-                    if (maxValidDigit > 10 && !decimalPointFlag)
+                    try
                     {
-                        string[] speedChar = { ",", ";", "%", ".", "+", "-", "|", "(", ")", "&", "!", "x", "=" };
-                        for (int i = 0; i < speedChar.Length; i++)
+                        // Each vote record is pipe-separated with at least eight fields: serial,
+                        // keypad id, timestamp, NTP response id, battery level, digits and two moment
+                        // fields. Fewer fields throw IndexOutOfRangeException and the record is skipped.
+                        string[] votes = voteStr.Split(new char[] { '|' });
+                        // Serials are padded to six digits, so "1234" becomes "001234".
+                        String serialNumber = votes[0].PadLeft(6, '0');
+                        String id = votes[1];
+                        String timestamp = votes[2];
+                        String ntpResponseId = votes[3];
+                        String batteryLevel = votes[4];
+                        String digits = votes[5];
+                        String momentData1 = votes[6];
+                        String momentData2 = votes[7];
+                        Trace.WriteLine("Plus Vote " + serialNumber + "," + id + "," + timestamp + "," + batteryLevel + "," + digits);
+
+                        // A non-numeric id field throws FormatException and the record is skipped.
+                        int keypadID = Int32.Parse(votes[1]);
+
+                        string voteResult = digits;
+                        // When more than ten valid digits are allowed and decimals are off, every
+                        // separator symbol becomes "*", the entry is cut to digitCount characters when
+                        // digitCount is above 1, and a trailing "*" is added. Example: digitCount 3,
+                        // "12,45" becomes "12*45", then "12*", which already ends in "*".
+                        if (maxValidDigit > 10 && !decimalPointFlag)
                         {
-                            if (voteResult.Contains(speedChar[i]))
+                            string[] speedChar = { ",", ";", "%", ".", "+", "-", "|", "(", ")", "&", "!", "x", "=" };
+                            for (int i = 0; i < speedChar.Length; i++)
                             {
-                                voteResult = voteResult.Replace(speedChar[i], "*");
+                                if (voteResult.Contains(speedChar[i]))
+                                {
+                                    voteResult = voteResult.Replace(speedChar[i], "*");
+                                }
+                            }
+                            if (digitCount > 1) {
+                                if (voteResult.Length > digitCount) {
+                                    voteResult = voteResult.Substring(0, digitCount);
+                                }
+                            }
+                            if (!voteResult.EndsWith("*"))
+                            {
+                                voteResult += "*";
                             }
                         }
-                        if (digitCount > 1) {
-                            if (voteResult.Length > digitCount) {
-                                voteResult = voteResult.Substring(0, digitCount);
+                        // A "." left over, for example when maxValidDigit is 10 or less, is also
+                        // turned into "*" unless decimals are allowed.
+                        if (!decimalPointFlag && voteResult.Contains("."))
+                        {
+                            voteResult = voteResult.Replace(".", "*");
+                        }
+                        // Soft-key presses arrive as "<", ">" or "="; they map to "1", "2" and "3" in
+                        // that order of checks, so a string holding both "<" and ">" maps to "1". Any
+                        // other content is passed on unchanged.
+                        if (softKeyYesNoAbsFlag)
+                        {
+                            if (voteResult.Contains("<"))
+                            {
+                                voteResult = "1";
                             }
+                            else if (voteResult.Contains(">"))
+                            {
+                                voteResult = "2";
+                            }
+                            else if (voteResult.Contains("="))
+                            {
+                                voteResult = "3";
+                            }
+                            Trace.WriteLine("Plus Vote YesNoAbs " + voteResult);
                         }
-                        if (!voteResult.EndsWith("*"))
+                        ProcessDigits(keypadID, voteResult, serialNumber);
+                        if (timeStampFlag)
                         {
-                            voteResult += "*";
+                            // The timestamp field must parse as an Int32; timeStampFlag starts true
+                            // and is never cleared here, so a malformed timestamp throws on every
+                            // vote.
+                            int timeStamp = Int32.Parse(timestamp);
+                            BaseStationDataReceivedEvent e = new BaseStationDataReceivedEvent(GetId(), keypadID, "", timeStamp, BaseStationDataReceivedEvent.FWG3);
+                            e.SerialNumber = serialNumber;
+                            RaiseBaseStationTimestamp(this, e);
+                        }
+                        if (batteryLevelFlag)
+                        {
+                            // Keypad battery levels 1 to 4 map to BATLEVEL0, BATLEVEL2, BATLEVEL3 and
+                            // BATLEVEL5; any other value stays at BATLEVEL0.
+                            int level = BaseStationDataReceivedEvent.BATLEVEL0;
+                            Trace.WriteLine("G3 batteryLevel " + batteryLevel);
+                            int voteLevel = Int32.Parse(batteryLevel);
+                            if (voteLevel == 1)
+                            {
+                                level = BaseStationDataReceivedEvent.BATLEVEL0;
+                            }
+                            else if (voteLevel == 2)
+                            {
+                                level = BaseStationDataReceivedEvent.BATLEVEL2;
+                            }
+                            else if (voteLevel == 3)
+                            {
+                                level = BaseStationDataReceivedEvent.BATLEVEL3;
+                            }
+                            else if (voteLevel == 4)
+                            {
+                                level = BaseStationDataReceivedEvent.BATLEVEL5;
+                            }
+                            BaseStationDataReceivedEvent evt = new BaseStationDataReceivedEvent(GetId(), keypadID, level, BaseStationDataReceivedEvent.FWG3, serialNumber);
+                            RaiseBaseStationBatteryLevel(this, evt);
+                        }
+                        Trace.WriteLine("Test Keypad Count " + keypads.Count);
+                        Trace.WriteLine("Test KeypadListCount " + plusBase.MaxKeypadsAllowed + "," + plusBase.KeypadListCount + "," + plusBase.KeypadList);
+                        // A vote from a keypad id that is not in the local list is still processed
+                        // above, and only afterwards removed from the base's keypad list.
+                        if (!keypads.Contains(keypadID)) {
+                            plusBase.RemoveKeypadByID(keypadID.ToString());
+                            Trace.WriteLine("Remove KeypadList " + keypadID + "," + plusBase.KeypadListCount + "," + plusBase.KeypadList);
                         }
                     }
-                    // A "." left over, for example when maxValidDigit is 10 or less, is also
-                    // turned into "*" unless decimals are allowed.
-                    if (!decimalPointFlag && voteResult.Contains("."))
+                    catch (Exception ex)
                     {
-                        voteResult = voteResult.Replace(".", "*");
-                    }
-                    // Soft-key presses arrive as "<", ">" or "="; they map to "1", "2" and "3" in
-                    // that order of checks, so a string holding both "<" and ">" maps to "1". Any
-                    // other content is passed on unchanged.
-                    if (softKeyYesNoAbsFlag)
-                    {
-                        if (voteResult.Contains("<"))
-                        {
-                            voteResult = "1";
-                        }
-                        else if (voteResult.Contains(">"))
-                        {
-                            voteResult = "2";
-                        }
-                        else if (voteResult.Contains("="))
-                        {
-                            voteResult = "3";
-                        }
-                        Trace.WriteLine("Plus Vote YesNoAbs " + voteResult);
-                    }
-                    ProcessDigits(keypadID, voteResult, serialNumber);
-                    if (timeStampFlag)
-                    {
-                        // The timestamp field must parse as an Int32; timeStampFlag starts true
-                        // and is never cleared here, so a malformed timestamp throws on every
-                        // vote.
-                        int timeStamp = Int32.Parse(timestamp);
-                        BaseStationDataReceivedEvent e = new BaseStationDataReceivedEvent(GetId(), keypadID, "", timeStamp, BaseStationDataReceivedEvent.FWG3);
-                        e.SerialNumber = serialNumber;
-                        RaiseBaseStationTimestamp(this, e);
-                    }
-                    if (batteryLevelFlag)
-                    {
-                        // Keypad battery levels 1 to 4 map to BATLEVEL0, BATLEVEL2, BATLEVEL3 and
-                        // BATLEVEL5; any other value stays at BATLEVEL0.
-                        int level = BaseStationDataReceivedEvent.BATLEVEL0;
-                        Trace.WriteLine("G3 batteryLevel " + batteryLevel);
-                        int voteLevel = Int32.Parse(batteryLevel);
-                        if (voteLevel == 1)
-                        {
-                            level = BaseStationDataReceivedEvent.BATLEVEL0;
-                        }
-                        else if (voteLevel == 2)
-                        {
-                            level = BaseStationDataReceivedEvent.BATLEVEL2;
-                        }
-                        else if (voteLevel == 3)
-                        {
-                            level = BaseStationDataReceivedEvent.BATLEVEL3;
-                        }
-                        else if (voteLevel == 4)
-                        {
-                            level = BaseStationDataReceivedEvent.BATLEVEL5;
-                        }
-                        BaseStationDataReceivedEvent evt = new BaseStationDataReceivedEvent(GetId(), keypadID, level, BaseStationDataReceivedEvent.FWG3, serialNumber);
-                        RaiseBaseStationBatteryLevel(this, evt);
-                    }
-                    Trace.WriteLine("Test Keypad Count " + keypads.Count);
-                    Trace.WriteLine("Test KeypadListCount " + plusBase.MaxKeypadsAllowed + "," + plusBase.KeypadListCount + "," + plusBase.KeypadList);
-                    // A vote from a keypad id that is not in the local list is still processed
-                    // above, and only afterwards removed from the base's keypad list.
-                    if (!keypads.Contains(keypadID)) {
-                        plusBase.RemoveKeypadByID(keypadID.ToString());
-                        Trace.WriteLine("Remove KeypadList " + keypadID + "," + plusBase.KeypadListCount + "," + plusBase.KeypadList);
+                        // A malformed record is skipped; the thread goes on with the next one.
+                        Trace.WriteLine("Plus Vote record error " + voteStr + "," + ex.Message);
                     }
                 }
             }
