@@ -217,7 +217,7 @@ namespace WelvoNia
                 weights[i] = answer.getWeight();
                 if (answer.isRight()) rightAnswers++;
             }
-            Trace.WriteLine(rights[answers.Length - 1]);
+            if (rights.Length > 0) Trace.WriteLine(rights[answers.Length - 1]);
             // The answers are written here, before the speed scoring text is checked. A format
             // error below returns false after they are stored.
             Renderer.updateSlide(quest.getText(), quest.getWeight(), answers, rights, weights, false);
