@@ -603,9 +603,9 @@ namespace PowerPointRenderer
             {
             }
             // The offset is decremented after the default bound is worked out, so an Agenda of 1
-            // means no shift. Keypad i (0-based) is drawn on shape "keypad" + (i + 1 -
+            // (or none) means no shift. Keypad i (0-based) is drawn on shape "keypad" + (i + 1 -
             // majorityReduction). With Agenda 21, keypad index 20 lands on keypad1.
-            majorityReduction--;
+            if (majorityReduction > 0) majorityReduction--;
 
             // When ChairmanReady is On, each box shows the keypad's own code rather than its
             // sequence number.
