@@ -125,8 +125,9 @@ namespace ShowSessionMgr
             }
 
             // Each CRIT shape carries its own criteria and question number. Criteria is
-            // overwritten with each shape's criteria, so after this loop the global criteria is
-            // the last shape's, not the one used above. That is why CURRENTCRITERIA is set first.
+            // overwritten with each shape's criteria, and the global criteria used above is put
+            // back after the CRIT and J_CRIC shapes.
+            ArrayList savedCriteria = Criteria.getList();
             Hashtable[] hashTables = Config.getRenderer().getShapeProperties(RendererShapeName.CRIT, -1);
             if (hashTables != null)
             {
@@ -171,8 +172,7 @@ namespace ShowSessionMgr
                 }
             }
 
-            // J_CRIC shapes get the same per-shape criteria counting as CRIT, and they also
-            // overwrite the global criteria.
+            // J_CRIC shapes get the same per-shape criteria counting as CRIT.
             hashTables = Config.getRenderer().getShapeProperties(RendererShapeName.J_CRIC, -1);
             if (hashTables != null)
             {
@@ -208,6 +208,8 @@ namespace ShowSessionMgr
                     }
                 }
             }
+            Criteria.Clear();
+            foreach (Criteria saved in savedCriteria) Criteria.Add(saved);
         }
 
         /// <summary>
