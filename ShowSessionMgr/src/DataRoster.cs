@@ -153,10 +153,11 @@ namespace ShowSessionMgr
         /// </summary>
         private bool ImportExcel(String fileName)
         {
+            ExcelInterface excel = null;
             try
             {
                 this.properties = new Hashtable();
-                ExcelInterface excel = new ExcelManager();
+                excel = new ExcelManager();
                 excel.loadFile(fileName);
                 // first sheet
                 String[] sheetList = excel.GetSheetList();
@@ -229,7 +230,6 @@ namespace ShowSessionMgr
                         }
                     }
                 }
-                // Reached only on success; an exception skips closing the Excel application.
                 excel.closeApplication();
                 excel = null;
 
@@ -238,6 +238,7 @@ namespace ShowSessionMgr
             catch (Exception ex)
             {
                 MessageBox.Show("Roster Excel File Import Error! " + ex.Message);
+                if (excel != null) excel.closeApplication();
                 return false;
             }
         }
