@@ -216,8 +216,8 @@ namespace WelvoNia
 
             // demographie
             comboDemo.Items.Clear();
-            // The blank first entry gives a choice other than a demographic name. Apply treats
-            // only a null SelectedItem as no selection.
+            // The blank first entry gives a choice other than a demographic name: Apply clears the
+            // demographic with it.
             comboDemo.Items.Add("");
             string[] demoNameList = Config.getRenderer().getDemographies();
             for (int i = 0; i < demoNameList.Length; i++)
@@ -354,7 +354,7 @@ namespace WelvoNia
             {
                 slideYesNoAbsCtl1.OK();
                 DialogResult = DialogResult.OK;
-                if (comboDemo.SelectedItem != null)
+                if (!String.IsNullOrEmpty((String)comboDemo.SelectedItem))
                 {
                     Config.getRenderer().setProperty(RendererProperty.DefaultCriteria, (String)comboDemo.SelectedItem);
                     Parameters p = Parameters.LoadParameters();
@@ -363,6 +363,8 @@ namespace WelvoNia
                 }
                 else
                 {
+                    // The blank entry clears the demographic.
+                    if (comboDemo.SelectedItem != null) Config.getRenderer().setProperty(RendererProperty.DefaultCriteria, "");
                     Config.getRenderer().deleteShape(RendererShapeName.CRITERIALABEL, -1);
                 }
                 return;
@@ -597,7 +599,7 @@ namespace WelvoNia
 
                 }
                 // demographie 
-                if (comboDemo.SelectedItem != null)
+                if (!String.IsNullOrEmpty((String)comboDemo.SelectedItem))
                 {
                     Config.getRenderer().setProperty(RendererProperty.DefaultCriteria, (String)comboDemo.SelectedItem);
                     Parameters p = Parameters.LoadParameters();
@@ -605,6 +607,8 @@ namespace WelvoNia
                 }
                 else
                 {
+                    // The blank entry clears the demographic.
+                    if (comboDemo.SelectedItem != null) Config.getRenderer().setProperty(RendererProperty.DefaultCriteria, "");
                     Config.getRenderer().deleteShape(RendererShapeName.CRITERIALABEL, -1);
 
                 }
