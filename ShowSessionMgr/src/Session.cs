@@ -765,11 +765,13 @@ namespace ShowSessionMgr
 				}
 				System.Diagnostics.Trace.WriteLine("internalStartSession connect");
 
-				// A failed connect returns false without stopping the progress bar or clearing the
-				// manager.
+				// A failed connect releases the manager and the session file, as an error does.
 				bool connected = this.bsmgr.Connect();
 				if (!connected)
 				{
+					this.ClearStationMgr();
+					this.data.SaveAndCloseSessionFile();
+					this.stopProgressBar();
 					return false;
 				}
 			}
