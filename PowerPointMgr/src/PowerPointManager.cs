@@ -1334,11 +1334,10 @@ namespace PowerPointMgr
                 {
                     System.Diagnostics.Trace.WriteLine("SlideShowNextClick current : " + nextClickDisplay + "," + currentIndex + "," + startDone);
                 }
-                // This flag is consumed by the first event that sees it, so it suppresses exactly
-                // one click notification. It is then cleared so the next real click is processed.
+                // Clicks are ignored while this flag is set; whoever sets it clears it after its
+                // own steps, so every step of a replay is suppressed.
                 if (internalClick)
                 {
-                    internalClick = false;
                     return;
                 }
                 // On the first click of a slide, this remembers which shape is animated first and
