@@ -180,6 +180,8 @@ namespace EdiVote.Tests
                 SetPattern(mgr, "1-4");
                 mgr.SelectSingleDigitVoting(true);
                 mgr.StartPolling();
+                // records the station cannot read are skipped, and the votes after them still come
+                lock (device) { device.Votes.Enqueue("1|2"); device.Votes.Enqueue("1|x|0|0|4|5||"); }
                 device.KeypadVote(1, "3");
                 device.KeypadVote(3, "4");
                 Assert.Equal(new List<string> { "1=3", "3=4" }, WaitVotes(2));

@@ -122,6 +122,15 @@ namespace EdiVote.Tests
         }
 
         [Fact]
+        public void ChairmanSlideColoursEachKeypadByItsVote()
+        {
+            // No Agenda property: keypad n is drawn on box n, yes green, no red, abstain yellow.
+            Assert.True(ctl.createSlide("ChairmanYesNo", "Resolution?", 1, new[] { "1", "2", "3" }, null, null, null, false));
+            Assert.True(ctl.UpdateChairmansSlide(1, 3, new[] { "1", "2", "3" }, new[] { "1", "2", "3" }, new[] { "1", "1", "1" }));
+            Assert.Equal(new[] { 0x00FF00, 0x0000FF, 0x00FFFF }, new[] { Shape("keypad1").Fill.ForeColor.RGB, Shape("keypad2").Fill.ForeColor.RGB, Shape("keypad3").Fill.ForeColor.RGB });
+        }
+
+        [Fact]
         public void ShowResultFillsChartCellsAsPercentOrCount()
         {
             ctl.createSlide("QAMSVGraph", "Chart", 1, Answers, null, null, null, false);

@@ -48,6 +48,12 @@ namespace EdiVote.Tests
                 Assert.Equal(0, session.startSession(true, "Flow", null));
                 Assert.Equal(10, session.Data.GetVoters().Count);
                 Assert.True(File.Exists(Config.SessionDirectory + "Flow.xls"));
+                // a calculated value is kept beside the session's name, not over it
+                SessionWriter writer = session.Data.GetSessionWriter();
+                string internalName = writer.GetInternalSessionName();
+                Assert.True(writer.WriteCalculateValue(1, "42"));
+                Assert.Equal("42", session.Data.getCalculationValue(1));
+                Assert.Equal(internalName, writer.GetInternalSessionName());
 
                 Assert.True(session.startVote(false, false));
                 for (int i = 0; i < 100 && session.CurrentQuestion.getValidVoteNumber() < 10; i++)
@@ -60,6 +66,10 @@ namespace EdiVote.Tests
                 PowerPoint.Shapes shapes = app.ActivePresentation.Slides[1].Shapes;
                 for (int i = 1; i <= 3; i++)
                     Assert.Equal(stored.getValidVote(Convert.ToString(i)) * 10 + "%", shapes["bar" + i + "-value"].TextFrame.TextRange.Text);
+                // with no renderer the result is not drawn, and nothing fails
+                Config.setRenderer(null);
+                Assert.True(session.showResult(false, false));
+                Config.setRenderer(ctl);
 
                 Assert.Equal(0, session.stopSession());
                 session.Close();
@@ -102,6 +112,47 @@ namespace EdiVote.Tests
             {
                 Directory.Delete(dir, true);
             }
+        }
+
+        [Fact]
+        public void StartThatCannotConnectItsStationsLeavesNoSessionOpen()
+        {
+            string dir = NewProgramFolder();
+            try
+            {
+                // a G3 base that is not plugged in
+                File.WriteAllText(Config.DataDirectory + "DataSource.xml", "<DataSourceInfo><BaseStations><BaseStation><Type>WelvaDexG3BaseStation</Type>"
+                    + "<SerialNumber>G3-absent</SerialNumber><Range>1-3</Range><Channel>9</Channel><On>true</On></BaseStation></BaseStations></DataSourceInfo>");
+                Session session = new Session();
+                session.Init(new Form());
+                Assert.Equal(-1, session.startSession(true, "Absent", null));
+                Assert.False(session.SessionIsOpened());
+                session.Close();
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void DemographicAnswersBecomeTheChoicesOfANewProperty()
+        {
+            DataSession data = new DataSession(SessionMode.NOSAVE, 0, 0);
+            QuestionEntry entry = new QuestionEntry();
+            entry.setQuestion(new Question("Team?"));
+            entry.setDemographicName("Team");
+            foreach (string key in new[] { "Random (1)", "Random (2)" })
+            {
+                VoterEntry voter = new VoterEntry();
+                data.AddVoter(key, voter);
+                entry.addVote(key, key == "Random (1)" ? "Red" : "Blue");
+            }
+            Assert.True(data.AddVote(entry));
+            string[] choices = (string[])data.getPropertiesChoices()["Team"];
+            Array.Sort(choices);
+            Assert.Equal(new[] { "Blue", "Red" }, choices);
+            Assert.Equal("Blue", ((VoterEntry)data.GetVoters()["Random (2)"]).GetProperty("Team"));
         }
 
         [Fact]

@@ -206,6 +206,20 @@ namespace EdiVote.Tests
             Assert.Equal(EdiVoteSlideType.STANDARD, Config.getRenderer().EdiVoteSlideType);
             Assert.Equal("NO", Config.getRenderer().getProperty(RendererProperty.SlideRevisable));
             Assert.Equal("YES", Config.getRenderer().getProperty(RendererProperty.SLIDE_STATUS));   // "Non auto", as the dialog reads it back
+            // A demographic picked is stored with its label on the slide; the blank entry clears both.
+            foreach (string demo in new[] { "Team", "" })
+            {
+                using (SlideProperties dlg = new SlideProperties())
+                {
+                    dlg.Initialize(new[] { "Team" }, new string[0]);
+                    dlg.Show();
+                    Find<ComboBox>(dlg, "comboDemo").SelectedItem = demo;
+                    Find<Button>(dlg, "buttonApply").PerformClick();
+                }
+                Shapes shapes = deck.Slides[2].Shapes;
+                Assert.Equal(demo, Config.getRenderer().getProperty(RendererProperty.DefaultCriteria));
+                Assert.Equal(demo != "", Enumerable.Range(1, shapes.Count).Any(i => shapes[i].Name == "CRITERIALABEL"));
+            }
             edivote.StartShow();
             try
             {
@@ -277,6 +291,11 @@ namespace EdiVote.Tests
             Assert.True(game.OK());
             Assert.Equal(new[] { false, true, false, false }, Config.getRenderer().getRights());
             Assert.Equal(5, Config.getRenderer().getWeights()[1]);
+            // on a slide without answers the grid is empty, and OK saves none
+            Assert.True(((PowerPointRenderer.PowerPointCtl)Config.getRenderer()).createSlide("Q", "Who?", 1, null, null, null, null, false));
+            game.Initialize();
+            Assert.Equal(0, grid.Rows.Count);
+            Assert.True(game.OK());
             edivote.Session.Close();
         }
 
