@@ -1437,10 +1437,11 @@ namespace PowerPointMgr
                 else
                 {
                     System.Diagnostics.Trace.WriteLine("SlideShowNextClick (!= 12) " + clickIndexForShape + "," + startVoteIndex + "," + stopVoteIndex);
-                    // On these versions the start-less case only sets the marker to -2 and never
-                    // sends "StartVotePPT".
+                    // As on version 12, a stop marker without any start marker starts the vote on
+                    // the first processed click, once per slide (-2).
                     if (startVoteIndex == -1 && stopVoteIndex != -1)
                     {
+                        ediVoteActionListener.DoAction("StartVotePPT");
                         this.startVoteIndex = -2;
                     }
                     else if (clickIndexForShape == startVoteIndex)

@@ -99,8 +99,8 @@ namespace EdiVote.Tests
             Assert.Equal(new[] { "StartVotePPT" }, Step(view.Next));
             Assert.Equal(new[] { "StopVotePPT" }, Step(view.Next));
             Assert.Empty(Step(view.Next));
-            // A stop marker without a start marker sends no start on PowerPoint 16.
-            Assert.Equal(new[] { "ShowNextSlidePPT" }, Step(view.Next));
+            // A stop marker without a start marker starts the vote on the slide's first click event.
+            Assert.Equal(new[] { "ShowNextSlidePPT", "StartVotePPT" }, Step(view.Next));
             Assert.Empty(Step(view.Next));
             Assert.Equal(new[] { "StopVotePPT" }, new HashSet<string>(Step(view.Next)));
         }
