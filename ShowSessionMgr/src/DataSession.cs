@@ -2437,9 +2437,13 @@ namespace ShowSessionMgr
 
                                     // Soft scoring depends only on the length of the ballot. One
                                     // choice earns 3. Two choices earn 2 then 1. Three choices
-                                    // earn 1 each. Longer ballots earn nothing. The digits are not
-                                    // range-checked here, so a '0' or a non-digit gives index -1.
-                                    if (vote.Length == 1)
+                                    // earn 1 each. Longer ballots earn nothing. A digit outside
+                                    // 1..answer count only logs a message, as in the other forms.
+                                    if (valAnswer < 1 || valAnswer > result.Length)
+                                    {
+                                        Trace.WriteLine("Bad Prio value (7) " + valAnswer + "," + result.Length);
+                                    }
+                                    else if (vote.Length == 1)
                                     {
                                         result[valAnswer - 1] += 3;
                                     } else if (vote.Length == 2)
@@ -2993,7 +2997,7 @@ namespace ShowSessionMgr
                     for (int loop = 0; loop < vs.Length; loop++)
                     {
                         VoterEntry entry = vs[loop];
-                        if (!currentQuestion.hasRightVote(entry))
+                        if (currentQuestion.hasRightVote(entry))
                         {
                             result[loop]++;
                         }
@@ -3020,7 +3024,7 @@ namespace ShowSessionMgr
                 {
                     if (QuestionEntry.isValidByCriteria(entry))
                     {
-                        result[loop] = Convert.ToDouble(currentQuestion.getVote(entry.GetKey()));
+                        result[refer] = Convert.ToDouble(currentQuestion.getVote(entry.GetKey()));
                         refer++;
                     }
                 }
@@ -3105,8 +3109,7 @@ namespace ShowSessionMgr
 
         /// <summary>
         /// Counts how many voters placed each answer at each rank: result[answer - 1, rank]. An
-        /// answer is counted only when 1 ≤ answer &lt; answer count, so the last answer number is
-        /// never tallied.
+        /// answer is counted only when 1 ≤ answer ≤ answer count.
         /// </summary>
         public int[,] GetMultiVoteTable(bool criteria)
         {
@@ -3144,7 +3147,7 @@ namespace ShowSessionMgr
                             for (int loop1 = 0; loop1 < ints.Length; loop1++)
                             {
                                 int vote = Convert.ToInt32(ints[loop1]);
-                                if (vote > 0 && vote < result.Length)
+                                if (vote > 0 && vote <= size)
                                 {
                                     result[vote - 1, loop1]++;
                                 }
@@ -3157,7 +3160,7 @@ namespace ShowSessionMgr
                                 try
                                 {
                                     int vote = Convert.ToInt32(val.Substring(loop1, 1));
-                                    if (vote > 0 && vote < result.Length)
+                                    if (vote > 0 && vote <= size)
                                     {
                                         result[vote - 1, loop1]++;
                                     }

@@ -156,6 +156,52 @@ namespace EdiVote.Tests
         }
 
         [Fact]
+        public void TalliesCountRightAnswersFilteredValuesAndRanks()
+        {
+            DataSession data = new DataSession(SessionMode.NOSAVE, 0, 0);
+            string[] keys = { "Random (1)", "Random (2)", "Random (3)" };
+            for (int i = 0; i < 3; i++)
+            {
+                VoterEntry voter = new VoterEntry();
+                voter.SetId(i + 1);
+                voter.SetProperty("Team", i == 1 ? "Blue" : "Red");
+                data.AddVoter(keys[i], voter);
+            }
+            Func<Question, string[], QuestionEntry> vote = (q, values) =>
+            {
+                QuestionEntry entry = new QuestionEntry();
+                entry.setQuestion(q);
+                for (int i = 0; i < 3; i++) entry.addVote(keys[i], values[i]);
+                Assert.True(data.AddVote(entry));
+                return entry;
+            };
+            Question capital = new Question("Capital?", new[] { "Paris", "Lyon" });
+            capital.getAnswers()[0].setRight(true);
+            vote(capital, new[] { "1", "2", "1" });
+            vote(capital, new[] { "2", "2", "1" });
+            Assert.Equal(new[] { 1, 0, 2 }, data.GetCumulativeRightAnswers(data.GetSortedVoters()));
+
+            // with the criteria on, the values of the voters that pass it, in voter order
+            vote(new Question("Age?"), new[] { "5", "7", "9" });
+            Criteria.Add(new Criteria("Team", "Red"));
+            try
+            {
+                Assert.Equal(new[] { 5.0, 9.0 }, data.GetVoteValues(true));
+            }
+            finally
+            {
+                Criteria.Clear();
+            }
+
+            // a ranked ballot: answer 4 of 3 is skipped, the last answer is counted
+            Question ranked = new Question("Order?", new[] { "A", "B", "C" });
+            ranked.setMaxDigitsNumber(2);
+            vote(ranked, new[] { "3*1", "4*2", "" });
+            int[,] table = data.GetMultiVoteTable(false);
+            Assert.Equal(new[,] { { 0, 1 }, { 0, 1 }, { 1, 0 } }, table);
+        }
+
+        [Fact]
         public void VoteIsReplacedOnlyWhenRevisable()
         {
             QuestionEntry question = new QuestionEntry();
